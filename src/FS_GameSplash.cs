@@ -7,7 +7,6 @@ using DG.Tweening;
 using System.Collections.Generic;
 
 using PrineTia;
-using XLua;
 
 /// <summary>
 /// First state of the game: loads config, shows the configured splash images one at a time with

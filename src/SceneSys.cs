@@ -1,11 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using S;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using PrineTia;
-using XLua;
 
 /// <summary>
 /// needloading true routes through the loading scene and progress bar. wid greater than 0 opens

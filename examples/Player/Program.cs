@@ -1,0 +1,34 @@
+// Host example: does the engine's part on the UnityEngine stand-in (stubs/UnityEngine) and no more.
+// It points the Application paths at the project's data folders, builds the start scene the game
+// looks up (UI Root, SplashGO, mask, GameRoot) and runs the player loop until the game quits or
+// Ctrl-C. Usage: dotnet run --project examples/Player [-- seconds]  (optional run-time limit)
+using System;
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+
+static class Program
+{
+    static void Main(string[] args)
+    {
+        var root = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(root, "StreamingAssets"))) root = Path.GetDirectoryName(root);
+        var persistent = Environment.GetEnvironmentVariable("GAME_PERSISTENT") ?? Path.Combine(root, "Persistent");
+        Directory.CreateDirectory(persistent);
+        Application.SetPaths(root, Path.Combine(root, "StreamingAssets"), persistent);
+        Resources.root = Path.Combine(root, "Resources");
+
+        var uiRoot = new GameObject("UI Root");
+        uiRoot.AddComponent<UIRoot>();
+        var splash = new GameObject("SplashGO");
+        splash.transform.SetParent(uiRoot.transform, false);
+        splash.AddComponent<UITexture>();
+        new GameObject("mask").transform.SetParent(uiRoot.transform, false);
+        new GameObject("GameRoot").AddComponent<GameRoot>();
+
+        Console.CancelKeyPress += (s, e) => { e.Cancel = true; Application.Quit(); };
+        var limit = args.Length > 0 ? double.Parse(args[0]) : 0;
+        var clock = Stopwatch.StartNew();
+        PlayerLoop.Run(() => limit <= 0 || clock.Elapsed.TotalSeconds < limit);
+    }
+}
