@@ -38,6 +38,8 @@ namespace UnityEngine
         public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
         public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
         public bool useOcclusionCulling { get { return m_UseOcclusionCulling; } set { m_UseOcclusionCulling = value; } }
+        // The texture the camera would draw into (null: the screen).
+        public RenderTexture targetTexture { get; set; }
 
         // Normalized viewport rectangle on the screen.
         public Rect rect { get { return m_Rect; } set { m_Rect = value; } }

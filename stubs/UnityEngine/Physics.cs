@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine's Physics, RaycastHit and LayerMask: there are no colliders, so rays hit nothing;
-// layers carry the engine's built-in names plus any the host names.
+// Stand-in for UnityEngine's Physics, RaycastHit, LayerMask and Collider/BoxCollider: colliders are state only
+// (nothing is simulated), so rays hit nothing; layers carry the engine's built-in names plus any the host names.
 using System;
 using System.Collections.Generic;
 
@@ -24,6 +24,25 @@ namespace UnityEngine
         public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return new RaycastHit[0]; }
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return new RaycastHit[0]; }
+    }
+
+    // A collider is only state here (enabled, trigger, box size): nothing is simulated against it.
+    public partial class Collider : Component
+    {
+        [SerializeField] bool m_Enabled = true;
+        [SerializeField] bool m_IsTrigger;
+
+        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+        public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
+    }
+
+    public partial class BoxCollider : Collider
+    {
+        [SerializeField] Vector3 m_Center;
+        [SerializeField] Vector3 m_Size = Vector3.one;
+
+        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
+        public Vector3 size { get { return m_Size; } set { m_Size = value; } }
     }
 
     public partial struct RaycastHit

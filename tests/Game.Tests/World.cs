@@ -1,0 +1,45 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Test helpers: the engine stand-in pointed at temporary data folders, and frame pumping.
+/// </summary>
+static class World
+{
+    public static readonly string Root = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+
+    static World()
+    {
+        Directory.CreateDirectory(Path.Combine(Root, "StreamingAssets"));
+        Directory.CreateDirectory(Path.Combine(Root, "Persistent"));
+        Application.SetPaths(Root, Path.Combine(Root, "StreamingAssets"), Path.Combine(Root, "Persistent"));
+    }
+
+    public static string StreamingAssets { get { return Path.Combine(Root, "StreamingAssets"); } }
+
+    public static string Persistent { get { return Path.Combine(Root, "Persistent"); } }
+
+    /// <summary>Runs frames (player loop plus the game's CLR loop) until the condition holds.</summary>
+    public static bool RunUntil(Func<bool> done, double seconds = 5, float dt = 0.05f)
+    {
+        var clock = Stopwatch.StartNew();
+        while (!done())
+        {
+            if (clock.Elapsed.TotalSeconds > seconds) return false;
+            Frame(dt);
+        }
+        return true;
+    }
+
+    public static void Frame(float dt = 0.05f)
+    {
+        PlayerLoop.RunFrame(dt);
+        CLR.__Loop__.OnUpdate();
+        System.Threading.Thread.Sleep(1);
+    }
+}
