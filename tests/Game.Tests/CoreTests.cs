@@ -156,7 +156,7 @@ public class CoreTests
         ((IRelease)timers).Init();
 
         var ticks = new List<bool>();
-        long index = timers.Register((end, interval, all) => ticks.Add(end), 0.05f, 0.05f, 3);
+        long index = timers.Register((end, interval, all) => ticks.Add(end), 0.05f, 0.05f, -3);
         Assert.True(World.RunUntil(() => ticks.Count == 3));
         Assert.Equal(new[] { false, false, true }, ticks);
 
@@ -197,10 +197,10 @@ public class PrineTiaTests
 {
     public class Sample
     {
-        public int count;
-        public string Name { get; set; }
-        public int Add(int a, int b) { return a + b; }
-        public string Add(string a, string b) { return a + b + "!"; }
+        [PrineTia.Field] public int count;
+        [PrineTia.Property] public string Name { get; set; }
+        [PrineTia.Method] public int Add(int a, int b) { return a + b; }
+        [PrineTia.Method] public string Add(string a) { return a + "!"; }
     }
 
     [Fact]
@@ -212,7 +212,7 @@ public class PrineTiaTests
         Assert.Same(collect, ReflectCollect.Get<Sample>());
 
         Assert.Equal(3, collect.Excute("Add", sample, 1, 2));
-        Assert.Equal("ab!", collect.Excute("Add", sample, "a", "b"));
+        Assert.Equal("a!", collect.Excute("Add", sample, "a"));
 
         collect.Set("count", 5, sample);
         collect.Set("Name", "n", sample);
