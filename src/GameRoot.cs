@@ -19,6 +19,8 @@ public class GameRoot : MonoInstance<GameRoot>
     protected override void Awake()
     {
         base.Awake();
+        Global.IsLocalRes = !isRes;
+        Global.IsLocalLua = !isLuaRes;
         // Adds an AudioListener only if the object lacks one.
         NGUITools.AddMissingComponent<AudioListener>(gameObject);
         gameObject.AddComponent<LySDK>();

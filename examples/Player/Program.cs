@@ -1,10 +1,12 @@
 // Host example: does the engine's part on the UnityEngine stand-in (stubs/UnityEngine) and no more.
 // It points the Application paths at the project's data folders, builds the start scene the game
 // looks up (UI Root, SplashGO, mask, GameRoot) and runs the player loop until the game quits or
-// Ctrl-C. Usage: dotnet run --project examples/Player [-- seconds]  (optional run-time limit)
+// Ctrl-C. Usage: dotnet run --project examples/Player [-- seconds]  (optional run-time limit);
+// GAME_PERSISTENT names the persistent folder, GAME_LUA a local Lua folder.
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 static class Program
@@ -24,7 +26,17 @@ static class Program
         splash.transform.SetParent(uiRoot.transform, false);
         splash.AddComponent<UITexture>();
         new GameObject("mask").transform.SetParent(uiRoot.transform, false);
-        new GameObject("GameRoot").AddComponent<GameRoot>();
+        // The scene's GameRoot settings: GAME_LUA names a local Lua folder in place of the Lua bundles.
+        var game = new GameObject("GameRoot");
+        game.SetActive(false);
+        var gameRoot = game.AddComponent<GameRoot>();
+        var localLua = Environment.GetEnvironmentVariable("GAME_LUA");
+        if (!string.IsNullOrEmpty(localLua))
+        {
+            typeof(GameRoot).GetField("isLuaRes", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(gameRoot, false);
+            LuaSys.LocalLuaPath = localLua;
+        }
+        game.SetActive(true);
 
         Console.CancelKeyPress += (s, e) => { e.Cancel = true; Application.Quit(); };
         var limit = args.Length > 0 ? double.Parse(args[0]) : 0;
