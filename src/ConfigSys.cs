@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using PrineTia;
@@ -259,7 +260,9 @@ public class ConfigSys : Instance<ConfigSys>, IConfigSys, IRelease, IDisposable
 					}
 					if (DE_Loaded != null)
 					{
-						DE_Loaded();
+						var _loaded = DE_Loaded;
+						DE_Loaded = null;
+						_loaded();
 					}
 				}
 			});
@@ -277,8 +280,48 @@ public class ConfigSys : Instance<ConfigSys>, IConfigSys, IRelease, IDisposable
 		
 	}
 
+	/// <summary>
+	/// JSON text: { "row type name or cid": [ { "id": 1, ... }, ... ] }; tables of unknown types are skipped.
+	/// </summary>
 	private void Convert (byte[] data)
 	{
+		var _tabs = MiniJSON.jsonDecode(System.Text.Encoding.UTF8.GetString(data)) as Hashtable;
+		if (_tabs == null)
+		{
+			throw new FormatException("配置表格式错误");
+		}
+		var _types = new Dictionary<int, Type>();
+		foreach (var _type in typeof(ConfigSys).Assembly.GetTypes())
+		{
+			if (!_type.IsAbstract && typeof(IConfig).IsAssignableFrom(_type) && typeof(ITabConvert).IsAssignableFrom(_type))
+			{
+				_types[((IConfig)Activator.CreateInstance(_type, true)).cid] = _type;
+			}
+		}
+		foreach (DictionaryEntry _tab in _tabs)
+		{
+			int _cid;
+			Type _rowType;
+			var _key = _tab.Key.ToString();
+			if (!int.TryParse(_key, out _cid))
+			{
+				_cid = _key.ToLower().GetHashCode();
+			}
+			if (!_types.TryGetValue(_cid, out _rowType))
+			{
+				log.Warn("未知配置表: " + _key);
+				continue;
+			}
+			var _map = new Dictionary<int, IConfig>();
+			foreach (var _row in (IEnumerable)_tab.Value)
+			{
+				var _conf = (IConfig)Activator.CreateInstance(_rowType, true);
+				((ITabConvert)_conf).From(_row as Hashtable);
+				_map[_conf.id] = _conf;
+			}
+			_cMaps[_cid] = _map;
+		}
+		_G_LOADED = true;
 	}
 
 

@@ -52,6 +52,7 @@ class FS_GameInit : FSMState
         CLR.__Creator__.PreCreate<IHttpSys>().Run<IRelease>().Init();
         CLR.__Creator__.PreCreate<ISessionSys>().Run<IRelease>().Init();
 
+        CLR.__Creator__.PreCreate<ILoadSys>().Run<IRelease>().Init();
         CLR.__Creator__.PreCreate<IConfigSys>().Run<IRelease>().Init();
 
         MonoInstance<CImageText>.Inst.Init();

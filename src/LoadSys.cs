@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using PrineTia;
 
 /// <summary>
@@ -66,6 +67,33 @@ public class LoadSys : Instance<LoadSys>, ILoadSys, IRelease, IDisposable
 
     protected override void OnUpdate(float deltaTime)
     {
+    }
+
+    /// <summary>
+    /// 启动时注册默认加载程序
+    /// </summary>
+    protected override void OnInit()
+    {
+        base.OnInit();
+        RegisterLoadHander(LoadFile);
+        RegisterLoadAsyncHander((path, call) => { var data = LoadFile(path); if (null != call) call(data); });
+    }
+
+    /// <summary>
+    /// 默认加载程序：先读设备存储(persistentDataPath)，再读包内(streamingAssetsPath)
+    /// </summary>
+    private static ILoadData LoadFile(string path)
+    {
+        LoadData data = new LoadData(path);
+        try
+        {
+            string file = Path.Combine(UnityEngine.Application.persistentDataPath, path);
+            if (!File.Exists(file)) file = Path.Combine(UnityEngine.Application.streamingAssetsPath, path);
+            data.AppendData(File.ReadAllBytes(file));
+        }
+        catch (Exception e) { data.SetError(e.Message); }
+        data.SetProgress(1);
+        return data;
     }
 
     /// <summary>
@@ -184,6 +212,11 @@ public class LoadSys : Instance<LoadSys>, ILoadSys, IRelease, IDisposable
         public void SetError(string error)
         {
             this.error = error;
+        }
+
+        public void SetProgress(float progress)
+        {
+            this.progress = progress;
         }
 
         /// <summary>
