@@ -122,7 +122,7 @@ public class AssetCacheMgr {
         }
         if (rooObjectDataCacheDic.TryGetValue(obj,out tempData)){
             int i;
-            if((i=tempData.tagCount--)<=0){
+            if((i=--tempData.tagCount)<=0){
                 RemoveRootObject(obj,tempData);
             }
         }
