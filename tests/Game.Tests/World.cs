@@ -18,6 +18,12 @@ static class World
         Directory.CreateDirectory(Path.Combine(Root, "StreamingAssets"));
         Directory.CreateDirectory(Path.Combine(Root, "Persistent"));
         Application.SetPaths(Root, Path.Combine(Root, "StreamingAssets"), Path.Combine(Root, "Persistent"));
+        // The shipped shaders, read once by ShaderCacherMgr whichever test reaches it first.
+        var repo = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(repo, "StreamingAssets"))) repo = Path.GetDirectoryName(repo);
+        var packed = Path.Combine(StreamingAssets, "AssetBundles", "Android");
+        Directory.CreateDirectory(packed);
+        File.Copy(Path.Combine(repo, "StreamingAssets", "AssetBundles", "Android", "shader.lykd"), Path.Combine(packed, "shader.lykd"), true);
     }
 
     public static string StreamingAssets { get { return Path.Combine(Root, "StreamingAssets"); } }
