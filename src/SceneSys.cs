@@ -126,6 +126,7 @@ public class SceneSys : MonoInstance<SceneSys>
     {
         // Window 1000 opens before the load starts and stays open until LoadComplete.
         Global.__EventSys__.Trigger(EventID.E_WIN_OPEN, null, 1000, null);
+        _toProgress = _crtProgress = _progress = 0;
         StartCoroutine(_ChageScene());
     }
 

@@ -190,7 +190,7 @@ public class SoundSys : MonoInstance<SoundSys>
     /// <summary>
     /// 声音是否关闭
     /// </summary>
-    static bool G_ENABLE_SOUND = true;
+    static bool G_ENABLE_SOUND = false;
 
     /// <summary>
     /// 删除声源缓存时间60秒
@@ -258,7 +258,7 @@ public class SoundSys : MonoInstance<SoundSys>
             // Stays disabled until ExcuteAllPlay starts it.
             a.enabled = false;
 
-            source = new SourceData { source = a, lasttime = DateTime.Now.Ticks, index = index };
+            source = new SourceData { source = a, lasttime = Time.realtimeSinceStartup, index = index };
 
             _mySourceDatas.Add(source);
 

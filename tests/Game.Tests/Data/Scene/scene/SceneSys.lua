@@ -1,0 +1,8 @@
+local SceneSys = {}
+
+function SceneSys:OnSceneLoadEnd(call, name, complete)
+    print("SceneSys.OnSceneLoadEnd " .. name)
+    return false
+end
+
+return SceneSys

@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class SoundTests
+{
+    static SoundTests() { var _ = World.Root; }
+
+    static AudioSource Playing(SoundSys sound, string clip)
+    {
+        return Array.Find(sound.GetComponents<AudioSource>(), s => s.enabled && s.clip && s.clip.name == clip);
+    }
+
+    [Fact]
+    public void Bundled_clips_play_once_on_the_pool_or_loop_on_channel_1_and_obey_stop_pause_mute()
+    {
+        var dir = Path.Combine(World.StreamingAssets, "AssetBundles", "Android");
+        Directory.CreateDirectory(dir);
+        var files = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "../../../Data/Sound"));
+        foreach (var f in files) File.Copy(f, Path.Combine(dir, Path.GetFileName(f)), true);
+        try
+        {
+            ResourceMgr.Instance.UpdateLoadResDataTable();
+            var sound = MonoInstance<SoundSys>.Inst;
+            sound.Init();
+            // As FS_GameInit.Step2 points them.
+            SoundSys.C_LoadAudioClip = ResourceMgr.Instance.LoadAudioSync;
+            SoundSys.C_ReleseAudioClip = ResourceMgr.Instance.ReleaseAudio;
+
+            Assert.Equal(0, sound.Play(-1, "sound/none", true));
+            Assert.True(sound.GetComponents<AudioSource>().Length >= 4);
+
+            // A one-shot on a pooled source: early callTime call once, end after the clip's 0.3 s, back to the pool.
+            int calls = 0;
+            float start = Time.time;
+            int id = sound.Play(-1, "sound/click", true, () => calls++, 0.1f);
+            Assert.True(id >= 1000);
+            World.Frame();
+            var src = Playing(sound, "click");
+            Assert.True(src.isPlaying && !src.loop);
+            Assert.False(src.mute);
+            Assert.True(World.RunUntil(() => calls == 1));
+            Assert.InRange(Time.time - start, 0.1f, 0.25f);
+            Assert.True(World.RunUntil(() => src.clip == null));
+            Assert.InRange(Time.time - start, 0.3f, 0.5f);
+            Assert.Equal(1, calls);
+            Assert.False(src.isPlaying);
+            Assert.Equal(id, sound.PlayOneShot("sound/click", true, 7));
+
+            // Paused, the one-shot holds; StopByType ends it and frees the source.
+            World.Frame();
+            sound.Pause(id);
+            World.RunUntil(() => false, 0.5);
+            Assert.False(src.isPlaying);
+            Assert.Same(src, Playing(sound, "click"));
+            sound.Pause(id, false);
+            Assert.True(src.isPlaying);
+            sound.StopByType(7);
+            World.Frame();
+            Assert.Null(src.clip);
+
+            // A loop on resident channel 1 plays past its length until Stop.
+            Assert.Equal(1, sound.Play(1, "sound/bgm"));
+            World.RunUntil(() => false, 0.6);
+            var bgm = Playing(sound, "bgm");
+            Assert.True(bgm.isPlaying && bgm.loop);
+            sound.Stop(1);
+            Assert.False(bgm.isPlaying);
+
+            // Mute and volume on a key above 1 reach every pooled source each frame.
+            int a = sound.PlayOneShot("sound/click", true), b = sound.PlayOneShot("sound/bgm", true);
+            Assert.NotEqual(a, b);
+            sound.SetMute(2, true);
+            sound.SetVolume(2, 40);
+            World.Frame();
+            Assert.True(Playing(sound, "click").mute && Playing(sound, "bgm").mute);
+            Assert.Equal(0.4f, Playing(sound, "bgm").volume, 3);
+            sound.SetMute(2, false);
+            sound.SetVolume(2, 100);
+            World.RunUntil(() => Playing(sound, "click") == null && Playing(sound, "bgm") == null);
+        }
+        finally
+        {
+            foreach (var f in files) File.Delete(Path.Combine(dir, Path.GetFileName(f)));
+        }
+    }
+}
