@@ -62,7 +62,6 @@ public class LuaSys : MonoInstance<LuaSys>, IScriptSys
             _lua.Dispose();
             _lua = null;
         }
-        _luaItems = null;
     }
 
     public void ThrowException(Exception e)
@@ -102,7 +101,9 @@ public class LuaSys : MonoInstance<LuaSys>, IScriptSys
         LuaAssetBundleTableItem luaItem;
         if (!_luaItems.TryGetValue(fileName, out luaItem)) return null;
         var bundle = ResourceMgr.Instance.LoadLuaAssetBundle(luaItem.assetBundleName);
-        var text = bundle != null ? bundle.LoadAsset<TextAsset>(luaItem.assetName) : null;
+        if (bundle == null) return null;
+        var text = bundle.LoadAsset<TextAsset>(luaItem.assetName);
+        bundle.Unload(false);
         return text != null ? text.bytes : null;
     }
 
@@ -138,6 +139,7 @@ public class LuaSys : MonoInstance<LuaSys>, IScriptSys
 
         public object[] Call(string func, params object[] args)
         {
+            if (_table != null && !_table.IsAlive) Reset();
             if (!isInit) Init();
             if (_table == null) return null;
             var fn = _table.GetLuaFunction(func);

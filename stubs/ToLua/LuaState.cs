@@ -2,7 +2,8 @@
 // generated wrappers call (modules, classes, static libs, enums, functions, properties), script
 // running (DoString/DoFile/Require through a loader the script system sets), global lookups and GC.
 // Every C# function goes to Lua through a small Lua wrapper that raises the error a C# function
-// reports (see LuaDLL.luaL_throw), so no Lua error ever longjmps across a C# frame.
+// reports (see LuaDLL.luaL_throw), so no Lua error ever longjmps across a C# frame. A C# delegate
+// pushed to Lua can be called there (its arguments converted to the delegate's parameters).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -22,7 +23,7 @@ namespace LuaInterface
         static readonly Dictionary<IntPtr, LuaState> states = new Dictionary<IntPtr, LuaState>();
 
         const string Bootstrap = @"
-local E, gc, tostr, log, arrindex, arrnewindex, arrlen, searcher = ...
+local E, gc, tostr, log, arrindex, arrnewindex, arrlen, searcher, invoke = ...
 local select, error, rawget, rawset, getmetatable, setmetatable, type, tostring =
       select, error, rawget, rawset, getmetatable, setmetatable, type, tostring
 local GET, SET, BASE, NAME = '.get', '.set', '.base', '.name'
@@ -119,7 +120,7 @@ return {
   gett = function(t, k) return t[k] end,
   sett = function(t, k, v) t[k] = v end,
   ubox = setmetatable({}, { __mode = 'v' }),
-  objectmt = { [NAME] = 'System.Object', __gc = gc, __tostring = tostr,
+  objectmt = { [NAME] = 'System.Object', __gc = gc, __tostring = tostr, __call = wrap(invoke),
     __index = function(o, k) error(""no Lua class registered for "" .. tostring(o) .. "" (reading '"" .. tostring(k) .. ""')"", 2) end },
   arraymt = { [NAME] = 'System.Array', __gc = gc, __tostring = tostr,
     __index = wrap(arrindex), __newindex = wrap(arrnewindex), __len = wrap(arrlen) },
@@ -167,7 +168,8 @@ return {
             PushRawFunction(ArrayNewIndex);
             PushRawFunction(ArrayLen);
             PushRawFunction(Searcher);
-            if (lua.PCall(8, 1, 0) != LuaStatus.OK) throw new LuaException(lua.ToString(-1, false));
+            PushRawFunction(Invoke);
+            if (lua.PCall(9, 1, 0) != LuaStatus.OK) throw new LuaException(lua.ToString(-1, false));
             wrapRef = FieldRef("wrap");
             newclassRef = FieldRef("newclass");
             tracebackRef = FieldRef("traceback");
@@ -468,6 +470,24 @@ return {
             try
             {
                 LuaDLL.lua_pushinteger(L, ((Array)ToLua.ToObject(L, 1)).Length);
+                return 1;
+            }
+            catch (Exception e) { return LuaDLL.toluaL_exception(L, e); }
+        }
+
+        /// <summary>__call of a C# delegate pushed to Lua: the arguments converted to its parameters.</summary>
+        static int Invoke(IntPtr L)
+        {
+            try
+            {
+                if (!(ToLua.ToObject(L, 1) is Delegate d)) throw new LuaException("attempt to call a " + LuaDLL.luaL_typename(L, 1) + " value");
+                var m = d.GetType().GetMethod("Invoke");
+                var ps = m.GetParameters();
+                object[] args = new object[ps.Length];
+                for (int i = 0; i < ps.Length; i++) args[i] = ToLua.ToType(L, i + 2, ps[i].ParameterType);
+                object r = d.DynamicInvoke(args);
+                if (m.ReturnType == typeof(void)) return 0;
+                ToLua.Push(L, r);
                 return 1;
             }
             catch (Exception e) { return LuaDLL.toluaL_exception(L, e); }
