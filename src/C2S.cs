@@ -887,7 +887,7 @@ public static partial class C2S
         if (call == null) return;
         for (int i = _clickListeners.Count - 1; i >= 0; i--)
         {
-            if (_clickListeners[i].Key.Equals(call))
+            if (_clickListeners[i].Key.Method == call.Method && Equals(_clickListeners[i].Key.Target, call.Target))
             {
                 UICamera.onClick -= _clickListeners[i].Value;
                 _clickListeners.RemoveAt(i);
