@@ -216,3 +216,127 @@ public class LuaUiApiTests : LuaApi
         Assert.Equal(new Vector3(5, 0, 0), mover.transform.position);
     }
 }
+
+public class LuaSysApiTests : LuaApi
+{
+    /// <summary>A one-connection server on 127.0.0.1 (OS-chosen port), closed after 10 s at most.</summary>
+    static int Serve(Func<System.Net.Sockets.TcpClient, string> answer, out System.Threading.Tasks.Task<string> got)
+    {
+        var server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        server.Start();
+        var accept = server.AcceptTcpClientAsync();
+        got = System.Threading.Tasks.Task.Run(() =>
+        {
+            try
+            {
+                if (!accept.Wait(10000)) return null;
+                using (var c = accept.Result) { c.ReceiveTimeout = 5000; return answer(c); }
+            }
+            finally { server.Stop(); }
+        });
+        return ((System.Net.IPEndPoint)server.LocalEndpoint).Port;
+    }
+
+    [Fact]
+    public void Events_On_Trigger_Off_Capture_UnCapture_call_Lua_with_the_data()
+    {
+        Run(@"f = function(...) log('on', ...) end  g = function(...) log('cap', ...) end
+            C2S.On(990101, f) C2S.Trigger(990101, 'a', 2)
+            C2S.Capture(990101, g) C2S.Trigger(990101, 3)
+            C2S.UnCapture(990101, g) C2S.Off(990101, f) C2S.Trigger(990101, 4)");
+        Assert.Equal("on a 2|cap 3", Log());
+    }
+
+    [Fact]
+    public void Timer_calls_back_on_time_and_stops_by_index()
+    {
+        Run("once = C2S.Timer(function(e, i) log('once', e, i) end, 0.05, 0, -1) rep = C2S.Timer(function() n = (n or 0) + 1 end, 0.02)");
+        Assert.True(World.RunUntil(() => Get<double>("n or 0") > 2 && Log() != ""));
+        Assert.Equal("once true 0.05", Log().Substring(0, 14));
+        Assert.Equal(new object[] { true, false }, Run("return C2S.Timer(rep), C2S.Timer(once)"));
+        World.RunUntil(() => false, 0.1);
+        double n = Get<double>("n");
+        World.RunUntil(() => false, 0.2);
+        Assert.Equal(n, Get<double>("n"));
+    }
+
+    [Fact]
+    public void HttpGet_hands_the_response_body_to_Lua()
+    {
+        System.Threading.Tasks.Task<string> got;
+        int port = Serve(c =>
+        {
+            var s = c.GetStream();
+            var req = "";
+            var buf = new byte[4096];
+            while (!req.Contains("\r\n\r\n")) req += System.Text.Encoding.ASCII.GetString(buf, 0, s.Read(buf, 0, buf.Length));
+            var body = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 5\r\nConnection: close\r\n\r\nhello");
+            s.Write(body, 0, body.Length);
+            s.Flush();
+            System.Threading.Thread.Sleep(200);
+            return req;
+        }, out got);
+        Run("C2S.HttpGet('http://127.0.0.1:" + port + "/q', function(state, text) log(state, text) end, 'a=1')");
+        Assert.True(World.RunUntil(() => Log() != "", 10));
+        Assert.Equal("2 hello", Log());
+        Assert.StartsWith("GET /q", got.Result);
+    }
+
+    [Fact]
+    public void Connect_reports_success_and_Send_reaches_the_server()
+    {
+        System.Threading.Tasks.Task<string> got;
+        int port = Serve(c =>
+        {
+            var buf = new byte[64];
+            int n = c.GetStream().Read(buf, 0, buf.Length);
+            return System.Text.Encoding.ASCII.GetString(buf, 0, n);
+        }, out got);
+        Run("C2S.Connect('127.0.0.1', " + port + ", function(ok) log('linked', ok) if ok then C2S.Send('ping') end end)");
+        try
+        {
+            Assert.True(World.RunUntil(() => got.IsCompleted, 10));
+            Assert.Equal("linked true", Log());
+            Assert.Equal("ping", got.Result);
+        }
+        finally { Run("C2S.SessionClose()"); }
+    }
+
+    [Fact]
+    public void ChangeSceneNoLoading_loads_the_scene_and_calls_Lua_back()
+    {
+        var scenes = MonoInstance<SceneSys>.Inst;
+        if (!scenes.isInit) scenes.Init();
+        Run("C2S.ChangeSceneNoLoading('lua_api_scene', function(ok) log('scene', ok) end)");
+        Assert.True(World.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "lua_api_scene"));
+        Assert.Equal("scene true", Log());
+    }
+
+    [Fact]
+    public void Time_prefs_md5_and_channel()
+    {
+        var r = Run(@"C2S.SetPlayerPrefsStr('lua_api_s', 'v') C2S.SetPlayerPrefsInt('lua_api_i', 7)
+            local d, h, m, s = C2S.Cale(90061)
+            return d, h, m, s, C2S.ToShortTime(90061), C2S.ToSeconds('25:01:01'), C2S.GetPlayerPrefsStr('lua_api_s'),
+              C2S.GetPlayerPrefsInt('lua_api_i'), C2S.GetPlayerPrefsInt('lua_api_none'), C2S.GetMd5('abc'), C2S.GetChannelID(), pcall(C2S.ToSeconds, '1:2:3:4')");
+        Assert.Equal(new object[] { 1.0, 1.0, 1.0, 1.0, "25:01:01", 90061.0, "v", 7.0, 0.0, "900150983cd24fb0d6963f7d28e17f72", "0", false }, r[..12]);
+        Assert.Equal("v", PlayerPrefs.GetString("lua_api_s"));
+    }
+
+    [Fact]
+    public void SDK_pay_answers_unpaid_login_has_no_account_exit_and_reports_reach_the_SDK()
+    {
+        var sdk = GameRoot.Inst.GetComponent<LySDK>();
+        Run(@"fs = {} for _, id in ipairs({ 2005, 2006, 2007 }) do fs[id] = function(...) log(id, ...) end C2S.On(id, fs[id]) end
+            C2S.Pay('gem1') C2S.Login() C2S.ExitGame() C2S.EnterGame('r1')");
+        Assert.Equal("2006 false gem1|2005 false no account service|2007", Log());
+        Assert.Equal("EnterGame:r1", sdk.reports[^1]);
+        Assert.Empty(sdk.unconsumed);
+        sdk.MarkNextPayPaid();
+        Run("LOG = {} C2S.Pay('gem2')");
+        Assert.Equal("2006 true gem2", Log());
+        Run("C2S.PaySuccess('gem2')");
+        Assert.Empty(sdk.unconsumed);
+        Run("for id, f in pairs(fs) do C2S.Off(id, f) end");
+    }
+}
