@@ -219,21 +219,30 @@ public class LuaUiApiTests : LuaApi
 
 public class LuaSysApiTests : LuaApi
 {
-    /// <summary>A one-connection server on 127.0.0.1 (OS-chosen port), closed after 10 s at most.</summary>
+    /// <summary>A server on 127.0.0.1 (OS-chosen port) answering each connection for 10 s at most; got is the first answer.</summary>
     static int Serve(Func<System.Net.Sockets.TcpClient, string> answer, out System.Threading.Tasks.Task<string> got)
     {
         var server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
         server.Start();
-        var accept = server.AcceptTcpClientAsync();
-        got = System.Threading.Tasks.Task.Run(() =>
+        var first = new System.Threading.Tasks.TaskCompletionSource<string>();
+        System.Threading.Tasks.Task.Run(() =>
         {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
             try
             {
-                if (!accept.Wait(10000)) return null;
-                using (var c = accept.Result) { c.ReceiveTimeout = 5000; return answer(c); }
+                while (clock.ElapsedMilliseconds < 10000)
+                {
+                    if (!server.Pending()) { System.Threading.Thread.Sleep(10); continue; }
+                    using (var c = server.AcceptTcpClient())
+                    {
+                        c.ReceiveTimeout = 5000;
+                        try { first.TrySetResult(answer(c)); } catch (Exception e) { Console.WriteLine("SERVE " + e.Message); }
+                    }
+                }
             }
-            finally { server.Stop(); }
+            finally { server.Stop(); first.TrySetResult(null); }
         });
+        got = first.Task;
         return ((System.Net.IPEndPoint)server.LocalEndpoint).Port;
     }
 
