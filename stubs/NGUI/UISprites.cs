@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UIBasicSprite, UISprite and UITexture: sprite type/fill state, the atlas
-// sprite or texture a widget shows, and pixel-perfect sizing from the source. No mesh is built.
+// sprite or texture a widget shows, and pixel-perfect sizing from the source. No mesh is built: a
+// UITexture logs what it would show (a new texture, its alpha at each quarter step).
 using UnityEngine;
 
 public abstract class UIBasicSprite : UIWidget
@@ -85,8 +86,16 @@ public class UITexture : UIBasicSprite
     public override Texture mainTexture
     {
         get { if (mTexture != null) return mTexture; return mMat != null ? mMat.mainTexture : null; }
-        set { if (mTexture != value) { mTexture = value; MarkAsChanged(); } }
+        set { if (mTexture != value) { mTexture = value; MarkAsChanged(); if (value != null) Debug.Log(name + " shows a " + value.width + "x" + value.height + " texture"); } }
     }
+
+    public override float alpha
+    {
+        get { return base.alpha; }
+        set { float a = base.alpha; base.alpha = value; if (Step(a) != Step(value)) Debug.Log(name + " alpha " + value.ToString("0.00")); }
+    }
+
+    static int Step(float a) { return a <= 0f ? -1 : (int)(Mathf.Min(a, 1f) * 4); }
 
     public override Material material
     {
