@@ -143,6 +143,7 @@ public class SessionSys : Instance<SessionSys>, ISessionSys
             serverPort = port;
             serverAddress = address;
             _On_Connected = connectCB;
+            _retryCount = 0;
 
             // ReConnect reads serverIP, serverPort and serverAddress, so they must be assigned
             // before this call.
@@ -357,8 +358,9 @@ public class SessionSys : Instance<SessionSys>, ISessionSys
         }
         else
         {
-            // Losing the link marks OffLine and parks the send worker.
-            this.state = SessionType.OffLine;
+            // Losing the link marks OffLine (not over the Retry/Close the close handler set) and
+            // parks the send worker.
+            if (this.state == SessionType.Linked) this.state = SessionType.OffLine;
             return false;
         }
         

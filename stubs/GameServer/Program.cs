@@ -44,12 +44,21 @@ public static class Program
         TcpListener listener = new TcpListener(address, port);
         listener.Start();
         Console.WriteLine("GameServer listening on " + listener.LocalEndpoint);
+        await Run(listener, stop.Token);
+        return 0;
+    }
+
+    /// <summary>
+    /// Serves a started listener until the token is cancelled, then stops it (tests run it in-process).
+    /// </summary>
+    public static async Task Run(TcpListener listener, CancellationToken token)
+    {
         try
         {
             while (true)
             {
-                TcpClient client = await listener.AcceptTcpClientAsync(stop.Token);
-                _ = Serve(client, stop.Token);
+                TcpClient client = await listener.AcceptTcpClientAsync(token);
+                _ = Serve(client, token);
             }
         }
         catch (OperationCanceledException)
@@ -59,7 +68,6 @@ public static class Program
         {
             listener.Stop();
         }
-        return 0;
     }
 
     /// <summary>
