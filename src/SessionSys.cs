@@ -216,9 +216,9 @@ public class SessionSys : Instance<SessionSys>, ISessionSys
         if (!isConnected)
         {
             state = SessionType.Idle;
-            // The TcpSession object is reused across reconnects. Handlers are removed before being
-            // added, so each one is subscribed once however often this runs.
-            if (_session == null) _session = new TcpSession();
+            // Each attempt gets a new TcpSession: the old one still closes and resets itself on its
+            // socket thread after its events, and the handlers ignore any session but _session.
+            _session = new TcpSession();
 
             _session.Event_Connect -= _session_Event_Connect;
             _session.Event_Recv -= _session_Event_Recv;

@@ -155,6 +155,7 @@ public class NetworkTests
         Assert.Equal(0, stream.Length);
         var ok = MessageTool.Split(ref stream, Frame(5, "x"));
         Assert.Equal(5, Assert.Single(ok).code);
+        StreamConvertManager.GetInstance().Recover(stream);
     }
 
     // HTTP: a local listener that answers "METHOD body"; /hold never answers.
