@@ -143,6 +143,7 @@ public class SessionSys : Instance<SessionSys>, ISessionSys
             serverPort = port;
             serverAddress = address;
             _On_Connected = connectCB;
+            _retryCount = 0;
 
             // ReConnect reads serverIP, serverPort and serverAddress, so they must be assigned
             // before this call.
@@ -215,9 +216,9 @@ public class SessionSys : Instance<SessionSys>, ISessionSys
         if (!isConnected)
         {
             state = SessionType.Idle;
-            // The TcpSession object is reused across reconnects. Handlers are removed before being
-            // added, so each one is subscribed once however often this runs.
-            if (_session == null) _session = new TcpSession();
+            // Each attempt gets a new TcpSession: the old one still closes and resets itself on its
+            // socket thread after its events, and the handlers ignore any session but _session.
+            _session = new TcpSession();
 
             _session.Event_Connect -= _session_Event_Connect;
             _session.Event_Recv -= _session_Event_Recv;
@@ -357,8 +358,9 @@ public class SessionSys : Instance<SessionSys>, ISessionSys
         }
         else
         {
-            // Losing the link marks OffLine and parks the send worker.
-            this.state = SessionType.OffLine;
+            // Losing the link marks OffLine (not over the Retry/Close the close handler set) and
+            // parks the send worker.
+            if (this.state == SessionType.Linked) this.state = SessionType.OffLine;
             return false;
         }
         
