@@ -87,14 +87,12 @@ public class LuaSys : MonoInstance<LuaSys>, IScriptSys
 
         if (_luaItems == null)
         {
-            _luaItems = new Dictionary<string, LuaAssetBundleTableItem>();
             var table = ResourceMgr.Instance.LoadLuaAssetBundle();
-            if (table != null && table.tableList != null)
+            if (table == null || table.tableList == null) return null;
+            _luaItems = new Dictionary<string, LuaAssetBundleTableItem>();
+            foreach (var item in table.tableList)
             {
-                foreach (var item in table.tableList)
-                {
-                    _luaItems[item.objectName] = item;
-                }
+                _luaItems[item.objectName] = item;
             }
         }
 

@@ -286,7 +286,8 @@ public class LuaSysApiTests : LuaApi
             return req;
         }, out got);
         Run("C2S.HttpGet('http://127.0.0.1:" + port + "/q', function(state, text) log(state, text) end, 'a=1')");
-        Assert.True(World.RunUntil(() => Log() != "", 10));
+        // HTTP attempts time out in game time: frames here keep it close to real time.
+        Assert.True(World.RunUntil(() => Log() != "", 10, 0.002f));
         Assert.Equal("2 hello", Log());
         Assert.StartsWith("GET /q", got.Result);
     }

@@ -200,7 +200,7 @@ public class NetworkTests
         string res = "unset";
         start((s, r) => { done = true; state = s; res = r; });
         if (after != null) after();
-        Assert.True(World.RunUntil(() => done, seconds));
+        Assert.True(World.RunUntil(() => done, seconds, 0.002f));
         return (state, res);
     }
 
