@@ -175,7 +175,8 @@ public class VersionMgr {
 		}
 		if(www == null)
 		{
-			versionState = VersionState.Finish;
+			downloadCount ++;
+			DownloadVersionTable();
 			return;
 		}
 		versionDataTableByte = www.bytes;
@@ -216,7 +217,7 @@ public class VersionMgr {
             downloadCount = 0;
             versionState = VersionState.DownloadFull;
 
-            if (updateList.Count > 1 && SetFileSize !=null)
+            if (updateList.Count > 0 && SetFileSize !=null)
 			{
 				SetFileSize(resSize);
 			}

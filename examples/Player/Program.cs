@@ -2,8 +2,11 @@
 // It points the Application paths at the project's data folders, builds the start scene the game
 // looks up (UI Root, SplashGO, mask, GameRoot) and runs the player loop until the game quits or
 // Ctrl-C. Usage: dotnet run --project examples/Player [-- seconds]  (optional run-time limit);
-// GAME_PERSISTENT names the persistent folder, GAME_LUA a local Lua folder.
+// GAME_PERSISTENT names the persistent folder, GAME_LUA a local Lua folder. The screen: label texts are printed
+// as they change; a line typed on stdin names an object to click (delivered as NGUI delivers a click).
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -41,6 +44,16 @@ static class Program
         Console.CancelKeyPress += (s, e) => { e.Cancel = true; Application.Quit(); };
         var limit = args.Length > 0 ? double.Parse(args[0]) : 0;
         var clock = Stopwatch.StartNew();
-        PlayerLoop.Run(() => limit <= 0 || clock.Elapsed.TotalSeconds < limit);
+        var shown = new Dictionary<UILabel, string>();
+        var clicks = new ConcurrentQueue<string>();
+        new System.Threading.Thread(() => { string l; while ((l = Console.ReadLine()) != null) clicks.Enqueue(l.Trim()); }) { IsBackground = true }.Start();
+        PlayerLoop.Run(() =>
+        {
+            string s, c;
+            foreach (var l in UnityEngine.Object.FindObjectsOfType<UILabel>())
+                if (l.gameObject.activeInHierarchy && (!shown.TryGetValue(l, out s) || s != l.text)) Console.WriteLine("[" + l.name + "] " + (shown[l] = l.text));
+            while (clicks.TryDequeue(out c)) { var go = GameObject.Find(c); if (go) UICamera.SendClick(go); }
+            return limit <= 0 || clock.Elapsed.TotalSeconds < limit;
+        });
     }
 }
