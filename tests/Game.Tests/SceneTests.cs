@@ -22,7 +22,7 @@ public class SceneTests
         bool localLua = Global.IsLocalLua;
         string luaPath = LuaSys.LocalLuaPath;
         Global.IsLocalLua = true;
-        LuaSys.LocalLuaPath = Path.Combine(AppContext.BaseDirectory, "../../../Data/Scene");
+        LuaSys.LocalLuaPath = Path.Combine(AppContext.BaseDirectory, "../../../../../StreamingAssets/Lua/Android");
         Global.__ScriptSys__.Start(null);
 
         var events = new List<string>();
