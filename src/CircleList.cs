@@ -242,10 +242,10 @@ public class CircleList : MonoBehaviour
     /// <returns></returns>
     public int GetLastIndex() {
         if (CacheComponent()) {
-            // The index at the leading edge is the clip offset in slots. E.g. offset 250 with
-            // spacing 100 gives 3, since Mathf.RoundToInt rounds halves to even. Next and Previous
-            // step from it.
-            return Mathf.RoundToInt(GetClipOffset() / (float)spacing);
+            // The data index at the clip offset, signed by direction as the views are named. E.g.
+            // offset 250 with spacing 100 gives 2, since Mathf.RoundToInt rounds halves to even.
+            // Next and Previous step from it.
+            return direction * Mathf.RoundToInt(GetClipOffset() / (float)spacing);
         }
         return -1;
     }

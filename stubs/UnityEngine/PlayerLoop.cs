@@ -1,4 +1,4 @@
-// Stand-in for the engine's player loop: runs frames (Start, Update, Invoke timers, coroutines, LateUpdate,
+// Stand-in for the engine's player loop: runs frames (Start, Update, Invoke timers, coroutines, LateUpdate, OnWillRenderObject,
 // end-of-frame coroutines, pending Destroys, time advance), paces them to Application.targetFrameRate, and quits.
 using System;
 using System.Collections.Generic;
@@ -84,6 +84,7 @@ namespace UnityEngine
                 RunInvokes();
                 RunCoroutines();
                 RunScripts("LateUpdate");
+                RunWillRender();
                 RunEndOfFrame();
                 RunDestroys();
                 MonoBehaviour.s_All.RemoveAll(mb => mb.m_Destroyed);
@@ -161,6 +162,18 @@ namespace UnityEngine
             {
                 if (!mb.m_Started || !mb.isActiveAndEnabled) continue;
                 if (mb.HasMessage(message)) mb.CallMessage(message);
+            }
+        }
+
+        // Rendering: scripts beside a visible renderer on a layer an enabled camera draws get OnWillRenderObject.
+        static void RunWillRender()
+        {
+            foreach (MonoBehaviour mb in MonoBehaviour.s_All.ToArray())
+            {
+                if (!mb.m_Started || !mb.isActiveAndEnabled || !mb.HasMessage("OnWillRenderObject")) continue;
+                Renderer r = mb.GetComponent<Renderer>();
+                int mask = 1 << mb.gameObject.layer;
+                if (r != null && r.isVisible && Array.Exists(Camera.allCameras, c => (c.cullingMask & mask) != 0)) mb.CallMessage("OnWillRenderObject");
             }
         }
 
