@@ -285,12 +285,14 @@ public class UITests
         Assert.True(new Vector4(-640 / 150f, -7.2f, 1280 / 150f, 14.4f) == copy.GetVector("_ClipRange0"));
         Assert.Same(src.shader, Shader.Find("Particles/Additive"));
 
+        int before = copy.renderQueue;
         UIPanel front = NGUITools.AddChild(root).AddComponent<UIPanel>();
         NGUITools.AddWidget<UITexture>(front.gameObject).mainTexture = new Texture2D(4, 4);
         front.depth = -1;
         World.Frame();
         World.Frame();
-        Assert.Equal(3002, copy.renderQueue);
+        Assert.Equal(before + 1, copy.renderQueue);
+        Assert.Equal(tex.drawCall.renderQueue + 1, copy.renderQueue);
         Done(root);
     }
 
