@@ -45,7 +45,7 @@ public class LuaTests
         Global.__EventSys__.Trigger(EventID.E_GAME_FS_CHANGE, null, "Init");
         Assert.True(World.RunUntil(() => GameFSMState.Login.Equals(fsm.curState.stateName)));
         Assert.NotNull(MonoInstance<LuaSys>.Inst.lua);
-        Seen("flow/fs_gameinit OnEnter", "CImageText init......", "flow/fs_login PreEnter", "flow/fs_gameinit OnExit", "flow/fs_login OnEnter");
+        Seen("flow/fs_gameinit OnEnter", "Init=====>4", "flow/fs_login PreEnter", "flow/fs_gameinit OnExit", "flow/fs_login OnEnter");
         fsm.Exit();
         Global.__EventSys__.Clear();
     }

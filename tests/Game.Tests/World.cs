@@ -5,6 +5,21 @@ using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: MainThread]
+
+/// <summary>
+/// The thread that runs a test is the game's main thread while it runs (ActionSys queues other
+/// threads' calls for the loop).
+/// </summary>
+class MainThreadAttribute : Xunit.Sdk.BeforeAfterTestAttribute
+{
+    static readonly System.Reflection.FieldInfo MainId = typeof(ActionSys).GetField("G_MAIN_ID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+
+    public override void Before(System.Reflection.MethodInfo methodUnderTest)
+    {
+        MainId.SetValue(null, Environment.CurrentManagedThreadId);
+    }
+}
 
 /// <summary>
 /// Test helpers: the engine stand-in pointed at temporary data folders, and frame pumping.
