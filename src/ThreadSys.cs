@@ -76,8 +76,8 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
 
         public void Start()
         {
-            // Starting a running thread does nothing unless it is paused. Then it is woken by
-            // setting the signal.
+            // Starting a running thread wakes it by setting the signal: once more if it is still in
+            // a pass, since it may be about to park.
             if (!isRun)
             {
                 isRun = true;
@@ -95,7 +95,7 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
 
                 signal.Set();
             }
-            else if (isPause)
+            else
             {
                 signal.Set();
             }
