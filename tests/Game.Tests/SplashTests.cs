@@ -25,7 +25,8 @@ public class SplashTests
             Directory.CreateDirectory(Path.GetDirectoryName(to));
             File.Copy(f, to, true);
         }
-        File.WriteAllText(Path.Combine(World.StreamingAssets, "app.cfg"), cfg);
+        // The update server setting stays on this machine (nothing listens on port 1).
+        File.WriteAllText(Path.Combine(World.StreamingAssets, "app.cfg"), cfg + "resUrl=http://127.0.0.1:1\n");
         return made;
     }
 

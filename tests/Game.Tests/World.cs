@@ -30,12 +30,15 @@ static class World
 
     static World()
     {
+        AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { Directory.Delete(Root, true); } catch (IOException) { } };
         Directory.CreateDirectory(Path.Combine(Root, "StreamingAssets"));
         Directory.CreateDirectory(Path.Combine(Root, "Persistent"));
         Application.SetPaths(Root, Path.Combine(Root, "StreamingAssets"), Path.Combine(Root, "Persistent"));
         // The shipped shaders, read once by ShaderCacherMgr whichever test reaches it first.
         var repo = AppContext.BaseDirectory;
         while (!Directory.Exists(Path.Combine(repo, "StreamingAssets"))) repo = Path.GetDirectoryName(repo);
+        // The settings: the update server stays on this machine (nothing listens on port 1).
+        File.WriteAllText(Path.Combine(StreamingAssets, "app.cfg"), "splash=\ncg=\nresUrl=http://127.0.0.1:1\n");
         var packed = Path.Combine(StreamingAssets, "AssetBundles", "Android");
         Directory.CreateDirectory(packed);
         File.Copy(Path.Combine(repo, "StreamingAssets", "AssetBundles", "Android", "shader.lykd"), Path.Combine(packed, "shader.lykd"), true);
