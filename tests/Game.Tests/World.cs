@@ -30,7 +30,7 @@ static class World
 
     static World()
     {
-        AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { Directory.Delete(Root, true); } catch (IOException) { } };
+        AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { Directory.Delete(Root, true); } catch (Exception) { } };
         Directory.CreateDirectory(Path.Combine(Root, "StreamingAssets"));
         Directory.CreateDirectory(Path.Combine(Root, "Persistent"));
         Application.SetPaths(Root, Path.Combine(Root, "StreamingAssets"), Path.Combine(Root, "Persistent"));
