@@ -47,14 +47,6 @@ namespace PrineTia
 			return null;
 		}
 
-		public void Unbind(object key, object name = null)
-		{
-			lock (_bindLock)
-			{
-				_bindings.RemoveAll(b => HasKey(b, key) && object.Equals(b.name, name ?? "__"));
-			}
-		}
-
 		protected virtual TBinding GetRawBinding()
 		{
 			return new TBinding();
