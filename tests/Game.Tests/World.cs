@@ -42,6 +42,14 @@ static class World
         var packed = Path.Combine(StreamingAssets, "AssetBundles", "Android");
         Directory.CreateDirectory(packed);
         File.Copy(Path.Combine(repo, "StreamingAssets", "AssetBundles", "Android", "shader.lykd"), Path.Combine(packed, "shader.lykd"), true);
+        // And the shipped Lua bundles and scripts, where the game looks for them by default.
+        var lua = Path.Combine(repo, "StreamingAssets", "Lua", "Android");
+        foreach (var f in Directory.GetFiles(lua, "*", SearchOption.AllDirectories))
+        {
+            var to = Path.Combine(StreamingAssets, "Lua", "Android", Path.GetRelativePath(lua, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.Copy(f, to, true);
+        }
     }
 
     public static string StreamingAssets { get { return Path.Combine(Root, "StreamingAssets"); } }
