@@ -15,14 +15,6 @@ public static class NGUIMath
         return v;
     }
 
-    public static UIWidget.Pivot GetPivot(Vector2 offset)
-    {
-        int x = offset.x < 1f / 3f ? 0 : (offset.x > 2f / 3f ? 2 : 1);
-        int y = offset.y < 1f / 3f ? 2 : (offset.y > 2f / 3f ? 0 : 1);
-        return (UIWidget.Pivot)(y * 3 + x);
-    }
-
-    public static Bounds CalculateRelativeWidgetBounds(Transform trans) { return CalculateRelativeWidgetBounds(trans, trans, false); }
     public static Bounds CalculateRelativeWidgetBounds(Transform trans, bool considerInactive) { return CalculateRelativeWidgetBounds(trans, trans, considerInactive); }
     public static Bounds CalculateRelativeWidgetBounds(Transform relativeTo, Transform content) { return CalculateRelativeWidgetBounds(relativeTo, content, false); }
 
@@ -100,8 +92,6 @@ public static class NGUIMath
         return 1f - Mathf.Exp(-strength * deltaTime);
     }
 
-    public static float SpringLerp(float from, float to, float strength, float deltaTime) { return from + (to - from) * SpringLerp(strength, deltaTime); }
-    public static Vector2 SpringLerp(Vector2 from, Vector2 to, float strength, float deltaTime) { return from + (to - from) * SpringLerp(strength, deltaTime); }
     public static Vector3 SpringLerp(Vector3 from, Vector3 to, float strength, float deltaTime) { return from + (to - from) * SpringLerp(strength, deltaTime); }
 
     /// <summary>Slows velocity down and returns the distance covered during deltaTime.</summary>
@@ -111,14 +101,6 @@ public static class NGUIMath
         float keep = Mathf.Exp(-strength * deltaTime);
         Vector3 offset = velocity * ((1f - keep) / strength);
         velocity *= keep;
-        return offset;
-    }
-
-    public static Vector2 SpringDampen(ref Vector2 velocity, float strength, float deltaTime)
-    {
-        Vector3 v = velocity;
-        Vector3 offset = SpringDampen(ref v, strength, deltaTime);
-        velocity = v;
         return offset;
     }
 }

@@ -22,10 +22,6 @@ public static class NGUIText
     /// centers of the symbols); symbols is null when a label that had symbols has none any more.</summary>
     public static OnExcuteBMSymbolCallBack GetExcuteBMSymbolCallBack;
 
-    public const string SymbolPrefix = "[img=";
-
-    public static UIFont bitmapFont;
-    public static Font dynamicFont;
     public static int fontSize = 16;
     public static float fontScale = 1f;
     public static int finalSize = 16;
@@ -37,7 +33,6 @@ public static class NGUIText
     public static Alignment alignment = Alignment.Left;
     public static bool encoding = true;
     public static SymbolStyle symbolStyle = SymbolStyle.Normal;
-    public static Color tint = Color.white;
 
     struct Piece
     {
@@ -46,8 +41,6 @@ public static class NGUIText
         public string symbol;
         public bool isBreak, isSpace, isTag;
     }
-
-    public static float finalLineHeight { get { return finalSize + spacingY; } }
 
     /// <summary>Applies fontSize * fontScale.</summary>
     public static void Update() { finalSize = Mathf.Max(1, Mathf.RoundToInt(fontSize * fontScale)); }
@@ -208,17 +201,6 @@ public static class NGUIText
         float w = 0f;
         for (int i = 0; i < lines.Count; ++i) w = Mathf.Max(w, LineWidth(lines[i]));
         return new Vector2(w, lines.Count * finalSize + (lines.Count - 1) * spacingY);
-    }
-
-    /// <summary>Removes encoding tags (and resolved symbol sequences).</summary>
-    public static string StripSymbols(string text)
-    {
-        if (string.IsNullOrEmpty(text)) return text;
-        StringBuilder sb = new StringBuilder();
-        List<Piece> pieces = Split(text);
-        for (int i = 0; i < pieces.Count; ++i)
-            if (!pieces[i].isTag && pieces[i].symbol == null) sb.Append(text, pieces[i].start, pieces[i].length);
-        return sb.ToString();
     }
 
     /// <summary>Keys of the symbols in already wrapped text and their centers, relative to the top-left

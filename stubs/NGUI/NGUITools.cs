@@ -43,9 +43,7 @@ public static class NGUITools
         return null;
     }
 
-    public static GameObject AddChild(GameObject parent) { return AddChild(parent, true); }
-
-    public static GameObject AddChild(GameObject parent, bool undo)
+    public static GameObject AddChild(GameObject parent)
     {
         GameObject go = new GameObject();
         Attach(parent, go);
@@ -123,8 +121,6 @@ public static class NGUITools
         return depth;
     }
 
-    public static void SetActive(GameObject go, bool state) { SetActive(go, state, true); }
-
     public static void SetActive(GameObject go, bool state, bool compatibilityMode)
     {
         if (go == null) return;
@@ -132,24 +128,13 @@ public static class NGUITools
         if (state) MarkParentAsChanged(go);
     }
 
-    public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
     public static bool GetActive(Behaviour mb) { return mb != null && mb.enabled && mb.gameObject.activeInHierarchy; }
-
-    public static void SetActiveSelf(GameObject go, bool state) { if (go != null && go.activeSelf != state) go.SetActive(state); }
 
     /// <summary>Widgets under go forget their cached panel and root (call after reparenting).</summary>
     public static void MarkParentAsChanged(GameObject go)
     {
         UIRect[] rects = go.GetComponentsInChildren<UIRect>(true);
         for (int i = 0; i < rects.Length; ++i) rects[i].ParentHasChanged();
-    }
-
-    public static GameObject GetRoot(GameObject go)
-    {
-        if (go == null) return null;
-        Transform t = go.transform;
-        while (t.parent != null) t = t.parent;
-        return t.gameObject;
     }
 
     /// <summary>Destroys obj; a GameObject is first taken out of its parent.</summary>
@@ -160,6 +145,4 @@ public static class NGUITools
         if (go != null) go.transform.parent = null;
         Object.Destroy(obj);
     }
-
-    public static void ImmediatelyCreateDrawCalls(GameObject root) { UIPanel.RebuildAllDrawCalls(); }
 }

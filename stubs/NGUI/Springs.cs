@@ -7,8 +7,6 @@ public class SpringPanel : MonoBehaviour
 {
     public delegate void OnFinished();
 
-    public static SpringPanel current;
-
     public Vector3 target = Vector3.zero;
     public float strength = 10f;
     /// <summary>Called on arrival; reset by every Begin.</summary>
@@ -52,13 +50,8 @@ public class SpringPanel : MonoBehaviour
         if (mDrag != null) mDrag.UpdateScrollbars(false);
         if (!done) return;
         enabled = false;
-        current = this;
-        try
-        {
-            if (onFinished != null) onFinished();
-            if (onFinishedAlway != null) onFinishedAlway();
-        }
-        finally { current = null; }
+        if (onFinished != null) onFinished();
+        if (onFinishedAlway != null) onFinishedAlway();
     }
 }
 
@@ -66,12 +59,9 @@ public class SpringPosition : MonoBehaviour
 {
     public delegate void OnFinished();
 
-    public static SpringPosition current;
-
     public Vector3 target = Vector3.zero;
     public float strength = 10f;
     public bool worldSpace;
-    public bool ignoreTimeScale;
     /// <summary>Refresh the scroll bars of the scroll view above while moving.</summary>
     public bool updateScrollView;
     public OnFinished onFinished;
@@ -105,8 +95,6 @@ public class SpringPosition : MonoBehaviour
         }
         if (!done) return;
         enabled = false;
-        current = this;
-        try { if (onFinished != null) onFinished(); }
-        finally { current = null; }
+        if (onFinished != null) onFinished();
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UIAtlas, UISpriteData, UIFont and BMSymbol: the sprite table of an atlas
-// (rects, borders, padding), a bitmap font's size/material, and the image symbols that text can
+// (rects, borders, padding), a bitmap font's material, and the image symbols that text can
 // carry (with this project's own BMSymbol additions: index, symbolName, color, isTopAlignment, Set).
 using System.Collections.Generic;
 using UnityEngine;
@@ -13,19 +13,8 @@ public class UISpriteData
     public int paddingLeft, paddingRight, paddingTop, paddingBottom;
 
     public bool hasBorder { get { return (borderLeft | borderRight | borderTop | borderBottom) != 0; } }
-    public bool hasPadding { get { return (paddingLeft | paddingRight | paddingTop | paddingBottom) != 0; } }
 
     public void SetRect(int x, int y, int width, int height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-    public void SetPadding(int left, int bottom, int right, int top) { paddingLeft = left; paddingBottom = bottom; paddingRight = right; paddingTop = top; }
-    public void SetBorder(int left, int bottom, int right, int top) { borderLeft = left; borderBottom = bottom; borderRight = right; borderTop = top; }
-
-    public void CopyFrom(UISpriteData sd)
-    {
-        name = sd.name;
-        SetRect(sd.x, sd.y, sd.width, sd.height);
-        SetBorder(sd.borderLeft, sd.borderBottom, sd.borderRight, sd.borderTop);
-        SetPadding(sd.paddingLeft, sd.paddingBottom, sd.paddingRight, sd.paddingTop);
-    }
 }
 
 public class UIAtlas : MonoBehaviour
@@ -37,14 +26,13 @@ public class UIAtlas : MonoBehaviour
     public Material spriteMaterial
     {
         get { return material; }
-        set { if (material != value) { material = value; MarkAsChanged(); } }
     }
 
     public Texture texture { get { return material != null ? material.mainTexture : null; } }
 
-    public List<UISpriteData> spriteList { get { return mSprites; } set { mSprites = value ?? new List<UISpriteData>(); } }
+    public List<UISpriteData> spriteList { get { return mSprites; } }
 
-    public float pixelSize { get { return mPixelSize; } set { mPixelSize = Mathf.Clamp(value, 0.25f, 4f); } }
+    public float pixelSize { get { return mPixelSize; } }
 
     public UISpriteData GetSprite(string name)
     {
@@ -52,40 +40,15 @@ public class UIAtlas : MonoBehaviour
         for (int i = 0; i < mSprites.Count; ++i) if (mSprites[i].name == name) return mSprites[i];
         return null;
     }
-
-    public List<string> GetListOfSprites()
-    {
-        List<string> names = new List<string>(mSprites.Count);
-        for (int i = 0; i < mSprites.Count; ++i) names.Add(mSprites[i].name);
-        return names;
-    }
-
-    /// <summary>Sprites using this atlas refresh.</summary>
-    public void MarkAsChanged()
-    {
-        for (int i = 0; i < UIWidget.list.Count; ++i)
-        {
-            UISprite sp = UIWidget.list[i] as UISprite;
-            if (sp != null && sp.atlas == this) sp.MarkAsChanged();
-        }
-    }
 }
 
 public class UIFont : MonoBehaviour
 {
     [SerializeField] Material mMat;
-    [SerializeField] int mDefaultSize = 16;
-    [SerializeField] Font mDynamicFont;
     [SerializeField] UIAtlas mAtlas;
-    [SerializeField] List<BMSymbol> mSymbols = new List<BMSymbol>();
 
-    public Material material { get { return mAtlas != null ? mAtlas.spriteMaterial : mMat; } set { mMat = value; } }
+    public Material material { get { return mAtlas != null ? mAtlas.spriteMaterial : mMat; } }
     public Texture texture { get { Material m = material; return m != null ? m.mainTexture : null; } }
-    public int defaultSize { get { return mDefaultSize; } set { mDefaultSize = value; } }
-    public Font dynamicFont { get { return mDynamicFont; } set { mDynamicFont = value; } }
-    public bool isDynamic { get { return mDynamicFont != null; } }
-    public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; } }
-    public List<BMSymbol> symbols { get { return mSymbols; } }
 }
 
 [System.Serializable]

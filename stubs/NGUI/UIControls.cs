@@ -1,8 +1,7 @@
 // Stand-in for NGUI's controls: UIWidgetContainer (base), UIButtonColor/UIButton (state colors and
-// sprites, onClick), UIToggle (grouped on/off state with validation) and UIInput (validated text
-// value shown in a label). They react to the event messages UICamera.Notify sends.
+// sprites, onClick), UIToggle (grouped on/off state with validation) and UIInput (text value
+// shown in a label). They react to the event messages UICamera.Notify sends.
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 
 public abstract class UIWidgetContainer : MonoBehaviour { }
@@ -16,18 +15,9 @@ public class UIButtonColor : UIWidgetContainer
     public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
     public Color disabledColor = Color.grey;
 
-    protected State mState = State.Normal;
     protected Color mDefaultColor = Color.white;
     protected bool mInitDone;
     protected UIWidget mWidget;
-
-    public State state { get { return mState; } set { SetState(value, false); } }
-
-    public Color defaultColor
-    {
-        get { Init(); return mDefaultColor; }
-        set { Init(); mDefaultColor = value; if (mState == State.Normal) ApplyColor(value); }
-    }
 
     public virtual bool isEnabled { get { return enabled; } set { enabled = value; } }
 
@@ -46,7 +36,6 @@ public class UIButtonColor : UIWidgetContainer
     public virtual void SetState(State state, bool instant)
     {
         Init();
-        mState = state;
         switch (state)
         {
             case State.Hover: ApplyColor(hover); break;
@@ -83,12 +72,6 @@ public class UIButton : UIButtonColor
             mIsEnabled = value;
             SetState(value ? State.Normal : State.Disabled, true);
         }
-    }
-
-    public string normalSprite
-    {
-        get { Init(); return mNormalSprite; }
-        set { Init(); mNormalSprite = value; if (mState == State.Normal) SetSprite(value); }
     }
 
     public override void SetState(State state, bool instant)
@@ -153,15 +136,6 @@ public class UIToggle : UIWidgetContainer
         }
     }
 
-    public bool isColliderEnabled { get { return enabled; } }
-
-    public static UIToggle GetActiveToggle(int group)
-    {
-        for (int i = 0; i < list.Count; ++i)
-            if (list[i].group == group && list[i].mIsActive) return list[i];
-        return null;
-    }
-
     /// <summary>Sets the state (after the validator agrees), switches the rest of the group off,
     /// shows/hides the active sprite and runs onChange.</summary>
     public void Set(bool state, bool notify = true)
@@ -213,119 +187,16 @@ public class UIToggle : UIWidgetContainer
 public class UIInput : UIWidgetContainer
 {
     public enum InputType { Standard, AutoCorrect, Password }
-    public enum Validation { None, Integer, Float, Alphanumeric, Username, Name, Filename }
-    public enum OnReturnKey { Default, Submit, NewLine }
 
     public delegate char OnValidate(string text, int charIndex, char addedChar);
 
-    public static UIInput current;
     public static UIInput selection;
 
     public UILabel label;
     public InputType inputType = InputType.Standard;
-    public OnReturnKey onReturnKey = OnReturnKey.Default;
-    public Validation validation = Validation.None;
-    public int characterLimit;
-    public OnValidate onValidate;
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
-    public List<EventDelegate> onChange = new List<EventDelegate>();
 
     [SerializeField] string mValue = "";
     [SerializeField] string mDefaultText = "";
-
-    public string defaultText
-    {
-        get { return mDefaultText; }
-        set { mDefaultText = value ?? ""; UpdateLabel(); }
-    }
-
-    /// <summary>Setting the value validates it character by character, applies the limit, updates
-    /// the label and runs onChange when it changed.</summary>
-    public string value
-    {
-        get { return mValue; }
-        set
-        {
-            string v = Validate(value ?? "");
-            if (mValue == v) { UpdateLabel(); return; }
-            mValue = v;
-            UpdateLabel();
-            ExecuteOnChange();
-        }
-    }
-
-    public bool isSelected
-    {
-        get { return selection == this; }
-        set
-        {
-            if (value) { selection = this; UICamera.selectedObject = gameObject; }
-            else if (selection == this) { selection = null; if (UICamera.selectedObject == gameObject) UICamera.selectedObject = null; }
-        }
-    }
-
-    public string Validate(string val)
-    {
-        if (string.IsNullOrEmpty(val)) return "";
-        StringBuilder sb = new StringBuilder(val.Length);
-        for (int i = 0; i < val.Length; ++i)
-        {
-            char c = val[i];
-            if (onValidate != null) c = onValidate(sb.ToString(), sb.Length, c);
-            else if (validation != Validation.None) c = Validate(sb.ToString(), sb.Length, c);
-            if (c != 0) sb.Append(c);
-            if (characterLimit > 0 && sb.Length >= characterLimit) break;
-        }
-        return sb.ToString();
-    }
-
-    /// <summary>The built-in validation of one added character ('\0' rejects it).</summary>
-    protected char Validate(string text, int pos, char ch)
-    {
-        switch (validation)
-        {
-            case Validation.Integer:
-                if (ch >= '0' && ch <= '9') return ch;
-                if (ch == '-' && pos == 0 && !text.Contains("-")) return ch;
-                return (char)0;
-            case Validation.Float:
-                if (ch >= '0' && ch <= '9') return ch;
-                if (ch == '-' && pos == 0 && !text.Contains("-")) return ch;
-                if (ch == '.' && !text.Contains(".")) return ch;
-                return (char)0;
-            case Validation.Alphanumeric:
-                return char.IsLetterOrDigit(ch) && ch < 128 ? ch : (char)0;
-            case Validation.Username:
-                if (char.IsLetter(ch) && ch < 128) return char.ToLowerInvariant(ch);
-                return (char.IsDigit(ch) || ch == '_') && ch < 128 ? ch : (char)0;
-            case Validation.Name:
-                if (char.IsLetter(ch)) return pos == 0 || text[pos - 1] == ' ' ? char.ToUpperInvariant(ch) : char.ToLowerInvariant(ch);
-                if (ch == ' ' && pos > 0 && text[pos - 1] != ' ') return ch;
-                if (ch == '\'' && pos > 0 && !text.Contains("'")) return ch;
-                return (char)0;
-            case Validation.Filename:
-                return ch == ':' || ch == '/' || ch == '\\' || ch == '<' || ch == '>' || ch == '|' || ch == '^' || ch == '*' || ch == ';' || ch == '"' || ch == '`' || ch == '\t' || ch == '\n' ? (char)0 : ch;
-        }
-        return ch;
-    }
-
-    public void Submit()
-    {
-        if (current != null) return;
-        current = this;
-        try { EventDelegate.Execute(onSubmit); }
-        finally { current = null; }
-    }
-
-    public void RemoveFocus() { isSelected = false; }
-
-    void ExecuteOnChange()
-    {
-        if (current != null) return;
-        current = this;
-        try { EventDelegate.Execute(onChange); }
-        finally { current = null; }
-    }
 
     void UpdateLabel()
     {

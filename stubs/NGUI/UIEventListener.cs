@@ -15,8 +15,6 @@ public class UIEventListener : MonoBehaviour
     /// <summary>This project's own listener type: a bool event answering a bool.</summary>
     public delegate bool RBoolDelegate(GameObject go, bool state);
 
-    public object parameter;
-
     public VoidDelegate onSubmit;
     public VoidDelegate onClick;
     public VoidDelegate onDoubleClick;
@@ -68,26 +66,14 @@ public class EventDelegate
 
     public EventDelegate() { }
     public EventDelegate(Callback call) { Set(call); }
-    public EventDelegate(MonoBehaviour target, string methodName) { Set(target, methodName); }
-
-    public MonoBehaviour target { get { return mTarget; } }
-    public string methodName { get { return mMethodName; } }
 
     public bool isValid { get { return mCachedCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); } }
-    public bool isEnabled { get { return isValid && (mTarget == null || mTarget.enabled); } }
 
     public void Set(Callback call)
     {
         mCachedCallback = call;
         mTarget = call != null ? call.Target as MonoBehaviour : null;
         mMethodName = call != null ? call.Method.Name : null;
-    }
-
-    public void Set(MonoBehaviour target, string methodName)
-    {
-        mCachedCallback = null;
-        mTarget = target;
-        mMethodName = methodName;
     }
 
     /// <summary>Calls the callback; false when there is nothing valid to call.</summary>
@@ -104,8 +90,6 @@ public class EventDelegate
         mi.Invoke(mTarget, null);
         return true;
     }
-
-    public bool Equals(Callback call) { return mCachedCallback != null && mCachedCallback == call; }
 
     public override string ToString() { return mTarget != null ? mTarget.GetType() + "/" + mMethodName : mMethodName ?? "[delegate]"; }
 
@@ -141,43 +125,4 @@ public class EventDelegate
         list.Add(del);
         return del;
     }
-
-    public static void Set(List<EventDelegate> list, EventDelegate del)
-    {
-        if (list == null) return;
-        list.Clear();
-        list.Add(del);
-    }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-
-    /// <summary>Adds callback unless the list already holds it.</summary>
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
-    {
-        if (list == null) return null;
-        for (int i = 0; i < list.Count; ++i)
-            if (list[i] != null && list[i].Equals(callback)) return list[i];
-        EventDelegate del = new EventDelegate(callback) { oneShot = oneShot };
-        list.Add(del);
-        return del;
-    }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev) { Add(list, ev, ev.oneShot); }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
-    {
-        if (list == null || ev == null || list.Contains(ev)) return;
-        ev.oneShot = oneShot;
-        list.Add(ev);
-    }
-
-    public static bool Remove(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return false;
-        for (int i = 0; i < list.Count; ++i)
-            if (list[i] != null && list[i].Equals(callback)) { list.RemoveAt(i); return true; }
-        return false;
-    }
-
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev) { return list != null && list.Remove(ev); }
 }

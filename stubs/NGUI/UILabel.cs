@@ -46,31 +46,17 @@ public class UILabel : UIWidget
     }
 
     public int fontSize { get { return mFontSize; } set { value = Mathf.Clamp(value, 0, 256); if (mFontSize != value) { mFontSize = value; MarkAsChanged(); } } }
-    public int defaultFontSize { get { return mFontSize; } }
-    public int finalFontSize { get { return mFinalFontSize; } }
-    public UIFont bitmapFont { get { return mFont; } set { if (mFont != value) { mFont = value; MarkAsChanged(); } } }
     public Font trueTypeFont { get { return mTrueTypeFont; } set { if (mTrueTypeFont != value) { mTrueTypeFont = value; MarkAsChanged(); } } }
     public Overflow overflowMethod { get { return mOverflow; } set { if (mOverflow != value) { mOverflow = value; MarkAsChanged(); } } }
-    public NGUIText.Alignment alignment { get { return mAlignment; } set { if (mAlignment != value) { mAlignment = value; MarkAsChanged(); } } }
-    public int spacingX { get { return mSpacingX; } set { if (mSpacingX != value) { mSpacingX = value; MarkAsChanged(); } } }
-    public int spacingY { get { return mSpacingY; } set { if (mSpacingY != value) { mSpacingY = value; MarkAsChanged(); } } }
-    /// <summary>0 means no limit.</summary>
-    public int maxLineCount { get { return mMaxLineCount; } set { value = Mathf.Max(value, 0); if (mMaxLineCount != value) { mMaxLineCount = value; MarkAsChanged(); } } }
-    public bool multiLine { get { return mMaxLineCount != 1; } set { maxLineCount = value ? 0 : 1; } }
-    public bool supportEncoding { get { return mEncoding; } set { if (mEncoding != value) { mEncoding = value; MarkAsChanged(); } } }
-    public NGUIText.SymbolStyle symbolStyle { get { return mSymbols; } set { if (mSymbols != value) { mSymbols = value; MarkAsChanged(); } } }
     public Effect effectStyle { get { return mEffectStyle; } set { if (mEffectStyle != value) { mEffectStyle = value; MarkAsChanged(); } } }
     public Color effectColor { get { return mEffectColor; } set { if (mEffectColor != value) { mEffectColor = value; MarkAsChanged(); } } }
     public Vector2 effectDistance { get { return mEffectDistance; } set { if (mEffectDistance != value) { mEffectDistance = value; MarkAsChanged(); } } }
     public bool applyGradient { get { return mApplyGradient; } set { if (mApplyGradient != value) { mApplyGradient = value; MarkAsChanged(); } } }
     public Color gradientTop { get { return mGradientTop; } set { if (mGradientTop != value) { mGradientTop = value; MarkAsChanged(); } } }
     public Color gradientBottom { get { return mGradientBottom; } set { if (mGradientBottom != value) { mGradientBottom = value; MarkAsChanged(); } } }
-    public Modifier modifier { get { return mModifier; } set { if (mModifier != value) { mModifier = value; MarkAsChanged(); } } }
 
     /// <summary>The text as laid out: modified, wrapped and cut to the lines that fit.</summary>
     public string processedText { get { return mProcessedText; } }
-    /// <summary>Size of the processed text.</summary>
-    public Vector2 printedSize { get { return mCalculatedSize; } }
 
     public override Material material { get { return mFont != null ? mFont.material : null; } }
     public override Texture mainTexture { get { return mFont != null ? mFont.texture : null; } }
@@ -106,9 +92,6 @@ public class UILabel : UIWidget
         NGUIText.alignment = effectiveAlignment;
         NGUIText.encoding = mEncoding;
         NGUIText.symbolStyle = mSymbols;
-        NGUIText.bitmapFont = mFont;
-        NGUIText.dynamicFont = mTrueTypeFont;
-        NGUIText.tint = mColor;
         NGUIText.Update();
     }
 
@@ -176,17 +159,5 @@ public class UILabel : UIWidget
         for (int i = 0; i < pos.Count; ++i) pos[i] = new Vector2(d.x + pos[i].x, top + pos[i].y);
         mHadSymbols = keys.Count > 0;
         cb(gameObject, keys.Count > 0 ? keys.ToArray() : null, pos.ToArray());
-    }
-
-    /// <summary>Takes the printed size.</summary>
-    public override void MakePixelPerfect()
-    {
-        base.MakePixelPerfect();
-        if (mOverflow == Overflow.ResizeFreely) return;
-        Overflow old = mOverflow;
-        mOverflow = Overflow.ResizeFreely;
-        ProcessText();
-        mOverflow = old;
-        ProcessText();
     }
 }

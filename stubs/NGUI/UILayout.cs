@@ -26,9 +26,6 @@ public class UIGrid : UIWidgetContainer
 
     protected bool mReposition;
 
-    /// <summary>Asks for a reposition at the next Update.</summary>
-    public bool repositionNow { set { if (value) { mReposition = true; enabled = true; } } }
-
     public static int SortByName(Transform a, Transform b) { return string.CompareOrdinal(a.name, b.name); }
     public static int SortHorizontal(Transform a, Transform b) { return a.localPosition.x.CompareTo(b.localPosition.x); }
     public static int SortVertical(Transform a, Transform b) { return b.localPosition.y.CompareTo(a.localPosition.y); }
@@ -57,12 +54,6 @@ public class UIGrid : UIWidgetContainer
     {
         List<Transform> copy = new List<Transform>(list);
         list.Sort((a, b) => { int r = cmp(a, b); return r != 0 ? r : copy.IndexOf(a).CompareTo(copy.IndexOf(b)); });
-    }
-
-    public Transform GetChild(int index)
-    {
-        List<Transform> list = GetChildList();
-        return index >= 0 && index < list.Count ? list[index] : null;
     }
 
     /// <summary>Places the children: child i goes to cell (i % maxPerLine, i / maxPerLine), x to the
@@ -146,8 +137,6 @@ public class UITable : UIWidgetContainer
     public System.Comparison<Transform> onCustomSort;
 
     protected bool mReposition;
-
-    public bool repositionNow { set { if (value) { mReposition = true; enabled = true; } } }
 
     public List<Transform> GetChildList()
     {
@@ -285,15 +274,6 @@ public class UIWrapContent : MonoBehaviour
         ResetChildPositions();
     }
 
-    public void SortAlphabetically()
-    {
-        if (!CacheScrollView()) return;
-        mChildren.Clear();
-        for (int i = 0; i < transform.childCount; ++i) mChildren.Add(transform.GetChild(i));
-        UIGrid.StableSort(mChildren, UIGrid.SortByName);
-        ResetChildPositions();
-    }
-
     void ResetChildPositions()
     {
         for (int i = 0; i < mChildren.Count; ++i)
@@ -355,7 +335,6 @@ public class UICenterOnChild : MonoBehaviour
     public delegate void OnCenterCallback(GameObject centeredObject);
 
     public float springStrength = 8f;
-    public float nextPageThreshold;
     public SpringPanel.OnFinished onFinished;
     public OnCenterCallback onCenter;
 

@@ -18,8 +18,6 @@ public class UIPanel : UIRect
 
     public OnGeometryUpdated onGeometryUpdated;
     public OnClippingMoved onClipMove;
-    public OnCreateMaterial onCreateMaterial;
-    public UIDrawCall.OnCreateDrawCall onCreateDrawCall;
     public RenderQueue renderQueue = RenderQueue.Automatic;
     public int startingRenderQueue = 3000;
     public bool softBorderPadding = true;
@@ -43,7 +41,6 @@ public class UIPanel : UIRect
     }
 
     public int depth { get { return mDepth; } set { if (mDepth != value) { mDepth = value; SetDirty(); } } }
-    public int sortingOrder { get { return mSortingOrder; } set { if (mSortingOrder != value) { mSortingOrder = value; SetDirty(); } } }
 
     public UIDrawCall.Clipping clipping
     {
@@ -163,7 +160,6 @@ public class UIPanel : UIRect
         else
         {
             SpringPosition sp = SpringPosition.Begin(target.gameObject, target.localPosition + offset, 13f);
-            sp.ignoreTimeScale = true;
             sp.worldSpace = false;
         }
         return true;
@@ -175,32 +171,8 @@ public class UIPanel : UIRect
         return ConstrainTargetToBounds(target, ref bounds, immediate);
     }
 
-    /// <summary>Whether the world point lies inside the clip region (always for unclipped panels).</summary>
-    public bool IsVisible(Vector3 worldPos)
-    {
-        if (mClipping == UIDrawCall.Clipping.None) return true;
-        Vector3 p = cachedTransform.InverseTransformPoint(worldPos);
-        Vector4 cr = finalClipRegion;
-        return Mathf.Abs(p.x - cr.x) <= cr.z * 0.5f && Mathf.Abs(p.y - cr.y) <= cr.w * 0.5f;
-    }
-
-    /// <summary>Whether the widget is visible and overlaps the clip region.</summary>
-    public bool IsVisible(UIWidget w)
-    {
-        if (w == null || !w.isVisible) return false;
-        if (mClipping == UIDrawCall.Clipping.None) return true;
-        Bounds b = w.CalculateBounds(cachedTransform);
-        Vector4 cr = finalClipRegion;
-        return b.max.x >= cr.x - cr.z * 0.5f && b.min.x <= cr.x + cr.z * 0.5f &&
-               b.max.y >= cr.y - cr.w * 0.5f && b.min.y <= cr.y + cr.w * 0.5f;
-    }
-
-    public static UIPanel Find(Transform trans) { return trans != null ? NGUITools.FindInParents<UIPanel>(trans) : null; }
-
     /// <summary>Asks for the draw calls to be rebuilt at the next LateUpdate.</summary>
     public static void SetDirty() { sDirty = true; }
-
-    public void Refresh() { RebuildAllDrawCalls(); }
 
     public static int CompareFunc(UIPanel a, UIPanel b)
     {
@@ -251,16 +223,12 @@ public class UIPanel : UIRect
                     dc = UIDrawCall.Create(p, w, key);
                     p.drawCalls.Add(dc);
                 }
-                dc.depthEnd = w.depth;
-                dc.widgetCount++;
                 w.drawCall = dc;
-                w.hasChanged = false;
             }
 
             for (int d = 0; d < p.drawCalls.Count; ++d)
             {
                 p.drawCalls[d].renderQueue = p.renderQueue == RenderQueue.Explicit ? p.startingRenderQueue : rq++;
-                p.drawCalls[d].sortingOrder = p.mSortingOrder;
             }
             if (p.renderQueue == RenderQueue.Explicit) rq = p.startingRenderQueue + 1;
             if (p.onGeometryUpdated != null) p.onGeometryUpdated();

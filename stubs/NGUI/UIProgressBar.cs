@@ -12,8 +12,6 @@ public class UIProgressBar : UIWidgetContainer
 
     public static UIProgressBar current;
 
-    public OnDragFinished onDragFinished;
-    public Transform thumb;
     public int numberOfSteps;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -24,26 +22,11 @@ public class UIProgressBar : UIWidgetContainer
 
     protected int mFullSize = -1;
 
-    public UIWidget foregroundWidget { get { return mFG; } set { if (mFG != value) { mFG = value; mFullSize = -1; ForceUpdate(); } } }
-    public UIWidget backgroundWidget { get { return mBG; } set { if (mBG != value) { mBG = value; ForceUpdate(); } } }
-    public FillDirection fillDirection { get { return mFill; } set { if (mFill != value) { mFill = value; ForceUpdate(); } } }
     protected bool isHorizontal { get { return mFill == FillDirection.LeftToRight || mFill == FillDirection.RightToLeft; } }
 
-    /// <summary>Setting the value notifies onChange.</summary>
     public float value
     {
         get { return numberOfSteps > 1 ? Mathf.Round(mValue * (numberOfSteps - 1)) / (numberOfSteps - 1) : mValue; }
-        set { Set(value, true); }
-    }
-
-    public float alpha
-    {
-        get { return mFG != null ? mFG.alpha : (mBG != null ? mBG.alpha : 1f); }
-        set
-        {
-            if (mFG != null) mFG.alpha = value;
-            if (mBG != null) mBG.alpha = value;
-        }
     }
 
     /// <summary>Changes the value (clamped, snapped to the steps); onChange runs only when notify is set.</summary>

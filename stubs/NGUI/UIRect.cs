@@ -16,24 +16,13 @@ public abstract class UIRect : MonoBehaviour
 
     public UIRoot root { get { if (mRoot == null) mRoot = NGUITools.FindInParents<UIRoot>(cachedTransform); return mRoot; } }
 
-    /// <summary>The nearest UIRect above this one (widget or panel).</summary>
-    public UIRect parent { get { Transform p = cachedTransform.parent; return p != null ? NGUITools.FindInParents<UIRect>(p) : null; } }
-
-    public bool isAnchored { get { return anchorTarget != null; } }
-
     public abstract float alpha { get; set; }
-
-    /// <summary>Own alpha multiplied by the alpha of every rect above.</summary>
-    public virtual float finalAlpha { get { UIRect p = parent; return p != null ? alpha * p.finalAlpha : alpha; } }
-
-    public float CalculateFinalAlpha(int frameID) { return finalAlpha; }
 
     /// <summary>Corners in local space: bottom-left, top-left, top-right, bottom-right.</summary>
     public abstract Vector3[] localCorners { get; }
     public abstract Vector3[] worldCorners { get; }
 
     public virtual void SetAnchor(GameObject go) { anchorTarget = go != null ? go.transform : null; }
-    public virtual void SetAnchor(Transform t) { anchorTarget = t; }
 
     /// <summary>Forgets the cached root (and, in widgets, the panel) after a reparenting.</summary>
     public virtual void ParentHasChanged() { mRoot = null; }

@@ -1,30 +1,23 @@
 // Stand-in for NGUI's UIScrollView with this project's sideLimit: moves a clipped panel's content
 // (transform one way, clip offset the other), drag and momentum, restriction of the content to
 // the clip region (springing back or at once), content-pivot reset and scroll bar sync.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
     public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
     public enum DragEffect { None, Momentum, MomentumAndSpring }
-    public enum ShowCondition { Always, OnlyIfNeeded, WhenDragging }
 
     public delegate void OnDragNotification();
-
-    public static readonly List<UIScrollView> list = new List<UIScrollView>();
 
     public Movement movement = Movement.Horizontal;
     public DragEffect dragEffect = DragEffect.MomentumAndSpring;
     public bool restrictWithinPanel = true;
     public bool disableDragIfFits;
-    public bool smoothDragStart = true;
-    public float scrollWheelFactor = 0.25f;
     public float momentumAmount = 35f;
     public float dampenStrength = 9f;
     public UIProgressBar horizontalScrollBar;
     public UIProgressBar verticalScrollBar;
-    public ShowCondition showScrollBars = ShowCondition.OnlyIfNeeded;
     public Vector2 customMovement = new Vector2(1f, 0f);
     public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
     /// <summary>This project's limit on how far the clip offset may go from 0 on x and y while
@@ -48,8 +41,6 @@ public class UIScrollView : MonoBehaviour
 
     public UIPanel panel { get { if (mPanel == null) mPanel = GetComponent<UIPanel>(); return mPanel; } }
     Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
-
-    public bool isDragging { get { return mPressed && mDragStarted; } }
 
     /// <summary>Bounds of the content (the widgets under this object) in its own space.</summary>
     public virtual Bounds bounds
@@ -141,14 +132,6 @@ public class UIScrollView : MonoBehaviour
         UpdateScrollbars(false);
     }
 
-    /// <summary>Moves the content by a world-space offset.</summary>
-    public void MoveAbsolute(Vector3 absolute)
-    {
-        Vector3 a = cachedTransform.InverseTransformPoint(absolute);
-        Vector3 b = cachedTransform.InverseTransformPoint(Vector3.zero);
-        MoveRelative(a - b);
-    }
-
     /// <summary>Puts the content's pivot point (contentPivot) on the same point of the clip region.</summary>
     public void ResetPosition()
     {
@@ -235,12 +218,6 @@ public class UIScrollView : MonoBehaviour
         }
     }
 
-    /// <summary>Drags by UICamera.currentTouch.delta (screen pixels).</summary>
-    public void Drag()
-    {
-        if (UICamera.currentTouch != null) Drag(UICamera.currentTouch.delta);
-    }
-
     /// <summary>Drags by a screen-pixel delta, filtered by the movement axes.</summary>
     public void Drag(Vector2 delta)
     {
@@ -307,8 +284,6 @@ public class UIScrollView : MonoBehaviour
         }
     }
 
-    protected virtual void OnEnable() { if (!list.Contains(this)) list.Add(this); }
-    protected virtual void OnDisable() { list.Remove(this); }
     void OnPress(bool pressed) { Press(pressed); }
     void OnDrag(Vector2 delta) { Drag(delta); }
 }

@@ -6,24 +6,16 @@ using UnityEngine;
 public abstract class UIBasicSprite : UIWidget
 {
     public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
-    public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-    public enum Flip { Nothing, Horizontally, Vertically, Both }
 
     [SerializeField] protected Type mType = Type.Simple;
-    [SerializeField] protected FillDirection mFillDirection = FillDirection.Radial360;
     [SerializeField] protected float mFillAmount = 1f;
-    [SerializeField] protected bool mInvert;
-    [SerializeField] protected Flip mFlip = Flip.Nothing;
 
     public virtual Type type { get { return mType; } set { if (mType != value) { mType = value; MarkAsChanged(); } } }
-    public FillDirection fillDirection { get { return mFillDirection; } set { if (mFillDirection != value) { mFillDirection = value; MarkAsChanged(); } } }
     public float fillAmount
     {
         get { return mFillAmount; }
         set { float v = Mathf.Clamp01(value); if (mFillAmount != v) { mFillAmount = v; MarkAsChanged(); } }
     }
-    public bool invert { get { return mInvert; } set { if (mInvert != value) { mInvert = value; MarkAsChanged(); } } }
-    public Flip flip { get { return mFlip; } set { if (mFlip != value) { mFlip = value; MarkAsChanged(); } } }
 }
 
 public class UISprite : UIBasicSprite
@@ -42,8 +34,6 @@ public class UISprite : UIBasicSprite
         get { return mSpriteName; }
         set { if (mSpriteName != value) { mSpriteName = value; MarkAsChanged(); } }
     }
-
-    public bool isValid { get { return GetAtlasSprite() != null; } }
 
     public UISpriteData GetAtlasSprite()
     {
@@ -80,8 +70,6 @@ public class UITexture : UIBasicSprite
 {
     [SerializeField] Texture mTexture;
     [SerializeField] Material mMat;
-    [SerializeField] Shader mShader;
-    [SerializeField] Rect mRect = new Rect(0f, 0f, 1f, 1f);
 
     public override Texture mainTexture
     {
@@ -100,28 +88,7 @@ public class UITexture : UIBasicSprite
     public override Material material
     {
         get { return mMat; }
-        set { if (mMat != value) { mMat = value; MarkAsChanged(); } }
-    }
-
-    public override Shader shader
-    {
-        get { if (mMat != null) return mMat.shader; return mShader; }
-        set { if (mShader != value) { mShader = value; MarkAsChanged(); } }
     }
 
     public override Object drawKey { get { Texture t = mainTexture; if (t != null) return t; return mMat; } }
-
-    public Rect uvRect
-    {
-        get { return mRect; }
-        set { if (mRect != value) { mRect = value; MarkAsChanged(); } }
-    }
-
-    /// <summary>Takes the texture's size.</summary>
-    public override void MakePixelPerfect()
-    {
-        base.MakePixelPerfect();
-        Texture tex = mainTexture;
-        if (tex != null && (mType == Type.Simple || mType == Type.Filled)) SetDimensions(tex.width, tex.height);
-    }
 }

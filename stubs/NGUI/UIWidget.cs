@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIWidget: size, pivot, depth, color/alpha, corners and bounds of a 2D UI
+// Stand-in for NGUI's UIWidget: size, pivot, depth, color/alpha and corners of a 2D UI
 // element; the panel it belongs to and the draw call the panel put it in. No geometry is built.
 using System.Collections.Generic;
 using UnityEngine;
@@ -16,8 +16,6 @@ public class UIWidget : UIRect
     public static readonly List<UIWidget> list = new List<UIWidget>();
 
     public OnDimensionsChanged onChange;
-    public OnPostFillCallback onPostFill;
-    public HitCheck hitCheck;
     public float aspectRatio = 1f;
     /// <summary>Set by the panel when it sorts its widgets into draw calls.</summary>
     public UIDrawCall drawCall;
@@ -29,9 +27,6 @@ public class UIWidget : UIRect
     [SerializeField] protected int mDepth = 0;
     [SerializeField] protected AspectRatioSource mKeep = AspectRatioSource.Free;
     protected UIPanel mPanel;
-    protected bool mChanged = true;
-
-    public bool hasChanged { get { return mChanged; } set { mChanged = value; } }
 
     public Color color
     {
@@ -44,8 +39,6 @@ public class UIWidget : UIRect
         get { return mColor.a; }
         set { if (mColor.a != value) { mColor.a = value; MarkAsChanged(); } }
     }
-
-    public bool isVisible { get { return enabled && gameObject.activeInHierarchy && finalAlpha > 0.001f; } }
 
     public int depth
     {
@@ -85,13 +78,6 @@ public class UIWidget : UIRect
         }
     }
 
-    /// <summary>Changes the pivot without moving the transform (the rect moves instead).</summary>
-    public Pivot rawPivot
-    {
-        get { return mPivot; }
-        set { if (mPivot != value) { mPivot = value; MarkAsChanged(); } }
-    }
-
     public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
 
     public UIPanel panel
@@ -100,15 +86,13 @@ public class UIWidget : UIRect
         set { mPanel = value; }
     }
 
-    public virtual Material material { get { return null; } set { throw new System.NotSupportedException(GetType() + " has no settable material"); } }
+    public virtual Material material { get { return null; } }
     public virtual Texture mainTexture { get { return material != null ? material.mainTexture : null; } set { throw new System.NotSupportedException(GetType() + " has no settable texture"); } }
-    public virtual Shader shader { get { return material != null ? material.shader : null; } set { throw new System.NotSupportedException(GetType() + " has no settable shader"); } }
 
     /// <summary>What the panel groups draw calls by; null means the widget draws nothing.</summary>
     public virtual Object drawKey { get { Material m = material; if (m != null) return m; return mainTexture; } }
 
     public virtual Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
-    public Vector3 localCenter { get { Vector4 d = drawingDimensions; return new Vector3((d.x + d.z) * 0.5f, (d.y + d.w) * 0.5f, 0f); } }
 
     /// <summary>Rect in local space as (left, bottom, right, top).</summary>
     public virtual Vector4 drawingDimensions
@@ -151,22 +135,8 @@ public class UIWidget : UIRect
         if (onChange != null) onChange();
     }
 
-    public Bounds CalculateBounds() { return CalculateBounds(null); }
-
-    /// <summary>Bounds of the widget's corners in the space of relativeParent (own space if null).</summary>
-    public Bounds CalculateBounds(Transform relativeParent)
-    {
-        Vector3[] corners = relativeParent == null ? localCorners : worldCorners;
-        if (relativeParent != null)
-            for (int i = 0; i < 4; ++i) corners[i] = relativeParent.InverseTransformPoint(corners[i]);
-        Bounds b = new Bounds(corners[0], Vector3.zero);
-        for (int i = 1; i < 4; ++i) b.Encapsulate(corners[i]);
-        return b;
-    }
-
     public virtual void MarkAsChanged()
     {
-        mChanged = true;
         UIPanel.SetDirty();
     }
 
