@@ -11,12 +11,11 @@ namespace DG.Tweening
         /// <summary>
         /// Moves the transform's world position from where it is when the tween starts to endValue.
         /// </summary>
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
             var t = new ValueTweener<Vector3>(() => target.position, v => target.position = v, endValue,
                 (a, b, k) => a + (b - a) * k,
                 v => new Vector3(MathF.Round(v.x), MathF.Round(v.y), MathF.Round(v.z)));
-            t.snapping = snapping;
             DOTween.Register(t, target, duration);
             return t;
         }

@@ -21,9 +21,6 @@ public class LySDK : MonoBehaviour
     /// <summary>The player confirmed leaving the game in the SDK's exit dialog.</summary>
     public event Action onExit;
 
-    /// <summary>Account signed in; never true without an account service.</summary>
-    public bool isLogin { get; private set; }
-
     /// <summary>Products paid for and not yet confirmed by PaySuccess.</summary>
     public readonly List<string> unconsumed = new List<string>();
 
@@ -34,13 +31,11 @@ public class LySDK : MonoBehaviour
 
     public void Login()
     {
-        isLogin = false;
         if (onLogin != null) onLogin(false, "no account service");
     }
 
     public void LoginOut()
     {
-        isLogin = false;
     }
 
     /// <summary>

@@ -1,12 +1,12 @@
 // Stand-in for ToLua's LuaBaseRef: a C# handle on a Lua value kept alive by a registry reference.
-// Two handles are equal when they hold the same Lua value. A handle the C# GC collects without
-// Dispose gives its reference back at the next LuaState.Collect().
+// Two handles are equal when they hold the same Lua value. A handle the C# GC collects gives its
+// reference back at the next LuaState.Collect().
 using System;
 using KeraLua;
 
 namespace LuaInterface
 {
-    public abstract class LuaBaseRef : IDisposable
+    public abstract class LuaBaseRef
     {
         public string name;
         protected int reference;
@@ -30,22 +30,11 @@ namespace LuaInterface
 
         public bool IsAlive => reference > 0 && luaState != null && !luaState.IsDisposed;
 
-        public int GetReference() => reference;
-
-        public LuaState GetLuaState() => luaState;
-
         /// <summary>Pushes the referenced value on L (the state or one of its coroutines).</summary>
         public void PushSelf(IntPtr L)
         {
             if (!IsAlive) throw new LuaException(GetType().Name + " " + name + " has been disposed");
             LuaDLL.Of(L).RawGetInteger(LuaRegistry.Index, reference);
-        }
-
-        public virtual void Dispose()
-        {
-            if (reference > 0 && luaState != null) luaState.Unref(reference);
-            reference = -1;
-            GC.SuppressFinalize(this);
         }
 
         public override bool Equals(object o) => o is LuaBaseRef r && r.pointer == pointer && r.luaState == luaState;

@@ -11,8 +11,6 @@ namespace LuaInterface
     public static class LuaDLL
     {
         public const int LUA_MULTRET = -1;
-        public const int LUA_REGISTRYINDEX = (int)LuaRegistry.Index;
-        public const int LUA_RIDX_MAINTHREAD = 1;
 
         [ThreadStatic] static IntPtr lastPtr;
         [ThreadStatic] static Lua lastLua;
@@ -38,25 +36,14 @@ namespace LuaInterface
         public static int lua_gettop(IntPtr L) => Of(L).GetTop();
         public static void lua_settop(IntPtr L, int top) => Of(L).SetTop(top);
         public static void lua_pop(IntPtr L, int n) => Of(L).Pop(n);
-        public static void lua_pushvalue(IntPtr L, int idx) => Of(L).PushCopy(idx);
-        public static void lua_remove(IntPtr L, int idx) => Of(L).Remove(idx);
-        public static void lua_insert(IntPtr L, int idx) => Of(L).Insert(idx);
-        public static int lua_absindex(IntPtr L, int idx) => Of(L).AbsIndex(idx);
         public static bool lua_checkstack(IntPtr L, int n) => Of(L).CheckStack(n);
 
         // ---- types ----
         public static LuaTypes lua_type(IntPtr L, int idx) => (LuaTypes)(int)Of(L).Type(idx);
-        public static string lua_typename(IntPtr L, LuaTypes t) => Of(L).TypeName((LuaType)(int)t);
         public static string luaL_typename(IntPtr L, int idx) => Of(L).TypeName(idx);
-        public static bool lua_isnil(IntPtr L, int idx) => Of(L).Type(idx) == LuaType.Nil;
-        public static bool lua_isnumber(IntPtr L, int idx) => Of(L).IsNumber(idx);
-        public static bool lua_isstring(IntPtr L, int idx) => Of(L).IsString(idx);
-        public static bool lua_isboolean(IntPtr L, int idx) => Of(L).Type(idx) == LuaType.Boolean;
-        public static bool lua_isinteger(IntPtr L, int idx) => Of(L).IsInteger(idx);
 
         // ---- reads ----
         public static double lua_tonumber(IntPtr L, int idx) => Of(L).ToNumber(idx);
-        public static long lua_tointeger(IntPtr L, int idx) => Of(L).ToInteger(idx);
         public static bool lua_toboolean(IntPtr L, int idx) => Of(L).ToBoolean(idx);
 
         /// <summary>The string at idx (a number is formatted the way Lua does, without changing the
@@ -113,13 +100,8 @@ namespace LuaInterface
         }
 
         // ---- tables (raw access never runs metamethods, so never raises) ----
-        public static void lua_createtable(IntPtr L, int narr, int nrec) => Of(L).CreateTable(narr, nrec);
-        public static LuaTypes lua_rawget(IntPtr L, int idx) => (LuaTypes)(int)Of(L).RawGet(idx);
-        public static void lua_rawset(IntPtr L, int idx) => Of(L).RawSet(idx);
         public static LuaTypes lua_rawgeti(IntPtr L, int idx, long n) => (LuaTypes)(int)Of(L).RawGetInteger(idx, n);
-        public static void lua_rawseti(IntPtr L, int idx, long n) => Of(L).RawSetInteger(idx, n);
         public static int lua_rawlen(IntPtr L, int idx) => Of(L).RawLen(idx);
-        public static bool lua_rawequal(IntPtr L, int a, int b) => Of(L).RawEqual(a, b);
 
         public static LuaTypes lua_rawgetfield(IntPtr L, int idx, string key)
         {
@@ -139,8 +121,6 @@ namespace LuaInterface
             lua.RawSet(idx);
         }
 
-        public static int lua_gc(IntPtr L, LuaGCOptions what, int data) => Of(L).GarbageCollector((LuaGC)(int)what, data);
-
         // ---- argument checks: throw LuaException, the wrapper's catch turns it into a Lua error ----
         static LuaException ArgError(IntPtr L, int idx, string expected)
         {
@@ -154,12 +134,6 @@ namespace LuaInterface
             double? d = lua.Type(idx) == LuaType.String ? lua.ToNumberX(idx) : null;
             if (d == null) throw ArgError(L, idx, "number");
             return d.Value;
-        }
-
-        public static long luaL_checkinteger(IntPtr L, int idx)
-        {
-            double d = luaL_checknumber(L, idx);
-            return (long)d;
         }
 
         public static bool luaL_checkboolean(IntPtr L, int idx)

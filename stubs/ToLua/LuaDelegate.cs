@@ -22,14 +22,6 @@ namespace LuaInterface
             this.self = self;
         }
 
-        public virtual void Dispose()
-        {
-            func?.Dispose();
-            self?.Dispose();
-            func = null;
-            self = null;
-        }
-
         public override bool Equals(object o) => o is LuaDelegate d && func == d.func && self == d.self;
 
         public override int GetHashCode() => (func?.GetHashCode() ?? 0) ^ (self?.GetHashCode() ?? 0);

@@ -1,5 +1,5 @@
 // Stand-in for ToLua's LuaFunction: a referenced Lua function called from C#, either in one step
-// (Call, Invoke, LazyCall) or in the generated delegates' sequence BeginPCall, Push..., PCall,
+// (Call, LazyCall) or in the generated delegates' sequence BeginPCall, Push..., PCall,
 // Check..., EndPCall. A Lua error becomes a LuaException (message with the Lua traceback) and the
 // stack is left as it was before BeginPCall.
 using System;
@@ -61,20 +61,12 @@ namespace LuaInterface
 
         public void Push(bool b) { ToLua.Push(L, b); argCount++; }
         public void Push(int n) { ToLua.Push(L, n); argCount++; }
-        public void Push(uint n) { ToLua.Push(L, n); argCount++; }
-        public void Push(long n) { ToLua.Push(L, n); argCount++; }
         public void Push(float n) { ToLua.Push(L, n); argCount++; }
-        public void Push(double n) { ToLua.Push(L, n); argCount++; }
         public void Push(string s) { ToLua.Push(L, s); argCount++; }
         public void Push(Enum e) { ToLua.Push(L, e); argCount++; }
         public void Push(Vector2 v) { ToLua.Push(L, v); argCount++; }
         public void Push(Vector3 v) { ToLua.Push(L, v); argCount++; }
-        public void Push(Vector4 v) { ToLua.Push(L, v); argCount++; }
-        public void Push(Quaternion q) { ToLua.Push(L, q); argCount++; }
-        public void Push(Color c) { ToLua.Push(L, c); argCount++; }
-        public void Push(Rect r) { ToLua.Push(L, r); argCount++; }
         public void Push(LuaBaseRef r) { ToLua.Push(L, r); argCount++; }
-        public void Push(Delegate d) { ToLua.Push(L, d); argCount++; }
         public void Push(Array a) { ToLua.Push(L, a); argCount++; }
         public void Push(UnityEngine.Object o) { ToLua.Push(L, o); argCount++; }
         public void Push(object o) { ToLua.Push(L, o); argCount++; }
@@ -115,15 +107,6 @@ namespace LuaInterface
         public bool CheckBoolean() => Checked((l, p) => LuaDLL.luaL_checkboolean(l, p));
         public string CheckString() => Checked((l, p) => ToLua.CheckString(l, p));
         public object CheckObject(Type t) => Checked((l, p) => ToLua.CheckObject(l, p, t));
-        public LuaTable CheckLuaTable() => Checked((l, p) => ToLua.CheckLuaTable(l, p));
-        public LuaFunction CheckLuaFunction() => Checked((l, p) => ToLua.CheckLuaFunction(l, p));
-        public Vector2 CheckVector2() => Checked((l, p) => ToLua.CheckVector2(l, p));
-        public Vector3 CheckVector3() => Checked((l, p) => ToLua.CheckVector3(l, p));
-        public byte[] CheckByteBuffer() => Checked((l, p) => ToLua.CheckByteBuffer(l, p));
-
-        /// <summary>The next result converted to T.</summary>
-        public T CheckValue<T>() => Checked((l, p) => (T)ToLua.ToType(l, p, typeof(T)));
-
         // ------------------------------------------------------------------ one step
 
         public void Call()
@@ -139,78 +122,6 @@ namespace LuaInterface
             PushGeneric(a1);
             PCall();
             EndPCall();
-        }
-
-        public void Call<T1, T2>(T1 a1, T2 a2)
-        {
-            BeginPCall();
-            PushGeneric(a1);
-            PushGeneric(a2);
-            PCall();
-            EndPCall();
-        }
-
-        public void Call<T1, T2, T3>(T1 a1, T2 a2, T3 a3)
-        {
-            BeginPCall();
-            PushGeneric(a1);
-            PushGeneric(a2);
-            PushGeneric(a3);
-            PCall();
-            EndPCall();
-        }
-
-        public void Call<T1, T2, T3, T4>(T1 a1, T2 a2, T3 a3, T4 a4)
-        {
-            BeginPCall();
-            PushGeneric(a1);
-            PushGeneric(a2);
-            PushGeneric(a3);
-            PushGeneric(a4);
-            PCall();
-            EndPCall();
-        }
-
-        public R Invoke<R>()
-        {
-            BeginPCall();
-            PCall();
-            R r = CheckValue<R>();
-            EndPCall();
-            return r;
-        }
-
-        public R Invoke<T1, R>(T1 a1)
-        {
-            BeginPCall();
-            PushGeneric(a1);
-            PCall();
-            R r = CheckValue<R>();
-            EndPCall();
-            return r;
-        }
-
-        public R Invoke<T1, T2, R>(T1 a1, T2 a2)
-        {
-            BeginPCall();
-            PushGeneric(a1);
-            PushGeneric(a2);
-            PCall();
-            R r = CheckValue<R>();
-            EndPCall();
-            return r;
-        }
-
-        public R Invoke<T1, T2, T3, R>(T1 a1, T2 a2, T3 a3)
-        {
-            BeginPCall();
-            PushGeneric(a1);
-            PushGeneric(a2);
-            PushGeneric(a3);
-            PCall();
-            R r = CheckValue<R>();
-            EndPCall();
-            return r;
         }
 
         /// <summary>Calls with any arguments; returns every result (numbers as double, tables as

@@ -1,13 +1,12 @@
 // Stand-in for ToLua's LuaState: one real Lua 5.4 state (KeraLua) with the registration API the
 // generated wrappers call (modules, classes, static libs, enums, functions, properties), script
-// running (DoString/DoFile/Require through a loader the script system sets), global lookups and GC.
+// running (DoString/Require through a loader the script system sets), global lookups and GC.
 // Every C# function goes to Lua through a small Lua wrapper that raises the error a C# function
 // reports (see LuaDLL.luaL_throw), so no Lua error ever longjmps across a C# frame. A C# delegate
 // pushed to Lua can be called there (its arguments converted to the delegate's parameters).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using KeraLua;
@@ -118,7 +117,6 @@ return {
   getpath = getpath,
   setpath = setpath,
   gett = function(t, k) return t[k] end,
-  sett = function(t, k, v) t[k] = v end,
   ubox = setmetatable({}, { __mode = 'v' }),
   objectmt = { [NAME] = 'System.Object', __gc = gc, __tostring = tostr, __call = wrap(invoke),
     __index = function(o, k) error(""no Lua class registered for "" .. tostring(o) .. "" (reading '"" .. tostring(k) .. ""')"", 2) end },
@@ -130,20 +128,18 @@ return {
         /// <summary>The main Lua state pointer, as the wrappers receive it.</summary>
         public IntPtr L;
 
-        /// <summary>Loads a script by file name ("a/b.lua"); null when there is no such script.
-        /// Tried before the search paths.</summary>
+        /// <summary>Loads a script by file name ("a/b.lua"); null when there is no such script.</summary>
         public Func<string, byte[]> ScriptLoader;
 
         internal readonly ObjectTranslator translator = new ObjectTranslator();
         readonly Lua lua;
         readonly List<Delegate> keepAlive = new List<Delegate>();
-        readonly List<string> searchPaths = new List<string>();
         readonly ConcurrentQueue<int> pendingUnref = new ConcurrentQueue<int>();
         readonly Dictionary<Type, int> classes = new Dictionary<Type, int>();
         readonly Dictionary<Type, int> metaCache = new Dictionary<Type, int>();
         readonly List<KeyValuePair<int, Type>> pendingBases = new List<KeyValuePair<int, Type>>();
         readonly Stack<int> regPops = new Stack<int>();
-        int wrapRef, newclassRef, tracebackRef, getpathRef, setpathRef, gettRef, settRef;
+        int wrapRef, newclassRef, tracebackRef, getpathRef, setpathRef, gettRef;
         internal int uboxRef, objectMtRef, arrayMtRef;
         bool disposed;
 
@@ -176,7 +172,6 @@ return {
             getpathRef = FieldRef("getpath");
             setpathRef = FieldRef("setpath");
             gettRef = FieldRef("gett");
-            settRef = FieldRef("sett");
             uboxRef = FieldRef("ubox");
             objectMtRef = FieldRef("objectmt");
             arrayMtRef = FieldRef("arraymt");
@@ -291,13 +286,6 @@ return {
             CheckOpen();
             if (get != null) SetAccessor(".get", name, get);
             if (set != null) SetAccessor(".set", name, set);
-        }
-
-        public void RegConstant(string name, double value)
-        {
-            CheckOpen();
-            lua.PushNumber(value);
-            LuaDLL.lua_rawsetfield(L, -2, name);
         }
 
         void SetAccessor(string which, string name, LuaCSFunction fn)
@@ -523,24 +511,13 @@ return {
 
         // ------------------------------------------------------------------ scripts
 
-        /// <summary>Adds a folder where ReadFile looks for scripts (after ScriptLoader).</summary>
-        public void AddSearchPath(string path)
-        {
-            if (!searchPaths.Contains(path)) searchPaths.Add(path);
-        }
-
-        /// <summary>Reads a script ("a/b.lua"): ScriptLoader first, then the search paths.</summary>
+        /// <summary>Reads a script ("a/b.lua") through ScriptLoader.</summary>
         public virtual byte[] ReadFile(string fileName)
         {
             if (ScriptLoader != null)
             {
                 byte[] b = ScriptLoader(fileName);
                 if (b != null) return b;
-            }
-            foreach (string dir in searchPaths)
-            {
-                string p = Path.Combine(dir, fileName);
-                if (File.Exists(p)) return File.ReadAllBytes(p);
             }
             return null;
         }
@@ -566,15 +543,6 @@ return {
         {
             object[] r = DoString(chunk, chunkName);
             return r.Length == 0 ? default(T) : (T)ToLua.ConvertTo(r[0], typeof(T));
-        }
-
-        /// <summary>Runs the script file read by ReadFile ("a/b" or "a/b.lua").</summary>
-        public object[] DoFile(string fileName)
-        {
-            if (!fileName.EndsWith(".lua", StringComparison.OrdinalIgnoreCase)) fileName += ".lua";
-            byte[] code = ReadFile(fileName);
-            if (code == null) throw new LuaException("cannot open " + fileName);
-            return Run(StripBom(code), "@" + fileName);
         }
 
         /// <summary>Lua's require(name) (module names use dots or slashes); returns the module value.</summary>
@@ -635,14 +603,6 @@ return {
             return new LuaException(msg);
         }
 
-        /// <summary>Raises the error message on top of L's stack as a LuaException.</summary>
-        public void ThrowLuaException(IntPtr L)
-        {
-            string msg = LuaDLL.lua_tostring(L, -1) ?? "unknown Lua error";
-            LuaDLL.lua_pop(L, 1);
-            throw new LuaException(msg);
-        }
-
         // ------------------------------------------------------------------ globals
 
         /// <summary>Pushes the value at a dotted path ("a.b.c") from the globals.</summary>
@@ -670,16 +630,6 @@ return {
             return null;
         }
 
-        /// <summary>The global table at a dotted path, or null.</summary>
-        public LuaTable GetTable(string name, bool beLogMiss = true)
-        {
-            PushPath(name);
-            if (lua.Type(-1) == LuaType.Table) return new LuaTable(lua.Ref(LuaRegistry.Index), this);
-            lua.Pop(1);
-            if (beLogMiss) UnityEngine.Debug.LogWarning("Lua table " + name + " not exists");
-            return null;
-        }
-
         /// <summary>A global by dotted path; setting creates the missing tables on the way.</summary>
         public object this[string fullPath]
         {
@@ -700,16 +650,6 @@ return {
             }
         }
 
-        /// <summary>Calls the global function funcName with args; returns its results.</summary>
-        public object[] Call(string funcName, params object[] args)
-        {
-            using (LuaFunction f = GetFunction(funcName, false))
-            {
-                if (f == null) throw new LuaException("Lua function " + funcName + " not exists");
-                return f.LazyCall(args);
-            }
-        }
-
         internal void PushTableGet(int tableRef, object key)
         {
             int top = BeginCall();
@@ -723,16 +663,6 @@ return {
                 throw new LuaException(msg);
             }
             lua.Remove(-2);
-        }
-
-        internal void TableSet(int tableRef, object key, object value)
-        {
-            int top = BeginCall();
-            lua.RawGetInteger(LuaRegistry.Index, settRef);
-            lua.RawGetInteger(LuaRegistry.Index, tableRef);
-            ToLua.Push(L, key);
-            ToLua.Push(L, value);
-            EndCall(top, 3);
         }
 
         // ------------------------------------------------------------------ references and GC
@@ -759,24 +689,6 @@ return {
         {
             CheckDisposed();
             return lua.GarbageCollector((LuaGC)(int)what, data);
-        }
-
-        /// <summary>Number of C# objects Lua holds now.</summary>
-        public int ObjectCount => translator.Count;
-
-        public int LuaGetTop() => lua.GetTop();
-
-        public void LuaSetTop(int top) => lua.SetTop(top);
-
-        /// <summary>Warns and resets when something left values on the stack.</summary>
-        public void CheckTop()
-        {
-            int n = lua.GetTop();
-            if (n != 0)
-            {
-                UnityEngine.Debug.LogWarning("Lua stack top is " + n);
-                lua.SetTop(0);
-            }
         }
 
         void CheckDisposed()

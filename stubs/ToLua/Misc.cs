@@ -26,28 +26,13 @@ namespace LuaInterface
     /// <summary>An error raised by Lua code, or by a wrapper's argument check.</summary>
     public class LuaException : Exception
     {
-        public string LuaTraceback { get; }
-
-        public LuaException(string message, string traceback = null) : base(message)
-        {
-            LuaTraceback = traceback;
-        }
-
-        public LuaException(string message, Exception inner) : base(message, inner) { }
+        public LuaException(string message) : base(message) { }
     }
 
     /// <summary>Options of lua_gc (same numbers as Lua 5.4's LUA_GC* constants).</summary>
     public enum LuaGCOptions
     {
-        LUA_GCSTOP = 0,
-        LUA_GCRESTART = 1,
         LUA_GCCOLLECT = 2,
-        LUA_GCCOUNT = 3,
-        LUA_GCCOUNTB = 4,
-        LUA_GCSTEP = 5,
-        LUA_GCSETPAUSE = 6,
-        LUA_GCSETSTEPMUL = 7,
-        LUA_GCISRUNNING = 9,
     }
 
     /// <summary>Lua value types, as lua_type returns them.</summary>

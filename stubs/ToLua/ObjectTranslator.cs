@@ -28,9 +28,6 @@ namespace LuaInterface
         readonly Dictionary<object, int> ids = new Dictionary<object, int>(new Identity());
         int nextId;
 
-        /// <summary>Number of C# objects currently held by Lua userdata.</summary>
-        public int Count => objects.Count;
-
         /// <summary>Pushes obj as userdata with the metatable stored at registry ref metaRef.</summary>
         internal void Push(Lua lua, object obj, int uboxRef, int metaRef)
         {

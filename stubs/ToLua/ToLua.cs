@@ -5,8 +5,6 @@
 // registered class (or the nearest registered base class). A destroyed UnityEngine object is pushed
 // and read as nil / null, as the engine's == reports it.
 using System;
-using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 
 namespace LuaInterface
@@ -17,10 +15,7 @@ namespace LuaInterface
 
         public static void Push(IntPtr L, bool b) => LuaDLL.lua_pushboolean(L, b);
         public static void Push(IntPtr L, int n) => LuaDLL.lua_pushinteger(L, n);
-        public static void Push(IntPtr L, uint n) => LuaDLL.lua_pushinteger(L, n);
-        public static void Push(IntPtr L, long n) => LuaDLL.lua_pushinteger(L, n);
         public static void Push(IntPtr L, float n) => LuaDLL.lua_pushnumber(L, n);
-        public static void Push(IntPtr L, double n) => LuaDLL.lua_pushnumber(L, n);
         public static void Push(IntPtr L, string s) => LuaDLL.lua_pushstring(L, s);
 
         public static void Push(IntPtr L, Vector2 v) => PushFields(L, "x", v.x, "y", v.y);
@@ -49,7 +44,6 @@ namespace LuaInterface
 
         public static void Push(IntPtr L, Delegate d) => PushUserData(L, d);
         public static void Push(IntPtr L, Array a) => PushUserData(L, a);
-        public static void Push(IntPtr L, Type t) => PushUserData(L, t);
         public static void Push(IntPtr L, UnityEngine.Object o) => PushUserData(L, o);
 
         /// <summary>Pushes any value by its runtime type.</summary>
@@ -386,16 +380,6 @@ namespace LuaInterface
                     break;
             }
             throw ArgError(L, pos, "string");
-        }
-
-        public static Vector2 CheckVector2(IntPtr L, int pos) => CheckStruct(L, pos, typeof(Vector2)) ? ToVector2(L, pos) : default(Vector2);
-        public static Vector3 CheckVector3(IntPtr L, int pos) => CheckStruct(L, pos, typeof(Vector3)) ? ToVector3(L, pos) : default(Vector3);
-        public static Color CheckColor(IntPtr L, int pos) => CheckStruct(L, pos, typeof(Color)) ? ToColor(L, pos) : default(Color);
-
-        static bool CheckStruct(IntPtr L, int pos, Type t)
-        {
-            if (TypeChecker.CheckType(L, t, pos)) return true;
-            throw ArgError(L, pos, t.Name);
         }
 
         /// <summary>__tostring for registered classes: the object's ToString().</summary>

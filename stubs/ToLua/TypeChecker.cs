@@ -2,15 +2,12 @@
 // StackTraits): the tests the generated wrappers use to choose an overload by the Lua types of the
 // arguments, and the hooks DelegateFactory fills to check, create and push delegate types.
 using System;
-using System.Collections.Concurrent;
 using UnityEngine;
 
 namespace LuaInterface
 {
     public static class TypeChecker
     {
-        static readonly ConcurrentDictionary<Type, Func<IntPtr, int, bool>> checks = new ConcurrentDictionary<Type, Func<IntPtr, int, bool>>();
-
         public static bool CheckTypes<T1>(IntPtr L, int pos) =>
             TypeTraits<T1>.Check(L, pos);
 
@@ -31,20 +28,6 @@ namespace LuaInterface
 
         public static bool CheckTypes<T1, T2, T3, T4, T5, T6, T7>(IntPtr L, int pos) =>
             CheckTypes<T1, T2, T3, T4, T5, T6>(L, pos) && TypeTraits<T7>.Check(L, pos + 6);
-
-        public static bool CheckTypes<T1, T2, T3, T4, T5, T6, T7, T8>(IntPtr L, int pos) =>
-            CheckTypes<T1, T2, T3, T4, T5, T6, T7>(L, pos) && TypeTraits<T8>.Check(L, pos + 7);
-
-        public static bool CheckTypes<T1, T2, T3, T4, T5, T6, T7, T8, T9>(IntPtr L, int pos) =>
-            CheckTypes<T1, T2, T3, T4, T5, T6, T7, T8>(L, pos) && TypeTraits<T9>.Check(L, pos + 8);
-
-        public static bool CheckType<T>(IntPtr L, int pos) => TypeTraits<T>.Check(L, pos);
-
-        /// <summary>Whether the Lua value at pos can be read as t.</summary>
-        public static bool CheckType(IntPtr L, Type t, int pos)
-        {
-            return checks.GetOrAdd(t, MakeCheck)(L, pos);
-        }
 
         /// <summary>nil, a Lua function, or a delegate userdata of type t.</summary>
         public static bool CheckDelegateType(Type t, IntPtr L, int pos)
