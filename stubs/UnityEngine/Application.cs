@@ -11,7 +11,6 @@ namespace UnityEngine
         static string s_StreamingAssetsPath;
         static string s_PersistentDataPath;
         [ThreadStatic] static bool t_InLogCallback;
-        static LogCallback s_LegacyLogHandler;
 
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public delegate void LowMemoryCallback();
@@ -19,7 +18,6 @@ namespace UnityEngine
 
         public static event LogCallback logMessageReceived;
         public static event LogCallback logMessageReceivedThreaded;
-        public static event LowMemoryCallback lowMemory;
 
         // Until the host calls SetPaths: the working folder, nothing created on disk.
         static Application()
@@ -28,13 +26,6 @@ namespace UnityEngine
             s_DataPath = Normalize(cwd);
             s_StreamingAssetsPath = s_DataPath + "/StreamingAssets";
             s_PersistentDataPath = s_DataPath + "/PersistentData";
-        }
-
-        // Host setup: dataFolder is the game's data folder (its "StreamingAssets" subfolder holds the streaming
-        // assets); persistentFolder is where the game may write. Both are created if missing.
-        public static void SetPaths(string dataFolder, string persistentFolder)
-        {
-            SetPaths(dataFolder, Path.Combine(dataFolder, "StreamingAssets"), persistentFolder);
         }
 
         public static void SetPaths(string dataFolder, string streamingAssetsFolder, string persistentFolder)
@@ -50,7 +41,6 @@ namespace UnityEngine
         public static string dataPath { get { return s_DataPath; } }
         public static string streamingAssetsPath { get { return s_StreamingAssetsPath; } }
         public static string persistentDataPath { get { return s_PersistentDataPath; } }
-        public static string temporaryCachePath { get { return s_PersistentDataPath + "/Cache"; } }
 
         // Maps an in-package path "<dataPath>!assets/x" (or "!/assets/x", optionally behind "jar:file://")
         // to "<streamingAssetsPath>/x"; other paths come back unchanged.
@@ -73,14 +63,8 @@ namespace UnityEngine
 
         public static RuntimePlatform platform { get; private set; } = RuntimePlatform.Android;
 
-        // Host/test setup of the platform the game believes it runs on (Android by default).
-        public static void SetPlatform(RuntimePlatform value) { platform = value; }
-
         public static bool isPlaying { get; internal set; } = true;
-        public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
         public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
 
         // Asks the player loop to stop after the current frame (PlayerLoop.Run then quits).
@@ -88,26 +72,12 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 
-        public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback delegateMethod) { return false; }
-
-        public static void RegisterLogCallback(LogCallback handler) { s_LegacyLogHandler = handler; }
-
-        public static void RegisterLogCallbackThreaded(LogCallback handler) { s_LegacyLogHandler = handler; }
-
-        // The host may call this to simulate the system's low-memory warning.
-        public static void RaiseLowMemory()
-        {
-            LowMemoryCallback handler = lowMemory;
-            if (handler != null) handler();
-        }
-
         internal static void DispatchLog(string condition, string stackTrace, LogType type)
         {
             if (t_InLogCallback) return;
             t_InLogCallback = true;
             try
             {
-                if (s_LegacyLogHandler != null) s_LegacyLogHandler(condition, stackTrace, type);
                 if (logMessageReceived != null) logMessageReceived(condition, stackTrace, type);
                 if (logMessageReceivedThreaded != null) logMessageReceivedThreaded(condition, stackTrace, type);
             }
@@ -125,21 +95,13 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
         WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16,
-        WebGLPlayer = 17
+        Android = 11
     }
 
     public enum ThreadPriority
     {
         Low = 0,
-        BelowNormal = 1,
-        Normal = 2,
-        High = 4
+        BelowNormal = 1
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Camera: viewport/projection state and the world/viewport/screen conversions done for real
-// (orthographic or perspective, looking along the transform's forward); Camera.main/allCameras; render callbacks.
+// (orthographic or perspective, looking along the transform's forward); Camera.main/allCameras.
 using System;
 using System.Collections.Generic;
 
@@ -9,14 +9,9 @@ namespace UnityEngine
     {
         public delegate void CameraCallback(Camera cam);
 
-        public static CameraCallback onPreCull;
-        public static CameraCallback onPreRender;
-        public static CameraCallback onPostRender;
-
         [SerializeField] CameraClearFlags m_ClearFlags = CameraClearFlags.Skybox;
         [SerializeField] Color m_BackgroundColor = new Color(0.192f, 0.302f, 0.475f, 0f);
         [SerializeField] int m_CullingMask = -1;
-        [SerializeField] int m_EventMask = -1;
         [SerializeField] float m_Depth;
         [SerializeField] bool m_Orthographic;
         [SerializeField] float m_OrthographicSize = 5f;
@@ -25,33 +20,22 @@ namespace UnityEngine
         [SerializeField] float m_FarClipPlane = 1000f;
         [SerializeField] Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
         [SerializeField] float m_Aspect = -1f;
-        [SerializeField] bool m_UseOcclusionCulling = true;
 
         public CameraClearFlags clearFlags { get { return m_ClearFlags; } set { m_ClearFlags = value; } }
         public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
         public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
-        public int eventMask { get { return m_EventMask; } set { m_EventMask = value; } }
         public float depth { get { return m_Depth; } set { m_Depth = value; } }
         public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
         public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
-        public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
-        public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
         public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
-        public bool useOcclusionCulling { get { return m_UseOcclusionCulling; } set { m_UseOcclusionCulling = value; } }
         // The texture the camera would draw into (null: the screen).
         public RenderTexture targetTexture { get; set; }
-
-        // Normalized viewport rectangle on the screen.
-        public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
 
         public Rect pixelRect
         {
             get { return new Rect(m_Rect.x * Screen.width, m_Rect.y * Screen.height, m_Rect.width * Screen.width, m_Rect.height * Screen.height); }
             set { m_Rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height); }
         }
-
-        public int pixelWidth { get { return (int)pixelRect.width; } }
-        public int pixelHeight { get { return (int)pixelRect.height; } }
 
         public float aspect
         {
@@ -63,8 +47,6 @@ namespace UnityEngine
             }
             set { m_Aspect = value; }
         }
-
-        public void ResetAspect() { m_Aspect = -1f; }
 
         // ---- the cameras of the scene ----
 
@@ -80,20 +62,7 @@ namespace UnityEngine
             }
         }
 
-        // The camera being rendered; there is no rendering here, so none.
-        public static Camera current { get { return null; } }
-
         public static Camera[] allCameras { get { return Enabled().ToArray(); } }
-
-        public static int allCamerasCount { get { return Enabled().Count; } }
-
-        public static int GetAllCameras(Camera[] cameras)
-        {
-            List<Camera> list = Enabled();
-            int n = Math.Min(cameras.Length, list.Count);
-            for (int i = 0; i < n; i++) cameras[i] = list[i];
-            return n;
-        }
 
         static List<Camera> Enabled()
         {
@@ -108,14 +77,6 @@ namespace UnityEngine
                 }
             }
             return list;
-        }
-
-        // Drawing is not rebuilt: the render callbacks are sent, nothing is drawn.
-        public void Render()
-        {
-            if (onPreCull != null) onPreCull(this);
-            if (onPreRender != null) onPreRender(this);
-            if (onPostRender != null) onPostRender(this);
         }
 
         // ---- conversions (camera space: +z forward, distance along it) ----
@@ -169,37 +130,13 @@ namespace UnityEngine
         }
 
         public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
-
-        public Matrix4x4 worldToCameraMatrix
-        {
-            get
-            {
-                // View space looks down -z, as the engine's view matrix does.
-                Matrix4x4 flip = Matrix4x4.Scale(new Vector3(1f, 1f, -1f));
-                return flip * Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse;
-            }
-        }
-
-        public Matrix4x4 cameraToWorldMatrix { get { return worldToCameraMatrix.inverse; } }
-
-        public Matrix4x4 projectionMatrix
-        {
-            get
-            {
-                if (!m_Orthographic) return Matrix4x4.Perspective(m_FieldOfView, aspect, m_NearClipPlane, m_FarClipPlane);
-                float hw = m_OrthographicSize * aspect;
-                return Matrix4x4.Ortho(-hw, hw, -m_OrthographicSize, m_OrthographicSize, m_NearClipPlane, m_FarClipPlane);
-            }
-        }
     }
 
     public enum CameraClearFlags
     {
         Skybox = 1,
-        Color = 2,
         SolidColor = 2,
-        Depth = 3,
-        Nothing = 4
+        Depth = 3
     }
 
     public partial struct Ray
@@ -208,11 +145,6 @@ namespace UnityEngine
         Vector3 m_Direction;
 
         public Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
-
-        public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-        public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
-
-        public Vector3 GetPoint(float distance) { return m_Origin + m_Direction * distance; }
 
         public override string ToString() { return string.Format("Origin: {0}, Dir: {1}", m_Origin, m_Direction); }
     }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's coroutine types: YieldInstruction, Coroutine, CustomYieldInstruction, WaitForSeconds,
-// WaitForSecondsRealtime, WaitForEndOfFrame, WaitForFixedUpdate, WaitUntil, WaitWhile; and the stepping of a coroutine.
+// WaitForEndOfFrame; and the stepping of a coroutine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,10 +24,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed partial class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public abstract partial class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -39,51 +35,11 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    public partial class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float m_WaitUntil = -1f;
-
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
-
-        public float waitTime { get; set; }
-
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (m_WaitUntil < 0f) m_WaitUntil = Time.realtimeSinceStartup + waitTime;
-                bool wait = Time.realtimeSinceStartup < m_WaitUntil;
-                if (!wait) m_WaitUntil = -1f;
-                return wait;
-            }
-        }
-    }
-
-    public sealed partial class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-
-    public sealed partial class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-
-        public override bool keepWaiting { get { return m_Predicate(); } }
-    }
-
     public sealed partial class Coroutine : YieldInstruction
     {
         internal enum Wait { None, Frame, Seconds, EndOfFrame, Instruction }
 
         internal readonly MonoBehaviour m_Owner;
-        internal readonly IEnumerator m_Routine;
-        internal string m_MethodName;
         internal bool m_Done;
         internal Wait m_Wait;
         readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
@@ -91,11 +47,9 @@ namespace UnityEngine
         float m_ResumeTime;
         YieldInstruction m_WaitOn;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             m_Owner = owner;
-            m_Routine = routine;
-            m_MethodName = methodName;
             m_Stack.Push(routine);
         }
 
@@ -158,7 +112,7 @@ namespace UnityEngine
                 {
                     m_Wait = Wait.EndOfFrame;
                 }
-                else if (yielded is YieldInstruction && !(yielded is WaitForFixedUpdate))
+                else if (yielded is YieldInstruction)
                 {
                     YieldInstruction yi = (YieldInstruction)yielded;
                     if (!yi.IsWaiting()) continue;

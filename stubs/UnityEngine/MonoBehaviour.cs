@@ -16,8 +16,6 @@ namespace UnityEngine
 
         public MonoBehaviour() { }
 
-        public bool useGUILayout { get; set; }
-
         public static void print(object message) { Debug.Log(message); }
 
         // ---- messages ----
@@ -137,58 +135,10 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine(this, routine, null);
+            Coroutine co = new Coroutine(this, routine);
             PlayerLoop.AddCoroutine(co);
             co.Step();
             return co;
-        }
-
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = value == null ? FindMessage(GetType(), methodName) : FindMethod(GetType(), methodName, true, value);
-            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
-            IEnumerator routine;
-            try
-            {
-                routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new object[] { value } : null);
-            }
-            catch (TargetInvocationException e)
-            {
-                Debug.LogException(e.InnerException ?? e, this);
-                return null;
-            }
-            Coroutine co = StartCoroutine(routine);
-            if (co != null) co.m_MethodName = methodName;
-            return co;
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.m_Owner == this) routine.Stop();
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in PlayerLoop.s_Coroutines.ToArray())
-            {
-                if (co.m_Owner == this && co.m_Routine == routine) co.Stop();
-            }
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in PlayerLoop.s_Coroutines.ToArray())
-            {
-                if (co.m_Owner == this && co.m_MethodName == methodName) co.Stop();
-            }
         }
 
         public void StopAllCoroutines()
@@ -212,9 +162,5 @@ namespace UnityEngine
         public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
 
         public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
-
-        public bool IsInvoking() { return PlayerLoop.IsInvoking(this, null); }
-
-        public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Object: identity, name, the engine's null semantics for destroyed objects,
-// Instantiate (hierarchy clone with references remapped), Destroy/DestroyImmediate, DontDestroyOnLoad, FindObjectOfType.
+// Instantiate (hierarchy clone with references remapped), Destroy/DestroyImmediate, DontDestroyOnLoad, FindObjectsOfType.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -37,8 +37,6 @@ namespace UnityEngine
         internal virtual void SetName(string value) { m_Name = value ?? string.Empty; }
 
         public int GetInstanceID() { return m_InstanceID; }
-
-        internal bool isDontDestroyOnLoad { get { return m_DontDestroyOnLoad; } }
 
         public override int GetHashCode() { return m_InstanceID; }
 
@@ -84,8 +82,6 @@ namespace UnityEngine
 
         public static void DestroyObject(Object obj) { Destroy(obj); }
 
-        public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-
         // Hook: the actual teardown. GameObject and Component override it; assets may too.
         internal virtual void DestroyNow() { m_Destroyed = true; }
 
@@ -104,14 +100,6 @@ namespace UnityEngine
         }
 
         // ---- Find ----
-
-        public static Object FindObjectOfType(Type type)
-        {
-            Object[] all = FindObjectsOfType(type);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
         public static Object[] FindObjectsOfType(Type type)
         {
@@ -140,41 +128,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return CloneAndPlace(original, null, true, false, Vector3.zero, Quaternion.identity); }
 
-        public static Object Instantiate(Object original, Transform parent) { return CloneAndPlace(original, parent, false, false, Vector3.zero, Quaternion.identity); }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return CloneAndPlace(original, parent, instantiateInWorldSpace, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return CloneAndPlace(original, null, true, true, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return CloneAndPlace(original, parent, true, true, position, rotation);
-        }
-
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Instantiate((Object)original, parent, worldPositionStays);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation, parent);
-        }
 
         // Hook for non-scene objects (assets): a shallow copy with a fresh identity. Assets may override.
         internal virtual Object CloneObject()
@@ -357,14 +311,6 @@ namespace UnityEngine
     [Flags]
     public enum HideFlags
     {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
-        HideAndDontSave = 61
+        HideInHierarchy = 1
     }
 }

@@ -36,12 +36,8 @@ namespace UnityEngine
         // components that advance on their own (animations, players) hook in here.
         internal static event Action engineUpdate;
 
-        // Raised by Reset() after the world is torn down, so other stand-ins can clear their static state.
+        // Other stand-ins subscribe to clear their static state when the world is torn down (nothing raises it now).
         public static event Action onReset;
-
-        public static bool quitRequested { get { return s_QuitRequested; } }
-
-        public static bool isInFrame { get { return s_InFrame; } }
 
         // ---- running ----
 
@@ -105,18 +101,6 @@ namespace UnityEngine
             }
             DestroyAll();
             Application.isPlaying = false;
-        }
-
-        // Destroys every object and clears the loop's state and the clock: a fresh world for the next test.
-        public static void Reset()
-        {
-            s_InFrame = false;
-            DestroyAll();
-            s_QuitRequested = false;
-            s_LastFrameRealtime = -1f;
-            Time.Reset();
-            Application.isPlaying = true;
-            if (onReset != null) onReset();
         }
 
         static void DestroyAll()
@@ -221,15 +205,6 @@ namespace UnityEngine
             {
                 if (t.owner == owner && (method == null || t.method == method)) t.cancelled = true;
             }
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            foreach (InvokeTimer t in s_Invokes)
-            {
-                if (!t.cancelled && ReferenceEquals(t.owner, owner) && (method == null || t.method == method)) return true;
-            }
-            return false;
         }
 
         static void RunInvokes()

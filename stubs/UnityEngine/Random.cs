@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.Random: a seeded pseudo-random source with the engine's ranges (int max exclusive, float max inclusive).
-using System;
+// Stand-in for UnityEngine.Random: a pseudo-random source with the engine's float range (max inclusive).
 
 namespace UnityEngine
 {
@@ -7,36 +6,6 @@ namespace UnityEngine
     {
         static System.Random s_Random = new System.Random();
 
-        public static void InitState(int seed) { s_Random = new System.Random(seed); }
-
-        public static int seed { set { InitState(value); } }
-
-        public static float value { get { return (float)s_Random.NextDouble(); } }
-
-        public static int Range(int min, int max) { return max > min ? s_Random.Next(min, max) : min; }
-
         public static float Range(float min, float max) { return min + (float)s_Random.NextDouble() * (max - min); }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                float a = Range(0f, 2f * Mathf.PI), r = Mathf.Sqrt(value);
-                return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r);
-            }
-        }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                float z = Range(-1f, 1f), a = Range(0f, 2f * Mathf.PI), r = Mathf.Sqrt(1f - z * z);
-                return new Vector3(r * Mathf.Cos(a), r * Mathf.Sin(a), z);
-            }
-        }
-
-        public static Vector3 insideUnitSphere { get { return onUnitSphere * Mathf.Pow(value, 1f / 3f); } }
-
-        public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
     }
 }
