@@ -13,25 +13,12 @@ namespace UnityEngine
 
         internal bool m_IsDone;
         internal float m_Progress;
-        Action<AsyncOperation> m_Completed;
 
         public bool isDone { get { return m_IsDone; } }
         public float progress { get { return m_Progress; } }
-        public int priority { get; set; }
 
         // Scene loads stop at 0.9 while this is false (see SceneManager.LoadSceneAsync).
         public virtual bool allowSceneActivation { get; set; } = true;
-
-        // Called when the operation finishes; right away if it already has.
-        public event Action<AsyncOperation> completed
-        {
-            add
-            {
-                if (m_IsDone) value(this);
-                else m_Completed += value;
-            }
-            remove { m_Completed -= value; }
-        }
 
         internal override bool IsWaiting() { return !m_IsDone; }
 
@@ -46,9 +33,6 @@ namespace UnityEngine
             if (m_IsDone) return;
             m_Progress = 1f;
             m_IsDone = true;
-            Action<AsyncOperation> handler = m_Completed;
-            m_Completed = null;
-            if (handler != null) handler(this);
         }
 
         // Starts advancing the operation from the next player-loop frame.
@@ -98,7 +82,6 @@ namespace UnityEngine
 
         // The first asset found (null if none), available once the request is done.
         public Object asset { get { return m_Assets != null && m_Assets.Length > 0 ? m_Assets[0] : null; } }
-        public Object[] allAssets { get { return m_Assets ?? new Object[0]; } }
 
         internal override bool Step()
         {

@@ -31,14 +31,8 @@ namespace UnityEngine
 
         string IAssetSource.folder { get { return m_Folder; } }
 
-        public bool isStreamedSceneAssetBundle { get { return false; } }
-
-        public static AssetBundle LoadFromFile(string path) { return LoadFromFile(path, 0u, 0ul); }
-
-        public static AssetBundle LoadFromFile(string path, uint crc) { return LoadFromFile(path, crc, 0ul); }
-
         // Device paths ("<dataPath>!assets/...") read from the streaming assets folder. Errors are logged and give null.
-        public static AssetBundle LoadFromFile(string path, uint crc, ulong offset)
+        public static AssetBundle LoadFromFile(string path)
         {
             if (string.IsNullOrEmpty(path))
             {
@@ -103,16 +97,6 @@ namespace UnityEngine
         }
 
         // ---- queries ----
-
-        // Names as the engine lists them: lower case.
-        public string[] GetAllAssetNames()
-        {
-            string[] names = new string[m_Entries.Count];
-            for (int i = 0; i < names.Length; i++) names[i] = m_Entries[i].name.ToLowerInvariant();
-            return names;
-        }
-
-        public bool Contains(string name) { return Find(name, typeof(Object)) != null; }
 
         // An asset matches by its full name or by its short name (last segment without extension), ignoring case.
         Entry Find(string name, Type type)
@@ -190,8 +174,6 @@ namespace UnityEngine
 
         public AssetBundleRequest LoadAssetAsync(string name) { return LoadAssetAsync(name, typeof(Object)); }
 
-        public AssetBundleRequest LoadAssetAsync<T>(string name) { return LoadAssetAsync(name, typeof(T)); }
-
         // The asset is built on the next frame.
         public AssetBundleRequest LoadAssetAsync(string name, Type type)
         {
@@ -200,15 +182,6 @@ namespace UnityEngine
                 Object o = LoadAsset(name, type);
                 return o != null ? new[] { o } : new Object[0];
             });
-            AsyncOperation.Start(request);
-            return request;
-        }
-
-        public AssetBundleRequest LoadAllAssetsAsync() { return LoadAllAssetsAsync(typeof(Object)); }
-
-        public AssetBundleRequest LoadAllAssetsAsync(Type type)
-        {
-            AssetBundleRequest request = new AssetBundleRequest(() => LoadAllAssets(type));
             AsyncOperation.Start(request);
             return request;
         }

@@ -29,8 +29,6 @@ namespace UnityEngine
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
 
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-
         // The same object for the same path until it is unloaded; null (no error) when nothing matches.
         public static Object Load(string path, Type systemTypeInstance)
         {

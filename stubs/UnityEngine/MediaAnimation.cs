@@ -1,10 +1,10 @@
-// Stand-in for UnityEngine's AnimationClip, legacy Animation/AnimationState/WrapMode, Animator (over a
-// RuntimeAnimatorController's clips) and AnimatorStateInfo: no poses are computed; states keep their clocks,
-// advanced each frame by the scaled frame time, with the clip lengths and wrap modes deciding when they end.
+// Stand-in for UnityEngine's AnimationClip, legacy Animation/AnimationState/WrapMode, Animator (its default
+// state: the first clip of a RuntimeAnimatorController) and AnimatorStateInfo: no poses are computed; legacy
+// states keep their clocks, advanced each frame by the scaled frame time, with the clip lengths and wrap modes
+// deciding when they end.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -27,16 +27,12 @@ namespace UnityEngine
     public sealed partial class AnimationClip : Object
     {
         [SerializeField] float m_Length;
-        [SerializeField] float m_FrameRate = 30f;
         [SerializeField] WrapMode m_WrapMode;
-        [SerializeField] bool m_Legacy = true;
 
         public AnimationClip() { }
 
         public float length { get { return m_Length; } }
-        public float frameRate { get { return m_FrameRate; } set { m_FrameRate = value; } }
         public WrapMode wrapMode { get { return m_WrapMode; } set { m_WrapMode = value; } }
-        public bool legacy { get { return m_Legacy; } set { m_Legacy = value; } }
         public bool isLooping { get { return m_WrapMode == WrapMode.Loop || m_WrapMode == WrapMode.PingPong; } }
     }
 
@@ -64,18 +60,6 @@ namespace UnityEngine
         public int layer { get; set; }
         public WrapMode wrapMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
-
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
-        }
-
-        public float normalizedSpeed
-        {
-            get { return length > 0f ? speed / length : 0f; }
-            set { speed = value * length; }
-        }
 
         // The wrap mode in effect: the state's, else the component's, else the clip's; Once when none is set.
         internal WrapMode EffectiveWrap()
@@ -126,8 +110,6 @@ namespace UnityEngine
         List<AnimationState> m_States;
 
         // The default clip, played by Play() and, with playAutomatically, on enable.
-        public AnimationClip clip { get { return m_Animation; } set { m_Animation = value; } }
-        public bool playAutomatically { get { return m_PlayAutomatically; } set { m_PlayAutomatically = value; } }
         public WrapMode wrapMode { get { return m_WrapMode; } set { m_WrapMode = value; } }
 
         public bool isPlaying
@@ -164,31 +146,7 @@ namespace UnityEngine
 
         public IEnumerator GetEnumerator() { return States.ToArray().GetEnumerator(); }
 
-        public int GetClipCount() { return States.Count; }
-
-        public AnimationClip GetClip(string name)
-        {
-            AnimationState s = Find(name);
-            return s != null ? s.clip : null;
-        }
-
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            if (clip == null) return;
-            AnimationState old = Find(newName);
-            if (old != null) States.Remove(old);
-            States.Add(new AnimationState(this, clip, newName));
-        }
-
-        public void RemoveClip(string clipName)
-        {
-            AnimationState s = Find(clipName);
-            if (s != null) States.Remove(s);
-        }
-
         public bool Play() { return m_Animation != null && Play(m_Animation.name, PlayMode.StopSameLayer); }
-
-        public bool Play(PlayMode mode) { return m_Animation != null && Play(m_Animation.name, mode); }
 
         public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
 
@@ -212,8 +170,6 @@ namespace UnityEngine
 
         public void CrossFade(string animation) { CrossFade(animation, 0.3f, PlayMode.StopSameLayer); }
 
-        public void CrossFade(string animation, float fadeLength) { CrossFade(animation, fadeLength, PlayMode.StopSameLayer); }
-
         // Fades this state in and the others of its layer (or all) out over fadeLength seconds.
         public void CrossFade(string animation, float fadeLength, PlayMode mode)
         {
@@ -234,27 +190,10 @@ namespace UnityEngine
             foreach (AnimationState s in States) s.Halt();
         }
 
-        public void Stop(string name)
-        {
-            AnimationState s = Find(name);
-            if (s != null) s.Halt();
-        }
-
         public bool IsPlaying(string name)
         {
             AnimationState s = Find(name);
             return s != null && s.enabled;
-        }
-
-        public void Rewind()
-        {
-            foreach (AnimationState s in States) s.time = 0f;
-        }
-
-        public void Rewind(string name)
-        {
-            AnimationState s = Find(name);
-            if (s != null) s.time = 0f;
         }
 
         // ---- engine side ----
@@ -291,60 +230,20 @@ namespace UnityEngine
 
     public partial struct AnimatorStateInfo
     {
-        internal int m_Hash;
         internal float m_Length;
-        internal float m_NormalizedTime;
-        internal float m_Speed;
         internal bool m_Loop;
 
-        public int shortNameHash { get { return m_Hash; } }
-        public int fullPathHash { get { return m_Hash; } }
-        public int nameHash { get { return m_Hash; } }
         public float length { get { return m_Length; } }
-        public float normalizedTime { get { return m_NormalizedTime; } }
-        public float speed { get { return m_Speed; } }
         public bool loop { get { return m_Loop; } }
-
-        public bool IsName(string name) { return Animator.StringToHash(name) == m_Hash; }
     }
 
-    public partial class Animator : Behaviour, IMediaTicked
+    public partial class Animator : Behaviour
     {
         [SerializeField] RuntimeAnimatorController m_Controller;
 
         AnimationClip m_State;
-        float m_Time;
 
         public float speed { get; set; } = 1f;
-
-        public RuntimeAnimatorController runtimeAnimatorController
-        {
-            get { return m_Controller; }
-            set { m_Controller = value; EnterDefault(); }
-        }
-
-        public bool isInitialized { get { return m_Controller != null && isActiveAndEnabled; } }
-
-        public void Play(string stateName) { Play(stateName, -1, 0f); }
-
-        public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-
-        // Switches to the state (a controller clip) of that name at normalizedTime.
-        public void Play(string stateName, int layer, float normalizedTime)
-        {
-            AnimationClip target = null;
-            if (m_Controller != null)
-            {
-                foreach (AnimationClip c in m_Controller.animationClips) if (c != null && c.name == stateName) { target = c; break; }
-            }
-            if (target == null)
-            {
-                Debug.LogWarning("Animator.Play: state '" + stateName + "' could not be found");
-                return;
-            }
-            m_State = target;
-            m_Time = (float.IsInfinity(normalizedTime) ? 0f : normalizedTime) * target.length;
-        }
 
         // Layer 0's current state; a default (zero) info without a controller.
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -352,11 +251,7 @@ namespace UnityEngine
             if (m_State == null) EnterDefault();
             AnimatorStateInfo info = new AnimatorStateInfo();
             if (m_State == null) return info;
-            float length = m_State.length;
-            info.m_Hash = StringToHash(m_State.name);
-            info.m_Length = length;
-            info.m_NormalizedTime = length > 0f ? m_Time / length : 0f;
-            info.m_Speed = 1f;
+            info.m_Length = m_State.length;
             info.m_Loop = m_State.isLooping;
             return info;
         }
@@ -365,37 +260,6 @@ namespace UnityEngine
         {
             AnimationClip[] clips = m_Controller != null ? m_Controller.animationClips : new AnimationClip[0];
             m_State = clips.Length > 0 ? clips[0] : null;
-            m_Time = 0f;
-        }
-
-        // CRC-32 of the UTF-8 name: the same id for the same name.
-        public static int StringToHash(string name)
-        {
-            uint crc = 0xFFFFFFFFu;
-            foreach (byte b in Encoding.UTF8.GetBytes(name ?? string.Empty))
-            {
-                crc ^= b;
-                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
-            }
-            return (int)~crc;
-        }
-
-        // ---- engine side ----
-
-        // The state machine restarts in its default state each time the animator is enabled.
-        internal override void EngineEnable()
-        {
-            MediaTicker.Add(this);
-            EnterDefault();
-        }
-
-        internal override void EngineDisable() { MediaTicker.Remove(this); }
-
-        void IMediaTicked.Tick()
-        {
-            if (m_State == null) return;
-            m_Time += Time.deltaTime * speed;
-            if (!m_State.isLooping && m_Time > m_State.length) m_Time = m_State.length;
         }
     }
 }

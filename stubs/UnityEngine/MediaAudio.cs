@@ -1,8 +1,6 @@
 // Stand-in for UnityEngine's AudioClip, AudioSource and AudioListener: nothing reaches a sound device; a source
 // keeps its playback position, advanced each frame by the unscaled frame time, so isPlaying ends after the
 // clip's length (looping sources play until stopped).
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public sealed partial class AudioClip : Object
@@ -11,25 +9,10 @@ namespace UnityEngine
         public delegate void PCMSetPositionCallback(int position);
 
         [SerializeField] float m_Length;
-        [SerializeField] int m_Frequency = 44100;
-        [SerializeField] int m_Channels = 2;
 
         AudioClip() { }
 
         public float length { get { return m_Length; } }
-        public int frequency { get { return m_Frequency; } }
-        public int channels { get { return m_Channels; } }
-        public int samples { get { return (int)(m_Length * m_Frequency); } }
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            AudioClip clip = new AudioClip();
-            clip.name = name;
-            clip.m_Frequency = frequency;
-            clip.m_Channels = channels;
-            clip.m_Length = frequency > 0 ? (float)lengthSamples / frequency : 0f;
-            return clip;
-        }
     }
 
     public sealed partial class AudioSource : Behaviour, IMediaTicked
@@ -45,8 +28,6 @@ namespace UnityEngine
         bool m_Playing;
         bool m_Paused;
         float m_Time;
-        // Seconds left of each PlayOneShot still sounding.
-        readonly List<float> m_OneShots = new List<float>();
 
         public AudioClip clip
         {
@@ -63,19 +44,10 @@ namespace UnityEngine
 
         public bool loop { get { return m_Loop; } set { m_Loop = value; } }
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
-        public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
         public bool mute { get { return m_Mute; } set { m_Mute = value; } }
         public int priority { get { return m_Priority; } set { m_Priority = Mathf.Clamp(value, 0, 256); } }
-        public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
 
-        public bool isPlaying { get { return (m_Playing && !m_Paused) || m_OneShots.Count > 0; } }
-
-        // Playback position in seconds within the clip.
-        public float time
-        {
-            get { return m_Time; }
-            set { m_Time = Mathf.Clamp(value, 0f, m_Clip != null ? m_Clip.length : 0f); }
-        }
+        public bool isPlaying { get { return m_Playing && !m_Paused; } }
 
         // Starts the clip from the beginning, or resumes it when paused. A disabled source does not play.
         public void Play()
@@ -101,32 +73,11 @@ namespace UnityEngine
             m_Playing = false;
             m_Paused = false;
             m_Time = 0f;
-            m_OneShots.Clear();
         }
 
         public void Pause()
         {
             if (m_Playing) m_Paused = true;
-        }
-
-        public void UnPause() { m_Paused = false; }
-
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-
-        // Plays the clip once beside the current one; isPlaying stays true while it sounds.
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-            if (clip == null)
-            {
-                Debug.LogWarning("PlayOneShot was called with a null AudioClip.");
-                return;
-            }
-            if (!isActiveAndEnabled)
-            {
-                Debug.LogWarning("Can not play a disabled audio source");
-                return;
-            }
-            if (clip.length > 0f) m_OneShots.Add(clip.length);
         }
 
         // ---- engine side ----
@@ -148,11 +99,6 @@ namespace UnityEngine
         {
             if (AudioListener.pause) return;
             float dt = Time.unscaledDeltaTime;
-            for (int i = m_OneShots.Count - 1; i >= 0; i--)
-            {
-                m_OneShots[i] -= dt;
-                if (m_OneShots[i] <= 0f) m_OneShots.RemoveAt(i);
-            }
             if (!m_Playing || m_Paused) return;
             if (m_Clip == null) { Stop(); return; }
             m_Time += dt * Mathf.Abs(m_Pitch);
@@ -169,10 +115,7 @@ namespace UnityEngine
 
     public sealed partial class AudioListener : Behaviour
     {
-        static float s_Volume = 1f;
-
-        // Master volume and pause for every source (a paused listener holds all sources in place).
-        public static float volume { get { return s_Volume; } set { s_Volume = Mathf.Clamp01(value); } }
+        // Pause for every source (a paused listener holds all sources in place).
         public static bool pause { get; set; }
     }
 }

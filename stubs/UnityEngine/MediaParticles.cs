@@ -23,27 +23,10 @@ namespace UnityEngine
         public EmissionModule emission { get { return new EmissionModule(this); } }
 
         public bool isPlaying { get { return m_Playing && !m_Paused; } }
-        public bool isPaused { get { return m_Playing && m_Paused; } }
-        public bool isStopped { get { return !m_Playing; } }
-        public bool isEmitting { get { return isPlaying && m_EmissionEnabled && m_Elapsed >= m_StartDelay && (m_Looping || m_Elapsed < m_StartDelay + m_Duration); } }
-
-        // Playback position within the duration (after the start delay).
-        public float time
-        {
-            get
-            {
-                float t = Mathf.Max(0f, m_Elapsed - m_StartDelay);
-                return m_Looping && m_Duration > 0f ? t % m_Duration : Mathf.Min(t, m_Duration);
-            }
-            set { m_Elapsed = m_StartDelay + Mathf.Max(0f, value); }
-        }
 
         public float duration { get { return m_Duration; } }
         public float playbackSpeed { get { return m_SimulationSpeed; } set { m_SimulationSpeed = value; } }
         public float startLifetime { get { return m_StartLifetime; } set { m_StartLifetime = value; } }
-        public float startDelay { get { return m_StartDelay; } set { m_StartDelay = value; } }
-        public bool loop { get { return m_Looping; } set { m_Looping = value; } }
-        public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
         public ParticleSystemScalingMode scalingMode { get { return m_ScalingMode; } set { m_ScalingMode = value; } }
 
         public void Play() { Play(true); }
@@ -69,8 +52,6 @@ namespace UnityEngine
             }
         }
 
-        public void Stop() { Stop(true); }
-
         public void Stop(bool withChildren)
         {
             foreach (ParticleSystem ps in Systems(withChildren))
@@ -78,24 +59,6 @@ namespace UnityEngine
                 ps.m_Playing = false;
                 ps.m_Paused = false;
                 ps.m_Elapsed = 0f;
-            }
-        }
-
-        public void Clear() { }
-        public void Clear(bool withChildren) { }
-
-        public void Simulate(float t) { Simulate(t, true, true); }
-        public void Simulate(float t, bool withChildren) { Simulate(t, withChildren, true); }
-
-        // Fast-forwards by t seconds and leaves the system paused there, as the engine does.
-        public void Simulate(float t, bool withChildren, bool restart)
-        {
-            foreach (ParticleSystem ps in Systems(withChildren))
-            {
-                if (restart || !ps.m_Playing) ps.m_Elapsed = 0f;
-                ps.m_Elapsed += t;
-                ps.m_Playing = true;
-                ps.m_Paused = true;
             }
         }
 
@@ -135,13 +98,9 @@ namespace UnityEngine
 
             internal MainModule(ParticleSystem system) { m_System = system; }
 
-            public float duration { get { return m_System.m_Duration; } set { m_System.m_Duration = value; } }
             public bool loop { get { return m_System.m_Looping; } set { m_System.m_Looping = value; } }
             public float startDelayMultiplier { get { return m_System.m_StartDelay; } set { m_System.m_StartDelay = value; } }
             public float startLifetimeMultiplier { get { return m_System.m_StartLifetime; } set { m_System.m_StartLifetime = value; } }
-            public float simulationSpeed { get { return m_System.m_SimulationSpeed; } set { m_System.m_SimulationSpeed = value; } }
-            public bool playOnAwake { get { return m_System.m_PlayOnAwake; } set { m_System.m_PlayOnAwake = value; } }
-            public ParticleSystemScalingMode scalingMode { get { return m_System.m_ScalingMode; } set { m_System.m_ScalingMode = value; } }
         }
 
         public partial struct EmissionModule

@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine's Renderer, MeshRenderer and SkinnedMeshRenderer: materials (shared, and the
-// per-renderer copies handed out by material/materials), sorting, the enabled switch and the property block.
+// Stand-in for UnityEngine's Renderer and MeshRenderer: materials (shared, and the per-renderer copies handed
+// out by material/materials), the enabled switch and the property block.
 // Nothing is drawn.
 using System.Collections.Generic;
 
@@ -9,9 +9,6 @@ namespace UnityEngine
     {
         [SerializeField] bool m_Enabled = true;
         [SerializeField] Material[] m_Materials = new Material[0];
-        [SerializeField] int m_SortingOrder;
-        [SerializeField] int m_SortingLayerID;
-        [SerializeField] string m_SortingLayerName = "Default";
 
         // The copies this renderer made through material/materials (not serialized: a clone makes its own).
         readonly HashSet<Material> m_Instances = new HashSet<Material>();
@@ -20,10 +17,6 @@ namespace UnityEngine
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 
         public bool isVisible { get { return m_Enabled && gameObject != null && gameObject.activeInHierarchy; } }
-
-        public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
-        public int sortingLayerID { get { return m_SortingLayerID; } set { m_SortingLayerID = value; } }
-        public string sortingLayerName { get { return m_SortingLayerName; } set { m_SortingLayerName = value; } }
 
         public Material sharedMaterial
         {
@@ -76,11 +69,6 @@ namespace UnityEngine
             return copy;
         }
 
-        // World bounds: the transform's position with no extent (there is no mesh geometry to measure).
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-
-        public bool HasPropertyBlock() { return m_Block.Count > 0; }
-
         // Stores a copy of the block's values; null clears them.
         public void SetPropertyBlock(MaterialPropertyBlock properties)
         {
@@ -97,12 +85,5 @@ namespace UnityEngine
 
     public partial class MeshRenderer : Renderer
     {
-    }
-
-    public partial class SkinnedMeshRenderer : Renderer
-    {
-        [SerializeField] Mesh m_Mesh;
-
-        public Mesh sharedMesh { get { return m_Mesh; } set { m_Mesh = value; } }
     }
 }

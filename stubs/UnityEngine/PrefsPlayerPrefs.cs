@@ -13,7 +13,6 @@ namespace UnityEngine
         {
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
             public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
         }
 
         static readonly object s_Lock = new object();
@@ -50,7 +49,6 @@ namespace UnityEngine
         {
             s.strings.Remove(key);
             s.ints.Remove(key);
-            s.floats.Remove(key);
         }
 
         public static void SetString(string key, string value)
@@ -63,11 +61,6 @@ namespace UnityEngine
             lock (s_Lock) { Store s = Current; Remove(s, key); s.ints[key] = value; Write(); }
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            lock (s_Lock) { Store s = Current; Remove(s, key); s.floats[key] = value; Write(); }
-        }
-
         public static string GetString(string key) { return GetString(key, string.Empty); }
 
         // A key stored with another type reads as the default, as with the engine.
@@ -76,18 +69,9 @@ namespace UnityEngine
             lock (s_Lock) { string v; return Current.strings.TryGetValue(key, out v) ? v : defaultValue; }
         }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-
         public static int GetInt(string key, int defaultValue)
         {
             lock (s_Lock) { int v; return Current.ints.TryGetValue(key, out v) ? v : defaultValue; }
-        }
-
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            lock (s_Lock) { float v; return Current.floats.TryGetValue(key, out v) ? v : defaultValue; }
         }
 
         public static bool HasKey(string key)
@@ -95,18 +79,8 @@ namespace UnityEngine
             lock (s_Lock)
             {
                 Store s = Current;
-                return s.strings.ContainsKey(key) || s.ints.ContainsKey(key) || s.floats.ContainsKey(key);
+                return s.strings.ContainsKey(key) || s.ints.ContainsKey(key);
             }
-        }
-
-        public static void DeleteKey(string key)
-        {
-            lock (s_Lock) { Remove(Current, key); Write(); }
-        }
-
-        public static void DeleteAll()
-        {
-            lock (s_Lock) { s_Store = new Store(); s_LoadedFrom = FilePath; Write(); }
         }
 
         public static void Save()
