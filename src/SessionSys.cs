@@ -386,6 +386,8 @@ public class SessionSys : Instance<SessionSys>, ISessionSys
             }
 
             List<IMessage> datas = MessageTool.Split(ref _streamConvert, tempBytes);
+            // The main loop swaps the queues under the same lock.
+            lock (_readBuffers)
             if (datas.Count > 0)
             {
                 for (int i = 0; i < datas.Count; i++)
@@ -425,6 +427,7 @@ public class SessionSys : Instance<SessionSys>, ISessionSys
         // The queues are swapped only once the read queue is empty, so the worker always gets back
         // the emptied one. Example: 25 waiting messages are swapped in on one update, then
         // dispatched as 10, 10 and 5 over the next three.
+        lock (_readBuffers)
         if (_decodeRMsgs.Count == 0 && _decodeWMsgs.Count > 0)
         {
             _decodeWMsgs = Interlocked.Exchange(ref _decodeRMsgs, _decodeWMsgs);

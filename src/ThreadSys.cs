@@ -273,6 +273,8 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
     /// <returns></returns>
     public int Start(int interval, RAction<bool, float, float, bool> call, int delay = 0, int runTime = 0)
     {
+        // Threads other than the main loop call these too (the session's socket thread).
+        lock (_waits)
         if (call != null)
         {
             // The limit counts started threads only, not ones still queued.
@@ -304,6 +306,7 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
     /// <param name="index"></param>
     public void End(int index)
     {
+        lock (_waits)
         if (index > 0)
         {
             if (_threadPools != null && _threadPools.Count > 0 && _threadPools.ContainsKey(index))
@@ -338,6 +341,7 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
     /// <param name="index"></param>
     public void Pause(int index)
     {
+        lock (_waits)
         if (index > 0)
         {
             if (_threadPools != null && _threadPools.Count > 0 && _threadPools.ContainsKey(index))
@@ -357,6 +361,7 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
     /// <param name="index"></param>
     public void ReStart(int index)
     {
+        lock (_waits)
         if (index > 0)
         {
             // Ids still queued in _waits are ignored.
@@ -377,6 +382,7 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
 
         _removeKeys.Clear();
         _tempDic.Clear();
+        lock (_waits)
         if (_threadPools.Count > 0)
         {
             foreach (KeyValuePair<int, MyThread> item in _threadPools)
@@ -401,6 +407,7 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
         _tempDic.Clear();
         _removeKeys.Clear();
 
+        lock (_waits)
         if (_waits.Count > 0)
         {
             for (int i = 0, max = _waits.Count; i < max; i++)

@@ -43,13 +43,15 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
         Timer timer = new Timer();
         timer.Init(index, call, interval, delay, continues, remove);
         
-        _timers[index] = timer;
+        // The timer thread walks the timers while the main loop registers them.
+        lock (_timers) _timers[index] = timer;
 
         return index;
     }
 
     public bool UnRegister(long index)
     {
+        lock (_timers)
         if (_timers.ContainsKey(index))
         {
             _timers[index].index = -1;
@@ -60,6 +62,7 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
 
     public bool Pause(long index)
     {
+        lock (_timers)
         if (_timers.ContainsKey(index))
         {
             _timers[index].index = 0;
@@ -70,6 +73,7 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
 
     public bool Restart(long index, bool reset = false)
     {
+        lock (_timers)
         if (_timers.ContainsKey(index))
         {
             _timers[index].index = index;
@@ -84,6 +88,7 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
 
     public bool Timing(long index, CAction<bool,float,float> call)
     {
+        lock (_timers)
         if (call != null && _timers.ContainsKey(index))
         {
             _timers[index].call += call;
@@ -94,6 +99,7 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
 
     public bool UnTiming(long index, CAction<bool, float, float> call)
     {
+        lock (_timers)
         if (call != null && _timers.ContainsKey(index))
         {
             _timers[index].call -= call;
@@ -105,6 +111,7 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
 
     public void ClearTiming(long index)
     {
+        lock (_timers)
         if (index == 0)
         {
             if (_timers != null && _timers.Count > 0)
@@ -118,7 +125,8 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
         }
         else
         {
-            if (_timers.ContainsKey(index))
+            lock (_timers)
+        if (_timers.ContainsKey(index))
                 _timers[index].call = null;
         }
     }
@@ -139,6 +147,7 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
     {
         if (isInit)
         {
+            lock (_timers)
             if (_timers.Count > 0)
             {
 
@@ -171,7 +180,7 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
     {
         base.Reset();
 
-        _timers.Clear();
+        lock (_timers) _timers.Clear();
 
         Global.__ThreadSys__.End(_thIndex);
         _thIndex = 0;
