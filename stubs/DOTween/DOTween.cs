@@ -1,7 +1,6 @@
 // Stand-in for DOTween's entry points (DG.Tweening.DOTween, its enums and delegate types) and for
 // its update driver: every live tween is kept in one list and stepped by Time.deltaTime from the
-// Update of a hidden DontDestroyOnLoad GameObject, created with the first tween. The engine's
-// PlayerLoop.Reset drops all tweens.
+// Update of a hidden DontDestroyOnLoad GameObject, created with the first tween.
 using System;
 using System.Collections.Generic;
 using DG.Tweening.Core;
@@ -53,16 +52,6 @@ namespace DG.Tweening
 
         private static readonly List<Tween> _tweens = new List<Tween>();
         private static DOTweenComponent _driver;
-
-        static DOTween()
-        {
-            // A fresh engine world starts without tweens.
-            PlayerLoop.onReset += () =>
-            {
-                _tweens.Clear();
-                _driver = null;
-            };
-        }
 
         /// <summary>
         /// Tweens a float from startValue to endValue, handing every value to setter.

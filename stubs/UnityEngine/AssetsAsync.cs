@@ -42,7 +42,6 @@ namespace UnityEngine
             {
                 s_Hooked = true;
                 PlayerLoop.engineUpdate += Tick;
-                PlayerLoop.onReset += s_Pending.Clear;
             }
             s_Pending.Add(op);
         }

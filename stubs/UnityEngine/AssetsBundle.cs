@@ -20,7 +20,6 @@ namespace UnityEngine
         }
 
         static readonly List<AssetBundle> s_Loaded = new List<AssetBundle>();
-        static bool s_Hooked;
 
         readonly List<Entry> m_Entries = new List<Entry>();
         string m_Path;
@@ -80,21 +79,11 @@ namespace UnityEngine
                 Debug.LogError("Failed to read data for the AssetBundle '" + path + "': " + e.Message);
                 return null;
             }
-            if (!s_Hooked)
-            {
-                s_Hooked = true;
-                PlayerLoop.onReset += () => UnloadAllAssetBundles(true);
-            }
             s_Loaded.Add(bundle);
             return bundle;
         }
 
         public static AssetBundle[] GetAllLoadedAssetBundles() { return s_Loaded.ToArray(); }
-
-        public static void UnloadAllAssetBundles(bool unloadAllObjects)
-        {
-            foreach (AssetBundle b in s_Loaded.ToArray()) b.Unload(unloadAllObjects);
-        }
 
         // ---- queries ----
 

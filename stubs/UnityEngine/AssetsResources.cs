@@ -18,7 +18,6 @@ namespace UnityEngine
 
         static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>(StringComparer.Ordinal);
         static string s_Root;
-        static bool s_Hooked;
 
         // The folder Resources.Load reads; by default "<Application.dataPath>/Resources".
         public static string root
@@ -34,7 +33,6 @@ namespace UnityEngine
         {
             if (path == null) return null;
             Type type = systemTypeInstance ?? typeof(Object);
-            Hook();
             foreach (string file in Candidates(path))
             {
                 Type fileType = FileType(file);
@@ -50,17 +48,6 @@ namespace UnityEngine
                 return AssetLoader.Adapt(obj, type);
             }
             return null;
-        }
-
-        static void Hook()
-        {
-            if (s_Hooked) return;
-            s_Hooked = true;
-            PlayerLoop.onReset += () =>
-            {
-                foreach (Object o in s_Cache.Values) if (o) o.DestroyNow();
-                s_Cache.Clear();
-            };
         }
 
         static IEnumerable<string> Candidates(string path)

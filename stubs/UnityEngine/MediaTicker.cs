@@ -21,7 +21,6 @@ namespace UnityEngine
             {
                 s_Hooked = true;
                 PlayerLoop.engineUpdate += Tick;
-                PlayerLoop.onReset += s_Active.Clear;
             }
             if (!s_Active.Contains(c)) s_Active.Add(c);
         }

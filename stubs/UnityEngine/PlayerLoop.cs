@@ -36,9 +36,6 @@ namespace UnityEngine
         // components that advance on their own (animations, players) hook in here.
         internal static event Action engineUpdate;
 
-        // Other stand-ins subscribe to clear their static state when the world is torn down (nothing raises it now).
-        public static event Action onReset;
-
         // ---- running ----
 
         // Runs frames until Application.Quit() is called or keepRunning returns false, then quits.

@@ -18,20 +18,14 @@ namespace UnityEngine
         static readonly object s_Lock = new object();
         static Store s_Store;
         static string s_LoadedFrom;
-        static bool s_Hooked;
 
         static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
 
-        // The store of the current persistent folder (read again when the folder changed or after a reset).
+        // The store of the current persistent folder (read again when the folder changed).
         static Store Current
         {
             get
             {
-                if (!s_Hooked)
-                {
-                    s_Hooked = true;
-                    PlayerLoop.onReset += () => { lock (s_Lock) s_Store = null; };
-                }
                 string path = FilePath;
                 if (s_Store != null && s_LoadedFrom == path) return s_Store;
                 s_LoadedFrom = path;

@@ -23,7 +23,6 @@ namespace UnityEngine.SceneManagement
     public static partial class SceneManager
     {
         static Scene s_Active;
-        static bool s_Hooked;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
@@ -41,23 +40,14 @@ namespace UnityEngine.SceneManagement
         // Loads on the next frame, as the engine does.
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
-            Hook();
             AsyncOperation.Start(new SceneLoad(sceneName, mode, false));
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
-            Hook();
             SceneLoad op = new SceneLoad(sceneName, mode, true);
             AsyncOperation.Start(op);
             return op;
-        }
-
-        static void Hook()
-        {
-            if (s_Hooked) return;
-            s_Hooked = true;
-            PlayerLoop.onReset += ResetState;
         }
 
         // Single mode: the old scene goes (with every root not kept by DontDestroyOnLoad), then the new one is
