@@ -19,10 +19,7 @@ public static partial class C2S
     /// </summary>
     public static void Connect(string ip, int port, LuaFunction call = null)
     {
-        CAction<bool> connectCB = null;
-        if (call != null)
-            connectCB = ok => CallLua(call, ok);
-        Global.__SessionSys__.Connect(ip, port, connectCB);
+        Global.__SessionSys__.Connect(ip, port, BoolCallback(call));
     }
 
     /// <summary>
@@ -204,18 +201,12 @@ public static partial class C2S
     /// </summary>
     public static void ChangeScene(string sceneName, LuaFunction call = null, int wid = 0, params object[] wargs)
     {
-        MonoInstance<SceneSys>.Inst.ChangeScene(sceneName, SceneCallback(call), wid, wargs);
+        MonoInstance<SceneSys>.Inst.ChangeScene(sceneName, BoolCallback(call), wid, wargs);
     }
 
     public static void ChangeSceneNoLoading(string sceneName, LuaFunction call = null, int wid = 0, params object[] wargs)
     {
-        MonoInstance<SceneSys>.Inst.ChangeSceneNoLoading(sceneName, SceneCallback(call), wid, wargs);
-    }
-
-    private static CAction<bool> SceneCallback(LuaFunction call)
-    {
-        if (call == null) return null;
-        return ok => CallLua(call, ok);
+        MonoInstance<SceneSys>.Inst.ChangeSceneNoLoading(sceneName, BoolCallback(call), wid, wargs);
     }
 
     #endregion 场景
@@ -441,6 +432,15 @@ public static partial class C2S
     #endregion SDK
 
     #region Lua回调
+
+    /// <summary>
+    /// 结果回调(连接、场景切换)：call(ok)
+    /// </summary>
+    private static CAction<bool> BoolCallback(LuaFunction call)
+    {
+        if (call == null) return null;
+        return ok => CallLua(call, ok);
+    }
 
     /// <summary>
     /// 在主线程调用Lua函数；Lua已关闭时忽略，错误交给脚本系统。byte[] 以Lua字符串传入
