@@ -21,6 +21,11 @@ public class LuaSys : MonoInstance<LuaSys>, IScriptSys
 
     private Dictionary<string, LuaAssetBundleTableItem> _luaItems;
 
+    /// <summary>
+    /// 已加载的Lua资源包(按包名)，每个包只读取一次
+    /// </summary>
+    private readonly Dictionary<string, AssetBundle> _luaBundles = new Dictionary<string, AssetBundle>();
+
     public LuaState lua { get { return _lua; } }
 
     protected LuaSys()
@@ -98,10 +103,14 @@ public class LuaSys : MonoInstance<LuaSys>, IScriptSys
 
         LuaAssetBundleTableItem luaItem;
         if (!_luaItems.TryGetValue(fileName, out luaItem)) return null;
-        var bundle = ResourceMgr.Instance.LoadLuaAssetBundle(luaItem.assetBundleName);
-        if (bundle == null) return null;
+        AssetBundle bundle;
+        if (!_luaBundles.TryGetValue(luaItem.assetBundleName, out bundle))
+        {
+            bundle = ResourceMgr.Instance.LoadLuaAssetBundle(luaItem.assetBundleName);
+            if (bundle == null) return null;
+            _luaBundles[luaItem.assetBundleName] = bundle;
+        }
         var text = bundle.LoadAsset<TextAsset>(luaItem.assetName);
-        bundle.Unload(false);
         return text != null ? text.bytes : null;
     }
 
