@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -59,7 +60,7 @@ namespace PrineTia
         public long Length { get { return Count - Position; } }
 
         /// <summary>
-        /// 当前位置
+        /// 当前读取位置（写入总是追加到末尾，不移动此位置）
         /// </summary>
         public int Position { get { return _position; } set { _position = value; } }
         #endregion
@@ -86,6 +87,7 @@ namespace PrineTia
 
         public void Dispose()
         {
+            if (_stream == null) return;
             Clear();
             lock (_stream)
             {
@@ -386,7 +388,7 @@ namespace PrineTia
             }
             else if (objType == typeof(DateTime))
             {
-                obj = DateTime.Parse(ReadUnicodeString());
+                obj = DateTime.Parse(ReadUnicodeString(), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
             }
             return obj;
         }
@@ -419,8 +421,7 @@ namespace PrineTia
             _temps = BitConverter.GetBytes(value);
             lock (this._stream)
             {
-                Array.Copy(_temps, 0, this._stream, Position, len);
-                _position += len;
+                Array.Copy(_temps, 0, this._stream, _count, len);
                 _count += len;
             }
             _temps = null;
@@ -433,8 +434,7 @@ namespace PrineTia
             _temps = BitConverter.GetBytes(value);
             lock (this._stream)
             {
-                Array.Copy(_temps, 0, this._stream, Position, len);
-                _position += len;
+                Array.Copy(_temps, 0, this._stream, _count, len);
                 _count += len;
             }
             _temps = null;
@@ -447,8 +447,7 @@ namespace PrineTia
             _temps = BitConverter.GetBytes(value);
             lock (this._stream)
             {
-                Array.Copy(_temps, 0, this._stream, Position, len);
-                _position += len;
+                Array.Copy(_temps, 0, this._stream, _count, len);
                 _count += len;
             }
             _temps = null;
@@ -461,8 +460,7 @@ namespace PrineTia
             _temps = BitConverter.GetBytes(value);
             lock (this._stream)
             {
-                Array.Copy(_temps, 0, this._stream, Position, len);
-                _position += len;
+                Array.Copy(_temps, 0, this._stream, _count, len);
                 _count += len;
             }
             _temps = null;
@@ -475,8 +473,7 @@ namespace PrineTia
             _temps = BitConverter.GetBytes(value);
             lock (this._stream)
             {
-                Array.Copy(_temps, 0, this._stream, Position, len);
-                _position += len;
+                Array.Copy(_temps, 0, this._stream, _count, len);
                 _count += len;
             }
             _temps = null;
@@ -489,8 +486,7 @@ namespace PrineTia
             _temps = BitConverter.GetBytes(value);
             lock (this._stream)
             {
-                Array.Copy(_temps, 0, this._stream, Position, len);
-                _position += len;
+                Array.Copy(_temps, 0, this._stream, _count, len);
                 _count += len;
             }
             _temps = null;
@@ -503,8 +499,7 @@ namespace PrineTia
             _temps = BitConverter.GetBytes(value);
             lock (this._stream)
             {
-                Array.Copy(_temps, 0, this._stream, Position, len);
-                _position += len;
+                Array.Copy(_temps, 0, this._stream, _count, len);
                 _count += len;
             }
             _temps = null;
@@ -517,8 +512,7 @@ namespace PrineTia
             _temps = BitConverter.GetBytes(value);
             lock (this._stream)
             {
-                Array.Copy(_temps, 0, this._stream, Position, len);
-                _position += len;
+                Array.Copy(_temps, 0, this._stream, _count, len);
                 _count += len;
             }
             _temps = null;
@@ -531,8 +525,7 @@ namespace PrineTia
             _temps = BitConverter.GetBytes(value);
             lock (this._stream)
             {
-                Array.Copy(_temps, 0, this._stream, Position, len);
-                _position += len;
+                Array.Copy(_temps, 0, this._stream, _count, len);
                 _count += len;
             }
             _temps = null;
@@ -545,8 +538,7 @@ namespace PrineTia
             _temps = BitConverter.GetBytes((short)value);
             lock (this._stream)
             {
-                this._stream[Position] = value;
-                _position++;
+                this._stream[_count] = value;
                 _count++;
             }
             _temps = null;
@@ -560,8 +552,7 @@ namespace PrineTia
 
             lock (this._stream)
             {
-                Array.Copy(value, 0, this._stream, Position, len);
-                _position += len;
+                Array.Copy(value, 0, this._stream, _count, len);
                 _count += len;
             }
 
@@ -600,7 +591,7 @@ namespace PrineTia
             if (obj == null && objType == null) return;
 
             objType = objType != null ? objType : obj.GetType();
-            obj = obj != null ? obj : 0;
+            obj = obj != null ? obj : (objType.IsValueType ? Activator.CreateInstance(objType) : null);
             if (objType == typeof(int))
             {
                 WriteInt((int)obj);
@@ -643,11 +634,11 @@ namespace PrineTia
             }
             else if (objType == typeof(string))
             {
-                WriteUnicodeString(obj.ToString());
+                WriteUnicodeString(obj?.ToString());
             }
             else if (objType == typeof(DateTime))
             {
-                WriteUnicodeString(obj.ToString());
+                WriteUnicodeString(((DateTime)obj).ToString("o", CultureInfo.InvariantCulture));
             }
         }
         #endregion
