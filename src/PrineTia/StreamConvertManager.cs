@@ -57,9 +57,9 @@ namespace PrineTia
         /// <returns></returns>
         public IStreamConvert TakeStreamConvert()
         {
-            if (_streamPool.Count > 0)
+            lock (_streamPool)
             {
-                lock (_streamPool)
+                if (_streamPool.Count > 0)
                 {
                     return _streamPool.Pop();
                 }
