@@ -152,9 +152,9 @@ namespace PrineTia
 		{
 			if (isReflected)
 			{
-				// A null inst is treated as object, which passes the type test only when the
-				// registered type is object itself.
-				Type useType = inst?.GetType() ?? Extends.C_OBJ_TYPE;
+				// A null inst is treated as the registered type, so static members can be written;
+				// instance members then refuse it.
+				Type useType = inst?.GetType() ?? _refType;
 				if (_refType.Equals(useType) || _refType.IsAssignableFrom(useType))
 				{
 					// A null or empty key becomes "__".
@@ -178,7 +178,7 @@ namespace PrineTia
 		{
 			if (isReflected)
 			{
-				Type useType = inst?.GetType() ?? Extends.C_OBJ_TYPE;
+				Type useType = inst?.GetType() ?? _refType;
 				if (_refType.Equals(useType) || _refType.IsAssignableFrom(useType))
 				{
 					key = GetKey(null, key, true, false);

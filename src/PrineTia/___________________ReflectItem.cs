@@ -114,7 +114,7 @@ namespace PrineTia
 						}
 					}
 				}
-				catch (Exception) { }
+				catch (Exception e) { Log.logger.Exception(e); }
 			}
 
 			// The instance is cleared after each call, so callers must set inst before every
@@ -198,9 +198,10 @@ namespace PrineTia
 						return field.GetValue(field.IsStatic ? null : inst);
 					}
 				}
-				catch (Exception) { }
+				catch (Exception e) { Log.logger.Exception(e); }
 			}
 
+			if (err != null) Log.logger.Error(memberName + ": " + err);
 			return null;
 		}
 
@@ -260,9 +261,10 @@ namespace PrineTia
 						}
 					}
 				}
-				catch (Exception) { }
+				catch (Exception e) { Log.logger.Exception(e); }
 			}
 
+			if (err != null) Log.logger.Error(memberName + ": " + err);
 			return null;
 		}
 
@@ -304,9 +306,9 @@ namespace PrineTia
 						object retObj = cldtemMethodInfo.Invoke(cldtemMethodInfo.IsStatic ? null : inst, cvtArgs);
 						
 						
-						// Copies converted values back so callers can see them; a shorter
-						// parameter list throws here and the call yields null.
-						for (int i = 0; i < args.Length; i++)
+						// Copies converted values back so callers can see them; arguments beyond the
+						// parameter list are left as they are.
+						for (int i = 0; i < args.Length && i < cvtArgs.Length; i++)
 						{
 							args[i] = cvtArgs[i];
 						}
@@ -315,7 +317,7 @@ namespace PrineTia
 					}
 
 				}
-				catch (Exception) { }
+				catch (Exception e) { Log.logger.Exception(e); }
 			}
 
 			return null;
@@ -394,7 +396,7 @@ namespace PrineTia
 				// By-ref parameter types end in "&" and are resolved to their element type.
 				if (pType.Name.EndsWith("&"))
 				{
-					pType = Type.GetType(pType.FullName.Substring(0, pType.FullName.Length - 1));
+					pType = pType.GetElementType();
 				}
 
 				Type argType = cvtArg != null ? cvtArg.GetType() : Extends.C_OBJ_TYPE;
@@ -431,6 +433,11 @@ namespace PrineTia
 						{
 							arg = System.Convert.ChangeType(cvtArg, pType);
 						}
+						else
+						{
+							// Another numeric type without conversion, or a non-numeric value, is no match.
+							return false;
+						}
 
 					}
 					else if (pType.Equals(Extends.C_BOOL_TYPE))
@@ -463,8 +470,13 @@ namespace PrineTia
 							arg = Enum.ToObject(pType, cvtArg);
 						}
 					}
+					else if (cvtArg != null)
+					{
+						// A value of another type is no match for any other value type.
+						return false;
+					}
 
-					// Every remaining value-type case is reported as accepted.
+					// Converted values, and null for other value types, are accepted.
 					return true;
 				}
 			}

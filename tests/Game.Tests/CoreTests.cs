@@ -223,6 +223,35 @@ public class PrineTiaTests
         Assert.Null(collect.Excute("Missing", sample));
     }
 
+    public class OverloadSample
+    {
+        [PrineTia.Field] public static int total;
+        [PrineTia.Property] public static string Label { get; set; }
+        [PrineTia.Method] public string Pick(int a) { return "int"; }
+        [PrineTia.Method] public string Pick(long a, int b = 0) { return "long"; }
+        [PrineTia.Method] public string Pick(string a, string b = "") { return "string"; }
+        [PrineTia.Method] public int Sum(int a, int b) { return a + b; }
+    }
+
+    [Fact]
+    public void ReflectCollect_matches_overloads_by_type_and_reaches_static_members()
+    {
+        var collect = ReflectCollect.Register(typeof(OverloadSample));
+        var sample = (OverloadSample)collect.Instance();
+
+        Assert.Equal("int", collect.Excute("Pick", sample, 5));
+        Assert.Equal("long", collect.Excute("Pick", sample, 5L));
+        Assert.Equal("string", collect.Excute("Pick", sample, "x"));
+        Assert.Equal(3, collect.Excute("Sum", sample, 1, 2, 9));
+
+        collect.Set("total", 7);
+        collect.Set("Label", "static");
+        Assert.Equal(7, OverloadSample.total);
+        Assert.Equal("static", OverloadSample.Label);
+        Assert.Equal(7, collect.Get<int>("total"));
+        Assert.Equal("static", collect.Get("Label"));
+    }
+
     [Fact]
     public void K2V_finds_by_index_name_and_key_and_removes()
     {
