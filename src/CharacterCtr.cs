@@ -206,7 +206,9 @@ public class CharacterCtr : MonoBehaviour
     /// </summary>
     public void Reverse()
     {
-        // Adds 180 degrees to Y over the turn time, e.g. 30 becomes 210.
+        // Adds 180 degrees to Y over the turn time, e.g. 30 becomes 210. A turn still running is
+        // stopped first so two tweens don't fight over the rotation.
+        StopResetRotationTweener();
         float currentY = transform.localRotation.eulerAngles.y;
         float desY = transform.localRotation.eulerAngles.y + 180;
         mResetRotationTweener = DOTween.To(delegate (float value)
@@ -238,7 +240,9 @@ public class CharacterCtr : MonoBehaviour
         {
             if (currentY > resetY)
             {
-                currentY = 360 - currentY;
+                // Example: current 300 and rest 10. Starting from -60 turns the character 70
+                // degrees forward rather than 290 back.
+                currentY = currentY - 360;
             }
             else if (resetY > currentY)
             {
@@ -308,9 +312,10 @@ public class CharacterCtr : MonoBehaviour
     /// </summary>
     public void Reset()
     {
-        // Finishes tweens on this transform before overwriting its position and rotation, so none
-        // keeps moving it afterwards.
+        // Finishes tweens on this transform, and stops the turn tween that has no target, before
+        // overwriting its position and rotation, so none keeps moving it afterwards.
         transform.DOKill(true);
+        StopResetRotationTweener();
         transform.rotation = mQuat;
         transform.position = gridPos;
         // A dead character keeps its death pose.

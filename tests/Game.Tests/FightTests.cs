@@ -74,6 +74,26 @@ public class FightTests
     }
 
     [Fact]
+    public void ResetRotation_turns_the_short_way_across_zero()
+    {
+        With("hero", go =>
+        {
+            var ctr = go.GetComponent<CharacterCtr>();
+            ctr.ResetData("9", 0, 0, 0, 0, 10, 0);
+            go.transform.localRotation = Quaternion.Euler(0, 300, 0);
+            ctr.ResetRotation();
+            // From 300 on through 360 to 10, never back through the angles in between.
+            for (int i = 0; i < 6; i++)
+            {
+                World.Frame();
+                float y = go.transform.eulerAngles.y;
+                Assert.True(y > 299.99f || y < 10.01f, "y = " + y);
+            }
+            Assert.Equal(10f, go.transform.eulerAngles.y, 2);
+        });
+    }
+
+    [Fact]
     public void A_second_freeze_is_ignored_until_unfrozen()
     {
         With("hero", go =>
