@@ -21,6 +21,8 @@ public class FightEffectCtr : MonoBehaviour
     [SerializeField]
 	[HideInInspector]
     public float length;
+    // The speed last set by SetEffectSpeed, restored to the animators on Resume.
+    private float effectSpeed = 1;
 
     void InitForRuntime()
     {
@@ -50,8 +52,8 @@ public class FightEffectCtr : MonoBehaviour
         for (int i = 0; i < particleSystems.Length; i++)
         {
             ParticleSystem particle = particleSystems[i];
-            // Only playing systems are paused. Resume, however, plays every system not playing,
-            // including ones that were already stopped at Pause.
+            // Only playing systems are paused, and Resume plays only the paused ones, so parts
+            // that had already ended stay stopped.
             if(particle != null && particle.isPlaying)
             {
                 particle.Pause();
@@ -63,8 +65,7 @@ public class FightEffectCtr : MonoBehaviour
             Animator ani = animators[i];
             if(ani != null)
             {
-                // Speed 0 freezes animators. Resume sets 1, dropping any speed set by
-                // SetEffectSpeed.
+                // Speed 0 freezes animators. Resume restores the speed set by SetEffectSpeed.
                 ani.speed = 0;
             }
         }
@@ -85,9 +86,11 @@ public class FightEffectCtr : MonoBehaviour
         for (int i = 0; i < particleSystems.Length; i++)
         {
             ParticleSystem particle = particleSystems[i];
-            if (particle != null && !particle.isPlaying)
+            if (particle != null && particle.isPaused)
             {
-                particle.Play();
+                // Only this system: its children are in the array too, so one that had ended
+                // stays stopped.
+                particle.Play(false);
             }
         }
 
@@ -96,7 +99,7 @@ public class FightEffectCtr : MonoBehaviour
             Animator ani = animators[i];
             if (ani != null)
             {
-                ani.speed = 1;
+                ani.speed = effectSpeed;
             }
         }
 
@@ -119,6 +122,7 @@ public class FightEffectCtr : MonoBehaviour
     public void SetEffectSpeed(float speed)
     {
         InitForRuntime();
+        effectSpeed = speed;
 
         for (int i = 0; i < particleSystems.Length; i++)
         {

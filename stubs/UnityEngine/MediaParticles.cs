@@ -23,6 +23,7 @@ namespace UnityEngine
         public EmissionModule emission { get { return new EmissionModule(this); } }
 
         public bool isPlaying { get { return m_Playing && !m_Paused; } }
+        public bool isPaused { get { return m_Paused; } }
 
         public float duration { get { return m_Duration; } }
         public float playbackSpeed { get { return m_SimulationSpeed; } set { m_SimulationSpeed = value; } }

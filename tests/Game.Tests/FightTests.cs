@@ -155,6 +155,26 @@ public class FightTests
     }
 
     [Fact]
+    public void Resume_leaves_parts_that_ended_before_the_pause_stopped()
+    {
+        With("hit", go =>
+        {
+            var fx = go.GetComponent<FightEffectCtr>();
+            var a = go.transform.Find("a").GetComponent<ParticleSystem>();
+            var b = go.transform.Find("b").GetComponent<ParticleSystem>();
+            // a ends after 1.5 s; b, switched on at 0.3 s, runs until 2.0 s.
+            Frames(1.7f);
+            Assert.False(a.isPlaying);
+            Assert.True(b.isPlaying);
+            fx.Pause();
+            Assert.False(b.isPlaying);
+            fx.Resume();
+            Assert.True(b.isPlaying);
+            Assert.False(a.isPlaying);
+        });
+    }
+
+    [Fact]
     public void A_looping_emitting_system_gives_length_minus_one()
     {
         With("hit", go =>
