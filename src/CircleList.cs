@@ -369,8 +369,10 @@ public class CircleList : MonoBehaviour
             CenterOrConstrain(index, center, action, _isReduce, imm);
             OnMoveEnd();
         }
-        else
+        else if (imm)
         {
+            // For animated moves the finish callback has already run synchronously in
+            // ConstrainToPanel, so the callback and centring are not repeated here.
             if (center || _isReduce)
             {
                 CenterOrConstrain(index, center, action,_isReduce, imm);
@@ -675,7 +677,7 @@ public class CircleList : MonoBehaviour
                     }
                     else
                     {
-                        mPivot = horizontal ? direction > 0 ? UIWidget.Pivot.Left : UIWidget.Pivot.Right : direction > 0 ? UIWidget.Pivot.Top : UIWidget.Pivot.Bottom;
+                        mPivot = horizontal ? direction > 0 ? UIWidget.Pivot.Left : UIWidget.Pivot.Right : direction > 0 ? UIWidget.Pivot.Bottom : UIWidget.Pivot.Top;
                     }
                 }
                 else

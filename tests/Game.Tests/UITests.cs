@@ -85,6 +85,23 @@ public class UITests
     }
 
     [Fact]
+    public void CircleList_animated_move_to_the_shown_item_calls_back_once()
+    {
+        UIPanel panel;
+        GameObject root = Root(out panel, 300);
+        var data = new List<int>();
+        CircleList list = List(panel, data);
+        list.ReInit();
+        World.Frame();
+        int calls = 0;
+        list.MoveTo(1, false, false, () => calls++);
+        for (int i = 0; i < 20; i++) World.Frame();
+        Assert.Equal(1, calls);
+        Assert.True(Inside(panel, list.transform.Find("1")));
+        Done(root);
+    }
+
+    [Fact]
     public void CircleList_Next_stops_at_max_when_clamped_and_runs_on_when_looping()
     {
         UIPanel panel;
