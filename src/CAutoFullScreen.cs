@@ -26,9 +26,14 @@ public class CAutoFullScreen : MonoBehaviour
             widget.keepAspectRatio = UIWidget.AspectRatioSource.Free;
             widget.SetDimensions(root.manualWidth, root.manualHeight);
         }
-        // The handler is added to the static resize event and never removed here.
+        // The handler is added to the static resize event and removed in OnDestroy.
         UICamera.onScreenResize = ((UICamera.OnScreenResize)System.Delegate.Combine(UICamera.onScreenResize, new UICamera.OnScreenResize(this.ScreenSizeChanged)));
         ScreenSizeChanged();
+    }
+
+    void OnDestroy()
+    {
+        UICamera.onScreenResize = ((UICamera.OnScreenResize)System.Delegate.Remove(UICamera.onScreenResize, new UICamera.OnScreenResize(this.ScreenSizeChanged)));
     }
 
     void ScreenSizeChanged()

@@ -201,6 +201,33 @@ public class UITests
     }
 
     [Fact]
+    public void CAutoFullScreen_stops_following_resizes_once_destroyed()
+    {
+        UIPanel panel;
+        GameObject root = Root(out panel);
+        UIRoot r = root.GetComponent<UIRoot>();
+        r.scalingStyle = UIRoot.Scaling.Constrained;
+        r.fitWidth = true;
+        UIWidget bg = NGUITools.AddWidget<UIWidget>(root);
+        CAutoFullScreen full = bg.gameObject.AddComponent<CAutoFullScreen>();
+        World.Frame();
+        Assert.Equal(1280, bg.width);
+        // The UI closes while its root stays.
+        Object.Destroy(bg.gameObject);
+        World.Frame();
+        try
+        {
+            Screen.SetResolution(1000, 1000, true);
+            World.Frame();
+            Assert.Equal(1280, bg.width);
+            System.Delegate[] handlers = UICamera.onScreenResize != null ? UICamera.onScreenResize.GetInvocationList() : new System.Delegate[0];
+            Assert.DoesNotContain(handlers, d => d.Target == (object)full);
+        }
+        finally { Screen.SetResolution(1280, 720, true); }
+        Done(root);
+    }
+
+    [Fact]
     public void Bars_follow_the_head_node_and_the_damage_bar_calls_Lua()
     {
         UIPanel panel;
