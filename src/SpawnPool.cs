@@ -191,11 +191,19 @@ public class SpawnPool
                  });
 
             // Having no in-use entry means the object was already returned or never marked in use;
-            // a new entry is added so it is still parked.
+            // its idle entry is reused, or a new one added, so it is still parked with one entry.
             if (item == null)
             {
-                item = new SpawnItem(go);
-                list.Add(item);
+                item = list.Find(
+                     delegate (SpawnItem item_)
+                     {
+                         return item_.go == go;
+                     });
+                if (item == null)
+                {
+                    item = new SpawnItem(go);
+                    list.Add(item);
+                }
                Debug.LogError("基佬说不可能会进来这里的!!你是不是多次回收了!!! go name = " +go.name);
             }
             item.UnUse(tran);
