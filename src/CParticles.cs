@@ -147,8 +147,8 @@ public class CParticles : MonoBehaviour
                 Vector2 soft = p.clipSoftness;
                 // 1000 stands for a hard edge when the panel has no softness.
                 Vector2 sharp = new Vector2(1000f, 1000f);
-                if (soft.x > 0.0f) sharp.x = panel.drawCallClipRange.z / soft.x;
-                if (soft.y > 0.0f) sharp.y = panel.drawCallClipRange.w / soft.y;
+                if (soft.x > 0.0f) sharp.x = p.drawCallClipRange.z / soft.x;
+                if (soft.y > 0.0f) sharp.y = p.drawCallClipRange.w / soft.y;
 
                 SetClipping(load++, cr, sharp, pAngle);
                 // At most two clip levels are set, matching the two shader property slots.
@@ -222,8 +222,8 @@ public class CParticles : MonoBehaviour
                 ParticleSystemRenderer particle = pSystem[i];
                 if (particle)
                 {
-                    // Only the particle renderer's main material is copied, not its other slots.
-                    Material[] sharedMats = new Material[] { particle.sharedMaterial };
+                    // Every slot is copied, so a trail material in the second slot is kept.
+                    Material[] sharedMats = particle.sharedMaterials;
                     mats.Clear();
                     for (int m = 0; m < sharedMats.Length; m++)
                     {
