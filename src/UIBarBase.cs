@@ -11,10 +11,11 @@ public class UIBarBase : MonoBehaviour {
     protected float height = 1;
 
     /// <summary>
-    /// Cleared on disable so the next update repositions. With the character at its local origin,
-    /// no update happens until it moves.
+    /// Cleared on disable so the next update repositions. NaN equals no position, so a character at
+    /// its local origin is placed too.
     /// </summary>
-    private Vector3 lastCharacterPos = Vector3.zero;
+    private static readonly Vector3 unplacedPos = new Vector3(float.NaN, float.NaN, float.NaN);
+    private Vector3 lastCharacterPos = unplacedPos;
 
     protected void Awake()
     {
@@ -27,7 +28,7 @@ public class UIBarBase : MonoBehaviour {
 
     protected void OnDisable()
     {
-        lastCharacterPos = Vector3.zero;
+        lastCharacterPos = unplacedPos;
     }
 
     protected void Start()
