@@ -74,6 +74,26 @@ public class FightTests
     }
 
     [Fact]
+    public void ResetRotation_turns_the_short_way_across_zero()
+    {
+        With("hero", go =>
+        {
+            var ctr = go.GetComponent<CharacterCtr>();
+            ctr.ResetData("9", 0, 0, 0, 0, 10, 0);
+            go.transform.localRotation = Quaternion.Euler(0, 300, 0);
+            ctr.ResetRotation();
+            // From 300 on through 360 to 10, never back through the angles in between.
+            for (int i = 0; i < 6; i++)
+            {
+                World.Frame();
+                float y = go.transform.eulerAngles.y;
+                Assert.True(y > 299.99f || y < 10.01f, "y = " + y);
+            }
+            Assert.Equal(10f, go.transform.eulerAngles.y, 2);
+        });
+    }
+
+    [Fact]
     public void A_second_freeze_is_ignored_until_unfrozen()
     {
         With("hero", go =>
@@ -131,6 +151,26 @@ public class FightTests
             fx.Resume();
             Assert.True(a.isPlaying);
             Assert.True(World.RunUntil(() => b.activeSelf, 1));
+        });
+    }
+
+    [Fact]
+    public void Resume_leaves_parts_that_ended_before_the_pause_stopped()
+    {
+        With("hit", go =>
+        {
+            var fx = go.GetComponent<FightEffectCtr>();
+            var a = go.transform.Find("a").GetComponent<ParticleSystem>();
+            var b = go.transform.Find("b").GetComponent<ParticleSystem>();
+            // a ends after 1.5 s; b, switched on at 0.3 s, runs until 2.0 s.
+            Frames(1.7f);
+            Assert.False(a.isPlaying);
+            Assert.True(b.isPlaying);
+            fx.Pause();
+            Assert.False(b.isPlaying);
+            fx.Resume();
+            Assert.True(b.isPlaying);
+            Assert.False(a.isPlaying);
         });
     }
 

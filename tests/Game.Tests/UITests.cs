@@ -85,6 +85,23 @@ public class UITests
     }
 
     [Fact]
+    public void CircleList_animated_move_to_the_shown_item_calls_back_once()
+    {
+        UIPanel panel;
+        GameObject root = Root(out panel, 300);
+        var data = new List<int>();
+        CircleList list = List(panel, data);
+        list.ReInit();
+        World.Frame();
+        int calls = 0;
+        list.MoveTo(1, false, false, () => calls++);
+        for (int i = 0; i < 20; i++) World.Frame();
+        Assert.Equal(1, calls);
+        Assert.True(Inside(panel, list.transform.Find("1")));
+        Done(root);
+    }
+
+    [Fact]
     public void CircleList_Next_stops_at_max_when_clamped_and_runs_on_when_looping()
     {
         UIPanel panel;
@@ -178,6 +195,33 @@ public class UITests
             World.Frame();
             Assert.Equal(1280, bg.height);
             Assert.Equal(2276, bg.width);
+        }
+        finally { Screen.SetResolution(1280, 720, true); }
+        Done(root);
+    }
+
+    [Fact]
+    public void CAutoFullScreen_stops_following_resizes_once_destroyed()
+    {
+        UIPanel panel;
+        GameObject root = Root(out panel);
+        UIRoot r = root.GetComponent<UIRoot>();
+        r.scalingStyle = UIRoot.Scaling.Constrained;
+        r.fitWidth = true;
+        UIWidget bg = NGUITools.AddWidget<UIWidget>(root);
+        CAutoFullScreen full = bg.gameObject.AddComponent<CAutoFullScreen>();
+        World.Frame();
+        Assert.Equal(1280, bg.width);
+        // The UI closes while its root stays.
+        Object.Destroy(bg.gameObject);
+        World.Frame();
+        try
+        {
+            Screen.SetResolution(1000, 1000, true);
+            World.Frame();
+            Assert.Equal(1280, bg.width);
+            System.Delegate[] handlers = UICamera.onScreenResize != null ? UICamera.onScreenResize.GetInvocationList() : new System.Delegate[0];
+            Assert.DoesNotContain(handlers, d => d.Target == (object)full);
         }
         finally { Screen.SetResolution(1280, 720, true); }
         Done(root);
