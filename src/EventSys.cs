@@ -111,30 +111,17 @@ public class EventSys : Instance<EventSys>, IEventSys
         // counts as found even if it threw.
         if (Call<IEventArgs>(captureID, e, _captures)) return;
 
-        List<int> onceKeys = new List<int>();
-        // At each priority, persistent listeners run before once listeners.
+        // At each priority, persistent listeners run before once listeners. A once key is dropped
+        // by Call just before its callbacks run, so a trigger from inside them does not run them
+        // again.
         for (int priority = G_MAX_PRIORITY; priority >= 0; priority--)
         {
             int listenerID = GetListenerID(id, false, priority);
             Call<IEventArgs>(listenerID, e, _events);
             listenerID = GetListenerID(id, true, priority);
-            if (Call<IEventArgs>(listenerID, e, _events))
-            {
-                onceKeys.Add(listenerID);
-            }
+            Call<IEventArgs>(listenerID, e, _events, true);
         }
 
-        // Once listeners are dropped only after the whole pass, and by whole key, so every once
-        // callback at a fired key is discarded together.
-        if (onceKeys.Count > 0)
-        {
-            for (int i = 0; i < onceKeys.Count; i++)
-            {
-                RemoveEventByKey<object>(onceKeys[i], null);
-            }
-        }
-
-        onceKeys.Clear();
         // A trigger with a sender is repeated without one, so listeners registered with no sender
         // also receive it. The recursion stops because the wrapper clears the sender.
         if (null != sender)
@@ -161,27 +148,14 @@ public class EventSys : Instance<EventSys>, IEventSys
         IEventArgs<T> e = new EventArgs<T>(eventID, origin, args);
         if (Call<IEventArgs<T>>(captureID, e, _captures)) return;
 
-        List<int> onceKeys = new List<int>();
         for (int priority = G_MAX_PRIORITY; priority >= 0; priority--)
         {
             int listenerID = GetListenerID(id, false, priority);
             Call<IEventArgs<T>>(listenerID, e, _events);
             listenerID = GetListenerID(id, true, priority);
-            if (Call<IEventArgs<T>>(listenerID, e, _events))
-            {
-                onceKeys.Add(listenerID);
-            }
+            Call<IEventArgs<T>>(listenerID, e, _events, true);
         }
 
-        if (onceKeys.Count > 0)
-        {
-            for (int i = 0; i < onceKeys.Count; i++)
-            {
-                RemoveEventByKey<object>(onceKeys[i], null);
-            }
-        }
-
-        onceKeys.Clear();
         if (null != sender)
         {
             TriggerEx<T>(eventID, args, new SenderCache(sender));
@@ -278,9 +252,10 @@ public class EventSys : Instance<EventSys>, IEventSys
     /// <summary>
     /// Returns true when a delegate of the matching type exists. A type mismatch logs and returns
     /// false, while an exception from a listener is logged and swallowed and still counts as
-    /// called.
+    /// called; the other callbacks combined at the key still run. With once, the whole key is
+    /// removed before its callbacks run.
     /// </summary>
-    private bool Call<T>(int key, T arg, Dictionary<int, System.Delegate> dic) where T : IEventArgs
+    private bool Call<T>(int key, T arg, Dictionary<int, System.Delegate> dic, bool once = false) where T : IEventArgs
     {
         bool called = false;
         if (dic.ContainsKey(key))
@@ -291,7 +266,12 @@ public class EventSys : Instance<EventSys>, IEventSys
             {
                 if (null != call)
                 {
-                    call(arg);
+                    if (once) RemoveEventByKey<object>(key, null);
+                    foreach (CAction<T> one in call.GetInvocationList())
+                    {
+                        try { one(arg); }
+                        catch (System.Exception e) { log.Exception(e); }
+                    }
                 }
                 else
                 {

@@ -100,6 +100,19 @@ public class CoreTests
     }
 
     [Fact]
+    public void EventSys_once_listener_that_triggers_its_own_event_runs_once()
+    {
+        var ev = Global.__EventSys__;
+        const int id = 990002;
+        int runs = 0;
+        ev.Once(id, e => { runs++; if (runs < 3) ev.Trigger(id); });
+        ev.Trigger(id);
+        Assert.Equal(1, runs);
+        ev.Trigger(id);
+        Assert.Equal(1, runs);
+    }
+
+    [Fact]
     public void ActionSys_runs_other_threads_actions_on_the_update_ten_per_frame()
     {
         var actions = Global.__ActionSys__;
