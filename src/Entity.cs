@@ -76,6 +76,8 @@ public class Entity : CriticalFinalizerObject, IRelease, IDisposable
     public virtual void Reset()
     {
         isInit = false;
+        // Init adds OnUpdate again, so a reset or deleted entity no longer updates.
+        if (CLR.__Loop__ != null) CLR.__Loop__.RemoveUpdate(OnUpdate);
         script.CallEx("Reset");
     }
 

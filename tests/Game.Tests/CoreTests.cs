@@ -112,6 +112,31 @@ public class CoreTests
         Assert.Equal(1, runs);
     }
 
+    class Ticker : Entity
+    {
+        public int updates;
+        public Ticker() { enableUpdate = true; }
+        protected override void OnUpdate(float deltaTime) { updates++; }
+    }
+
+    [Fact]
+    public void Entity_updates_only_between_Init_and_Reset_or_Delete()
+    {
+        var ticker = new Ticker();
+        ticker.Init();
+        CLR.__Loop__.OnUpdate();
+        Assert.Equal(1, ticker.updates);
+        ticker.Reset();
+        CLR.__Loop__.OnUpdate();
+        Assert.Equal(1, ticker.updates);
+        ticker.Init();
+        CLR.__Loop__.OnUpdate();
+        Assert.Equal(2, ticker.updates);
+        ticker.Delete();
+        CLR.__Loop__.OnUpdate();
+        Assert.Equal(2, ticker.updates);
+    }
+
     [Fact]
     public void ActionSys_runs_other_threads_actions_on_the_update_ten_per_frame()
     {
