@@ -105,7 +105,7 @@ public class FSMMachine : FSMState
     {
         if (state != null)
         {
-            if (curState == null || state != curState.stateName)
+            if (curState == null || !state.Equals(curState.stateName))
             {
 
                 var state2 = GetState(state);
