@@ -31,7 +31,8 @@ public struct SceneInfo
 public class SceneSys : MonoInstance<SceneSys>
 {
     /// <summary>
-    /// Stays true from ChangeScene until LoadComplete resets the pending info.
+    /// Stays true from ChangeScene until LoadComplete, or a load that cannot start, resets the
+    /// pending info.
     /// </summary>
     public bool isChanging
     {
@@ -156,6 +157,14 @@ public class SceneSys : MonoInstance<SceneSys>
             catch (Exception e)
             {
                 _tips = e.Message;
+                // The load could not start (e.g. an unknown scene): the change ends here as failed,
+                // so window 1000 closes and later changes are taken.
+                CancelInvoke("UpdataProgress");
+                CAction<bool> loadEnd = _waitLoadScene.loadEnd;
+                Global.__EventSys__.Trigger(EventID.E_WIN_CLOSE, null, 1000);
+                _waitLoadScene.Reset();
+                if (loadEnd != null)
+                    loadEnd(false);
             }
             // 等场景加载完成
             yield return _asyn;
@@ -187,12 +196,12 @@ public class SceneSys : MonoInstance<SceneSys>
                 if (_asyn.progress < 0.9f)
                 {
                     // Loading below 0.9 maps to a 0–90 target. For example, 0.42 gives 42. When
-                    // real progress stalls, the target creeps up 3–5 per tick instead.
+                    // real progress stalls, the target creeps up 3–5 per tick instead, up to 90.
                     int curProgress = Mathf.FloorToInt(_asyn.progress * 100);
                     if(curProgress > _toProgress)
                         _toProgress = curProgress;
                     else
-                        _toProgress += UnityEngine.Random.Range(3f, 5f);
+                        _toProgress = Mathf.Min(_toProgress + UnityEngine.Random.Range(3f, 5f), 90);
 
                 }
                 else

@@ -79,4 +79,41 @@ public class SceneTests
             LuaSys.LocalLuaPath = luaPath;
         }
     }
+
+    [Fact]
+    public void ChangeScene_progress_stays_below_full_while_the_load_stalls()
+    {
+        bool localLua = Global.IsLocalLua;
+        string luaPath = LuaSys.LocalLuaPath;
+        Global.IsLocalLua = true;
+        LuaSys.LocalLuaPath = Path.Combine(AppContext.BaseDirectory, "../../../../../StreamingAssets/Lua/Android");
+        Global.__ScriptSys__.Start(null);
+
+        var progress = new List<float>();
+        CAction<IEventArgs> bar = e => progress.Add(Convert.ToSingle(((object[])e.data)[0]));
+        Global.__EventSys__.On(EventID.E_PROGRESS_VALUE, bar);
+        // Another scene load held at 0.9 goes first, so the change's own load makes no progress.
+        var before = SceneManager.LoadSceneAsync("before", LoadSceneMode.Single);
+        before.allowSceneActivation = false;
+        try
+        {
+            var scenes = MonoInstance<SceneSys>.Inst;
+            scenes.ChangeScene("stalled");
+            Assert.True(World.RunUntil(() => progress.Count >= 60, 10));
+            Assert.All(progress, p => Assert.InRange(p, 0f, 0.9f));
+            Assert.True(scenes.isChanging);
+
+            before.allowSceneActivation = true;
+            Assert.True(World.RunUntil(() => !scenes.isChanging, 10));
+            Assert.Equal("stalled", SceneManager.GetActiveScene().name);
+            Rising(progress);
+        }
+        finally
+        {
+            before.allowSceneActivation = true;
+            Global.__EventSys__.Off(EventID.E_PROGRESS_VALUE, bar);
+            Global.IsLocalLua = localLua;
+            LuaSys.LocalLuaPath = luaPath;
+        }
+    }
 }
