@@ -329,9 +329,10 @@ public class SoundSys : MonoInstance<SoundSys>
                     data.source.source.enabled = true;
                     data.source.source.Play();
                 }
-                else if (data.time > 0 && !data.source.pause)
+                else if ((data.time > 0 || data.stop) && !data.source.pause)
                 {
-                    // Looping plays (time -1) and paused sources neither count down nor end here.
+                    // Looping plays (time -1) end here only when stopped, and paused sources neither
+                    // count down nor end here.
                     data.time -= Time.deltaTime;
 
                     if (data.call != null && data.callTime > 0)
@@ -347,8 +348,8 @@ public class SoundSys : MonoInstance<SoundSys>
                         }
                     }
 
-                    // A finished or stopped one-shot calls its callback once and is queued for
-                    // recycling.
+                    // A finished one-shot or a stopped play calls its callback once and is queued
+                    // for recycling.
                     if (data.time <= 0 || data.stop)
                     {
                         //播放回调
@@ -382,9 +383,9 @@ public class SoundSys : MonoInstance<SoundSys>
                 {
                     // Resident sources stay marked used. Only non-resident ones return to the
                     // pool.
+                    _myCurrentPlayDatas.Remove(data);
                     if (!data.source.resident)
                     {
-                        _myCurrentPlayDatas.Remove(data);
                         data.source.UnUse();
                     }
                     data.source.play = null;
@@ -465,6 +466,9 @@ public class SoundSys : MonoInstance<SoundSys>
                     // Reusing the source's record keeps at most one entry per source in the
                     // playing list.
                     PlayData data = source.play ?? new PlayData();
+                    // A record still playing gives back its clip before it takes the new one.
+                    if (source.play != null)
+                    { GetClip(data.audio).UnUse(); }
                     source.play = data;
                     data.source = source;
                     data.audio = audio;

@@ -85,4 +85,58 @@ public class SoundTests
             foreach (var f in files) File.Delete(Path.Combine(dir, Path.GetFileName(f)));
         }
     }
+
+    // How many plays hold the clip now (SoundSys unloads a clip only once this is 0).
+    static int Uses(string audio)
+    {
+        var clips = (System.Collections.IDictionary)typeof(SoundSys).GetField("_myClipDatas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        var data = clips[audio];
+        return data == null ? 0 : (int)data.GetType().GetField("count").GetValue(data);
+    }
+
+    [Fact]
+    public void Stopped_loops_and_replaced_plays_give_back_their_source_and_clip()
+    {
+        var dir = Path.Combine(World.StreamingAssets, "AssetBundles", "Android");
+        Directory.CreateDirectory(dir);
+        var files = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "../../../Data/Sound"));
+        foreach (var f in files) File.Copy(f, Path.Combine(dir, Path.GetFileName(f)), true);
+        try
+        {
+            ResourceMgr.Instance.UpdateLoadResDataTable();
+            var sound = MonoInstance<SoundSys>.Inst;
+            sound.Init();
+            SoundSys.C_LoadAudioClip = ResourceMgr.Instance.LoadAudioSync;
+            SoundSys.C_ReleseAudioClip = ResourceMgr.Instance.ReleaseAudio;
+            int bgm = Uses("sound/bgm"), click = Uses("sound/click");
+
+            // A loop on a pooled source, ended by Stop or StopByType, frees the source and its clip.
+            int id = sound.Play(-1, "sound/bgm");
+            World.Frame();
+            Assert.Equal(bgm + 1, Uses("sound/bgm"));
+            sound.Stop(id);
+            World.Frame();
+            Assert.Equal(bgm, Uses("sound/bgm"));
+            Assert.Equal(id, sound.PlayOneShot("sound/bgm", false, 3));
+            World.Frame();
+            Assert.True(Playing(sound, "bgm").loop);
+            sound.StopByType(3);
+            World.Frame();
+            Assert.Null(Playing(sound, "bgm"));
+            Assert.Equal(bgm, Uses("sound/bgm"));
+            Assert.Equal(id, sound.PlayOneShot("sound/click", true));
+
+            // Switching channel 2 from a loop to another clip gives back the loop's clip.
+            Assert.Equal(2, sound.Play(2, "sound/bgm"));
+            World.Frame();
+            Assert.Equal(2, sound.Play(2, "sound/click", true));
+            Assert.Equal(bgm, Uses("sound/bgm"));
+            Assert.True(World.RunUntil(() => Playing(sound, "click") == null));
+            Assert.Equal(click, Uses("sound/click"));
+        }
+        finally
+        {
+            foreach (var f in files) File.Delete(Path.Combine(dir, Path.GetFileName(f)));
+        }
+    }
 }
