@@ -109,7 +109,8 @@ public class AssetCacheMgr {
     //加载资源的时候，对资源防止报错，
     public bool RemoveRootObjectByTagCount(string rootName){
         UnityEngine.Object root=null;
-        GetRootObject(rootName, out root);
+        // A plain lookup: GetRootObject would raise the count this call is meant to lower.
+        if (!rootName.IsNllOrEmpty()) rootObjectsCacheDic.TryGetValue(rootName, out root);
         return RemoveRootObjectByTagCount(root);
     }
     //资源销毁的时候，对象的引用减少1
@@ -124,6 +125,7 @@ public class AssetCacheMgr {
             int i;
             if((i=--tempData.tagCount)<=0){
                 RemoveRootObject(obj,tempData);
+                isReleasely = true;
             }
         }
         return isReleasely;

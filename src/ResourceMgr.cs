@@ -223,15 +223,17 @@ public class ResourceMgr : MonoBehaviour
             {
 
                 Debug.LogError("资源异步加载失败 prefabPath = " + prefabPath + "尝试使用同步加载");
-                // Fallback for a failed async load. The sync path already instantiates and tags an
-                // object, which is then passed as the root for a second instantiate below.
-                root = LoadResourceSync<GameObject>(rootFilePath, true);
+                // Fallback for a failed async load: the root alone, instantiated once below. When
+                // that fails too the callback gets null.
+                root = LoadRootObject(rootFilePath);
+                if (root == null)
+                {
+                    callBack(null);
+                    return;
+                }
             }
 
-            // The root is tagged here and tagged again inside InstantiateObjectByRoot, so each
-            // async spawn adds two to the root's count.
-            int tag = TagRootObject(root, true);
-
+            // InstantiateObjectByRoot tags the root for the new instance.
             UnityEngine.Object _go = InstantiateObjectByRoot(root, rootFilePath, true);
 
 
@@ -373,13 +375,12 @@ public class ResourceMgr : MonoBehaviour
     #endregion
 
     /// <summary>
-    /// This adds one tag to the root for every object handed out. When isInstantiate is false the
-    /// root itself is returned and recorded under its own instance ID.
+    /// This adds one tag to the root for every object first handed out; a pooled object handed out
+    /// again keeps its tag. When isInstantiate is false the root itself is returned and recorded
+    /// under its own instance ID.
     /// </summary>
     UnityEngine.Object InstantiateObjectByRoot(UnityEngine.Object root, string path, bool isInstantiate, bool isActive = true)
     {
-
-        TagRootObject(root, true);
 
         UnityEngine.Object go = root;
         if (isInstantiate)
@@ -403,10 +404,11 @@ public class ResourceMgr : MonoBehaviour
         }
 
         int instanceID = go.GetInstanceID();
-        // The instance-to-root mapping is recorded once per instance ID. A pooled object handed
-        // out again keeps its first entry, while the root tag is still added again above.
+        // The instance-to-root mapping and the root tag are recorded once per instance ID, to match
+        // the single release when the instance is destroyed.
         if (!gameObjectRootDic.ContainsKey(instanceID))
         {
+            TagRootObject(root, true);
             gameObjectRootDic.Add(instanceID, root);
             gameObjectInstanceDic.Add(instanceID, go);
         }
@@ -462,8 +464,8 @@ public class ResourceMgr : MonoBehaviour
 
     /// <summary>
     /// Every dependency bundle is loaded and cached before the root bundle is looked up. A
-    /// dependency that fails to load is still added to the cache, so later calls skip it through
-    /// HasAssetBundle. The root bundle itself comes only from the cache.
+    /// dependency that fails to load is not cached, so a later call tries it again. The root bundle
+    /// itself comes only from the cache.
     /// </summary>
     AssetBundle LoadAssetBundleAndTable(string rootFilePath, out string rootObejectName, out string[] dependencyPaths, out string _rootAssetName)
     {
@@ -508,7 +510,10 @@ public class ResourceMgr : MonoBehaviour
             {
                 log.Error(string.Format("依赖的ab资源 为null  依赖的ab资源名 = {0} 资源名 = {1}", item.dependenciesAssetBundleNames[i], rootObejectName));
             }
-            cacheMgr.AddAssetBundle(dependencyPaths[i], assetBundle);
+            else
+            {
+                cacheMgr.AddAssetBundle(dependencyPaths[i], assetBundle);
+            }
 
         }
 

@@ -72,6 +72,9 @@ public class ResourceTests
         var again = rm.LoadTextureSync("icon");
         Assert.NotNull(again);
         Assert.NotSame(tex, again);
+        // Released by its path the same way.
+        rm.ReleaseTexture("icon");
+        Assert.NotSame(again, rm.LoadTextureSync("icon"));
         GameObject.Destroy(ui.gameObject);
     }
 
@@ -121,6 +124,32 @@ public class ResourceTests
         Assert.Equal("pop", got[0].name);
         Assert.NotSame(got[0], got[1]);
         got.ForEach(GameObject.Destroy);
+    }
+
+    [Fact]
+    public void Async_and_pooled_spawns_tag_the_root_once_so_releasing_the_instance_clears_it()
+    {
+        var rm = ResourceMgr.Instance;
+        GameObject go = null;
+        rm.LoadGoResourceAsync("UI/pop", o => go = (GameObject)o);
+        Assert.True(World.RunUntil(() => go != null));
+        var root = ((IDictionary)F(rm, "gameObjectRootDic"))[go.GetInstanceID()];
+        rm.GcGo(go);
+        Assert.Same(go, rm.LoadGoResourceSync("UI/pop"));
+        GameObject.Destroy(go);
+        World.Frame();
+        rm.ReleaseObject();
+        Assert.False(((IDictionary)F(rm, "rootTagDic")).Contains(root));
+    }
+
+    [Fact]
+    public void An_async_load_that_fails_and_whose_sync_fallback_fails_calls_back_with_null()
+    {
+        bool called = false;
+        UnityEngine.Object got = null;
+        ResourceMgr.Instance.LoadGoResourceAsync("UI/none", o => { called = true; got = o; });
+        Assert.True(World.RunUntil(() => called));
+        Assert.Null(got);
     }
 
     [Fact]
