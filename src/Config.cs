@@ -43,7 +43,7 @@ public class Config : MonoInstance<Config>
 		yield return www;
 		if (string.IsNullOrEmpty(www.error))
 		{
-			_cache = Util.IniParser(www.text.Split(new string[]{Environment.NewLine}, StringSplitOptions.RemoveEmptyEntries));
+			_cache = Util.IniParser(www.text.Split(new char[]{'\r', '\n'}, StringSplitOptions.RemoveEmptyEntries));
 		}
 		else
 		{
@@ -126,7 +126,8 @@ public class Config : MonoInstance<Config>
 		}
 		int defvalue = defValue;
 		try {
-			int.TryParse (value, out defvalue);
+			if (!int.TryParse (value, out defvalue))
+				defvalue = defValue;
 		} catch (Exception) {
 		}
 		return defvalue;
@@ -138,8 +139,8 @@ public class Config : MonoInstance<Config>
 		if (value == null) {
 			return defvalue;
 		}
-		float.TryParse (value, out defvalue);
-		return defvalue;
+		float ret;
+		return float.TryParse (value, out ret) ? ret : defvalue;
 	}
 	
 	public static bool GetBool (string key, bool defvalue = false)
