@@ -25,15 +25,13 @@ class FS_GameInit : FSMState
 
             SoundSys.C_LoadAudioClip = ResourceMgr.Instance.LoadAudioSync;
             SoundSys.C_ReleseAudioClip = ResourceMgr.Instance.ReleaseAudio;
-
-            Step3();
         }
         catch (Exception e)
         {
             log.Exception(e);
-
-            Step3();
         }
+
+        Step3();
     }
 
     protected void Step3()

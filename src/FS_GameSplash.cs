@@ -226,7 +226,8 @@ class FS_GameSplash : FSMState
             {
                 if(tex != null)
                 {
-                    Resources.UnloadAsset(tex);
+                    // Made at run time from the web request, not loaded as an asset.
+                    GameObject.Destroy(tex);
                 }
             }
             textures.Clear();
