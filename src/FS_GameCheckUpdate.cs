@@ -78,4 +78,15 @@ class FS_GameCheckUpdate : FSMState
 
         versionUpdateView = null;
     }
+
+    protected override bool OnExit()
+    {
+        // OnEnter subscribes again.
+        VersionMgr.Instance.UpdateDownFileBack              -= new CAction<int, int>(UpdateDownFileBack);
+        VersionMgr.Instance.UpdateVersionFinishBack         -= new CAction(UpdateVersionFinishBack);
+        VersionMgr.Instance.UpdateVersionStateBack          -= new CAction<string>(UpdateVersionStateBack);
+        VersionMgr.Instance.SetFileSize                     -= new CAction<string>(SetFileSize);
+
+        return base.OnExit();
+    }
 }

@@ -35,7 +35,7 @@ public class VersionMgr {
 			mVersionState = value;
 			if( UpdateVersionStateBack != null ) UpdateVersionStateBack( versionStateStr );
 			
-			if(mVersionState == VersionState.Finish) UpdateVersionFinishBack();
+			if(mVersionState == VersionState.Finish && UpdateVersionFinishBack != null) UpdateVersionFinishBack();
 		}
 	}
 	
@@ -230,12 +230,18 @@ public class VersionMgr {
 	}
 	bool CheckVersion(string origVersion,string newVersion)
 	{
-		int origInt;
-		int newInt;
-
-		Int32.TryParse( origVersion.Replace(".", string.Empty),out origInt );
-		Int32.TryParse( newVersion.Replace(".", string.Empty),out newInt );
-		return origInt < newInt;
+		// Segment by segment, a missing segment counting as 0 (1.2.3 < 2.0).
+		string[] origs = origVersion.Split('.');
+		string[] news = newVersion.Split('.');
+		for(int i = 0; i < Math.Max(origs.Length, news.Length); i++)
+		{
+			int origInt = 0;
+			int newInt = 0;
+			if(i < origs.Length) Int32.TryParse( origs[i],out origInt );
+			if(i < news.Length) Int32.TryParse( news[i],out newInt );
+			if(origInt != newInt) return origInt < newInt;
+		}
+		return false;
 	}
 	
 	void GetUpdateFileList(Dictionary<string,string> versionFileDic,out List<string>updateDic,out string resVersion,out string resSize)
@@ -401,11 +407,11 @@ public class VersionMgr {
 			}
 
 
-			FileStream fsFile = new FileStream(path, FileMode.Create);
-			fsFile.Write(content,0,content.Length);
-			fsFile.Flush();
-			fsFile.Close();
-			fsFile.Dispose();
+			using(FileStream fsFile = new FileStream(path, FileMode.Create))
+			{
+				fsFile.Write(content,0,content.Length);
+				fsFile.Flush();
+			}
 			return true;
 		}
 		catch(Exception e)
