@@ -278,6 +278,8 @@ public class ResourceMgr : MonoBehaviour
                 // once.
                 yield return LoadObjectAsync(rootFilePath);
                 cacheMgr.GetRootObject(rootFilePath, out _root);
+                // The add in the load already counted this request: the lookup's count is given back.
+                cacheMgr.RemoveRootObjectByTagCount(_root);
             }
             else
             {
@@ -405,12 +407,18 @@ public class ResourceMgr : MonoBehaviour
 
         int instanceID = go.GetInstanceID();
         // The instance-to-root mapping and the root tag are recorded once per instance ID, to match
-        // the single release when the instance is destroyed.
+        // the single release when the instance is destroyed. The cache keeps one count for all the
+        // instances of a root, released with the last of them, so the count that this load's lookup
+        // added is given back for any other instance and for a pooled object handed out again.
         if (!gameObjectRootDic.ContainsKey(instanceID))
         {
-            TagRootObject(root, true);
+            if (TagRootObject(root, true) > 1) cacheMgr.RemoveRootObjectByTagCount(root);
             gameObjectRootDic.Add(instanceID, root);
             gameObjectInstanceDic.Add(instanceID, go);
+        }
+        else
+        {
+            cacheMgr.RemoveRootObjectByTagCount(root);
         }
 
 

@@ -136,10 +136,14 @@ public class ResourceTests
         var root = ((IDictionary)F(rm, "gameObjectRootDic"))[go.GetInstanceID()];
         rm.GcGo(go);
         Assert.Same(go, rm.LoadGoResourceSync("UI/pop"));
+        var other = rm.LoadGoResourceSync("UI/pop");
         GameObject.Destroy(go);
+        GameObject.Destroy(other);
         World.Frame();
         rm.ReleaseObject();
         Assert.False(((IDictionary)F(rm, "rootTagDic")).Contains(root));
+        // The root itself leaves the cache with its last instance.
+        Assert.False(((IDictionary)F(F(rm, "cacheMgr"), "rooObjectDataCacheDic")).Contains(root));
     }
 
     [Fact]
