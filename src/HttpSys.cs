@@ -72,8 +72,8 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
         }
 
         /// <summary>
-        /// Drops the old client and unhooks its string handlers first, so late string results from
-        /// the abandoned attempt cannot change the state. Returns false once the budget is used up.
+        /// Drops the old client and unhooks its handlers first, so late results from the abandoned
+        /// attempt cannot change the state. Returns false once the budget is used up.
         /// </summary>
         public bool Retry()
         {
@@ -84,6 +84,7 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
                 {
                     _client.UploadStringCompleted -= UploadStringCompletedEventHandler;
                     _client.DownloadStringCompleted -= DownloadStringCompletedEventHandler;
+                    _client.UploadValuesCompleted -= UploadDataCompleted;
                     _client.CancelAsync();
                     _client = null;
                 }
@@ -116,6 +117,7 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
             {
                 _client.UploadStringCompleted -= UploadStringCompletedEventHandler;
                 _client.DownloadStringCompleted -= DownloadStringCompletedEventHandler;
+                _client.UploadValuesCompleted -= UploadDataCompleted;
                 _client.CancelAsync();
                 _client = null;
             }

@@ -259,4 +259,30 @@ public class NetworkTests
             Assert.Null(res);
         }
     }
+
+    [Fact]
+    public void Http_form_mode_attempts_time_out_each_and_the_abandoned_one_does_not_fail_the_next()
+    {
+        using (var web = new Web())
+        {
+            bool done = false;
+            byte state = 0;
+            Global.__HttpSys__.Request(web.url + "hold", (s, r) => { done = true; state = s; }, "{\"n\":1}", "POST", true);
+            Assert.True(World.RunUntil(() => done, 30, 0.05f));
+            Assert.Equal((byte)HttpState.TIMEOUT, state);
+        }
+    }
+
+    [Fact]
+    public void Http_cancelled_form_request_finishes_with_a_null_response()
+    {
+        using (var web = new Web())
+        {
+            string url = web.url + "hold";
+            var (state, res) = Http(cb => Global.__HttpSys__.Request(url, cb, "{\"n\":1}", "POST", true),
+                () => { World.RunUntil(() => web.hits == 1, 5, 0.001f); Global.__HttpSys__.Cancel(url); Thread.Sleep(500); });
+            Assert.Equal((byte)HttpState.FINISHED, state);
+            Assert.Null(res);
+        }
+    }
 }
