@@ -14,8 +14,8 @@ using PrineTia;
 public class HttpSys : Instance<HttpSys>, IHttpSys
 {
     /// <summary>
-    /// Count of requests in flight. It is raised per new request, lowered on cancel and on removal
-    /// after finishing, and reset by Clear.
+    /// Count of requests in flight. It is raised per new request, lowered on removal after finishing
+    /// (a cancelled request finishes too), and reset by Clear.
     /// </summary>
     private static int G_REQ_COUNT = 0;
 
@@ -336,7 +336,6 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
                 if (_ahMaps[i].url == url)
                 {
                     _ahMaps[i].Cancel();
-                    G_REQ_COUNT--;
                 }
             }
         }
@@ -348,7 +347,6 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
                 if (_hMaps[i].url == url)
                 {
                     _hMaps[i].Cancel();
-                    G_REQ_COUNT--;
                 }
             }
         }
