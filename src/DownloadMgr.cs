@@ -45,7 +45,8 @@ public class DownloadMgr {
 		{
 			CLR.__Log__.Error ("Download failed {0}，url = {1}", _www.error, url);
 			downState = DownState.Error;
-			downBack( null );
+			if( downBack != null)
+				downBack( null );
 		}
 		
 		_www.Dispose();
