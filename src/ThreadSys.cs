@@ -163,7 +163,7 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
                 }
 
                 time3 = sWatch.ElapsedMilliseconds;
-                // Milliseconds here, used for the sleep and the runTime countdown.
+                // Milliseconds here, used for the sleep.
                 fpsTime = (time3 - time2);
 
                 //sleep处理后台线程运行
@@ -175,7 +175,8 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
                 {
                     if (runTime > 0)
                     {
-                        runTime -= (fpsTime * 0.001f);
+                        // The whole pass counts, the sleep included.
+                        runTime -= (sWatch.ElapsedMilliseconds - time2) * 0.001f;
                         if (runTime <= 0)
                         {
                             Close();
@@ -387,8 +388,9 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
         {
             foreach (KeyValuePair<int, MyThread> item in _threadPools)
             {
-                // Closed threads are removed here. Their own loop also calls Delete on exit.
-                if (item.Value.isClose)
+                // Closed threads are removed once their own loop has made its final call and
+                // deleted them, so the final call is not lost.
+                if (item.Value.isClose && item.Value.isDeleted)
                 {
                     _removeKeys.Add(item.Key);
                 }
@@ -445,6 +447,6 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
         _threadPools.Clear();
         _removeKeys.Clear();
         _tempDic.Clear();
-        _index = 0;
+        _index = 1;
     }
 }

@@ -148,6 +148,28 @@ public class CoreTests
     }
 
     [Fact]
+    public void ThreadSys_worker_with_a_run_time_stops_after_about_that_many_seconds()
+    {
+        var threads = Global.__ThreadSys__;
+        ((IRelease)threads).Init();
+        bool ended = false;
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        int id = threads.Start(20, (state, dt, all) => { if (!state) ended = true; return true; }, 0, 1);
+        bool stopped = World.RunUntil(() => ended, 10);
+        threads.End(id);
+        Assert.True(stopped);
+        Assert.True(clock.Elapsed.TotalSeconds >= 0.9);
+    }
+
+    [Fact]
+    public void ThreadSys_after_a_reset_gives_new_threads_ids_that_can_be_used()
+    {
+        var threads = (ThreadSys)System.Activator.CreateInstance(typeof(ThreadSys), true);
+        threads.Reset();
+        Assert.True(threads.Start(1, (state, dt, all) => true) > 0);
+    }
+
+    [Fact]
     public void TimerSys_fires_by_interval_after_delay_and_obeys_pause_restart_unregister()
     {
         var timers = (TimerSys)Global.__TimerSys__;
