@@ -249,8 +249,10 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
 
                                 if (_length > -1)
                                 {
+                                    // A firing comes one tick after the interval has run down, so about
+                                    // interval + time has passed since the last one.
                                     if (_runByTimes)
-                                        _length -= time;
+                                        _length -= interval + time;
                                     else
                                         _length--;
 
@@ -286,7 +288,10 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
                         isEnd = true;
 
                         if (call != null)
-                            call(isEnd, time, 0);
+                        {
+                            var c = call;
+                            Global.__ActionSys__.Excute(() => { c(isEnd, time, 0); });
+                        }
                     }
                 }
             }

@@ -200,6 +200,37 @@ public class CoreTests
     }
 
     [Fact]
+    public void TimerSys_timer_with_a_duration_ends_when_that_time_has_passed()
+    {
+        var timers = (TimerSys)Global.__TimerSys__;
+        ((IRelease)Global.__ThreadSys__).Init();
+        ((IRelease)Global.__ActionSys__).Init();
+        ((IRelease)timers).Init();
+
+        int count = 0;
+        bool ended = false;
+        timers.Register((end, interval, all) => { count++; ended |= end; }, 0.1f, 0, 0.5f);
+        Assert.True(World.RunUntil(() => ended || count > 5, 10));
+        Assert.True(ended);
+        Assert.InRange(count, 1, 5);
+    }
+
+    [Fact]
+    public void TimerSys_unregistered_timer_reports_its_end_on_the_main_thread()
+    {
+        var timers = (TimerSys)Global.__TimerSys__;
+        ((IRelease)Global.__ThreadSys__).Init();
+        ((IRelease)Global.__ActionSys__).Init();
+        ((IRelease)timers).Init();
+
+        int thread = 0;
+        long index = timers.Register((end, interval, all) => { if (end) thread = System.Environment.CurrentManagedThreadId; }, 10f);
+        Assert.True(timers.UnRegister(index));
+        Assert.True(World.RunUntil(() => thread != 0));
+        Assert.Equal(System.Environment.CurrentManagedThreadId, thread);
+    }
+
+    [Fact]
     public void GameFSM_switches_state_on_E_GAME_FS_CHANGE()
     {
         var fsm = new GameFSM();
