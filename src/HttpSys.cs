@@ -14,8 +14,8 @@ using PrineTia;
 public class HttpSys : Instance<HttpSys>, IHttpSys
 {
     /// <summary>
-    /// Count of requests in flight. It is raised per new request, lowered on cancel and on removal
-    /// after finishing, and reset by Clear.
+    /// Count of requests in flight. It is raised per new request, lowered on removal after finishing
+    /// (a cancelled request finishes too), and reset by Clear.
     /// </summary>
     private static int G_REQ_COUNT = 0;
 
@@ -72,8 +72,8 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
         }
 
         /// <summary>
-        /// Drops the old client and unhooks its string handlers first, so late string results from
-        /// the abandoned attempt cannot change the state. Returns false once the budget is used up.
+        /// Drops the old client and unhooks its handlers first, so late results from the abandoned
+        /// attempt cannot change the state. Returns false once the budget is used up.
         /// </summary>
         public bool Retry()
         {
@@ -84,6 +84,7 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
                 {
                     _client.UploadStringCompleted -= UploadStringCompletedEventHandler;
                     _client.DownloadStringCompleted -= DownloadStringCompletedEventHandler;
+                    _client.UploadValuesCompleted -= UploadDataCompleted;
                     _client.CancelAsync();
                     _client = null;
                 }
@@ -116,6 +117,7 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
             {
                 _client.UploadStringCompleted -= UploadStringCompletedEventHandler;
                 _client.DownloadStringCompleted -= DownloadStringCompletedEventHandler;
+                _client.UploadValuesCompleted -= UploadDataCompleted;
                 _client.CancelAsync();
                 _client = null;
             }
@@ -334,7 +336,6 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
                 if (_ahMaps[i].url == url)
                 {
                     _ahMaps[i].Cancel();
-                    G_REQ_COUNT--;
                 }
             }
         }
@@ -346,7 +347,6 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
                 if (_hMaps[i].url == url)
                 {
                     _hMaps[i].Cancel();
-                    G_REQ_COUNT--;
                 }
             }
         }

@@ -186,6 +186,28 @@ public class CoreTests
     }
 
     [Fact]
+    public void ThreadSys_worker_with_a_run_time_stops_after_about_that_many_seconds()
+    {
+        var threads = Global.__ThreadSys__;
+        ((IRelease)threads).Init();
+        bool ended = false;
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        int id = threads.Start(20, (state, dt, all) => { if (!state) ended = true; return true; }, 0, 1);
+        bool stopped = World.RunUntil(() => ended, 10);
+        threads.End(id);
+        Assert.True(stopped);
+        Assert.True(clock.Elapsed.TotalSeconds >= 0.9);
+    }
+
+    [Fact]
+    public void ThreadSys_after_a_reset_gives_new_threads_ids_that_can_be_used()
+    {
+        var threads = (ThreadSys)System.Activator.CreateInstance(typeof(ThreadSys), true);
+        threads.Reset();
+        Assert.True(threads.Start(1, (state, dt, all) => true) > 0);
+    }
+
+    [Fact]
     public void TimerSys_fires_by_interval_after_delay_and_obeys_pause_restart_unregister()
     {
         var timers = (TimerSys)Global.__TimerSys__;
@@ -213,6 +235,37 @@ public class CoreTests
         int stopped = count;
         World.RunUntil(() => false, 0.2);
         Assert.Equal(stopped, count);
+    }
+
+    [Fact]
+    public void TimerSys_timer_with_a_duration_ends_when_that_time_has_passed()
+    {
+        var timers = (TimerSys)Global.__TimerSys__;
+        ((IRelease)Global.__ThreadSys__).Init();
+        ((IRelease)Global.__ActionSys__).Init();
+        ((IRelease)timers).Init();
+
+        int count = 0;
+        bool ended = false;
+        timers.Register((end, interval, all) => { count++; ended |= end; }, 0.1f, 0, 0.5f);
+        Assert.True(World.RunUntil(() => ended || count > 5, 10));
+        Assert.True(ended);
+        Assert.InRange(count, 1, 5);
+    }
+
+    [Fact]
+    public void TimerSys_unregistered_timer_reports_its_end_on_the_main_thread()
+    {
+        var timers = (TimerSys)Global.__TimerSys__;
+        ((IRelease)Global.__ThreadSys__).Init();
+        ((IRelease)Global.__ActionSys__).Init();
+        ((IRelease)timers).Init();
+
+        int thread = 0;
+        long index = timers.Register((end, interval, all) => { if (end) thread = System.Environment.CurrentManagedThreadId; }, 10f);
+        Assert.True(timers.UnRegister(index));
+        Assert.True(World.RunUntil(() => thread != 0));
+        Assert.Equal(System.Environment.CurrentManagedThreadId, thread);
     }
 
     [Fact]
