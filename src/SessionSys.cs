@@ -173,7 +173,9 @@ public class SessionSys : Instance<SessionSys>, ISessionSys
         // Data sent while state is not Linked is dropped, not queued for later.
         if (bs != null && state == SessionType.Linked)
         {
-            _sendBuffers.Enqueue(bs);
+            // The send worker dequeues under the same lock.
+            lock (_sendBuffers)
+                _sendBuffers.Enqueue(bs);
             // ThreadSys.ReStart ignores ids <= 0, so before the first link nothing is woken here.
             Global.__ThreadSys__.ReStart(_sendThIdx);
         }
@@ -255,7 +257,9 @@ public class SessionSys : Instance<SessionSys>, ISessionSys
         // arg1 is compared with a boxed false. Any other status with non-empty data is queued.
         if (!arg1.Equals(false) && arg2 != null && arg2.Length > 0)
         {
-            _readBuffers.Enqueue(arg2);
+            // The read worker dequeues under the same lock.
+            lock (_readBuffers)
+                _readBuffers.Enqueue(arg2);
             Global.__ThreadSys__.ReStart(_readThIdx);
         }
     }
@@ -304,6 +308,8 @@ public class SessionSys : Instance<SessionSys>, ISessionSys
             Global.__ThreadSys__.ReStart(_readThIdx);
 
             state = SessionType.Linked;
+            // A successful link starts the retry count afresh for the next drop.
+            _retryCount = 0;
 
             // The callback and event are queued through ActionSys instead of being called inline.
             // The callback is cleared so it fires once.

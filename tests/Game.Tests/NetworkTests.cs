@@ -146,6 +146,31 @@ public class NetworkTests
     }
 
     [Fact]
+    public void Session_relinks_after_every_drop_by_the_server_not_only_the_first_five()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        try
+        {
+            Session.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            // Each drop follows a successful relink, so each starts its retries afresh.
+            for (int i = 0; i < 8; i++)
+            {
+                Assert.True(World.RunUntil(() => listener.Pending(), 10), "no reconnect after drop " + i);
+                using (Socket peer = listener.AcceptSocket())
+                {
+                    Assert.True(World.RunUntil(() => Session.state == SessionType.Linked && Session.isConnected, 10));
+                }
+            }
+        }
+        finally
+        {
+            Session.Close();
+            listener.Stop();
+        }
+    }
+
+    [Fact]
     public void Split_refuses_a_frame_with_length_below_8()
     {
         IStreamConvert stream = null;
