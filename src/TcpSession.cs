@@ -376,7 +376,13 @@ public class TcpSession
                 }
             }
 
-            if (_recvArgs == null) _recvArgs = new SocketAsyncEventArgs();
+            // 非释放关闭后留下的接收参数仍挂着接收回调和旧缓冲，连接时换新的
+            if (_recvArgs != null)
+            {
+                _recvArgs.Completed -= receive_Completed;
+                _recvArgs.Dispose();
+            }
+            _recvArgs = new SocketAsyncEventArgs();
             _recvArgs.Completed -= connect_Completed;
             _recvArgs.Completed += connect_Completed;
             _recvArgs.UserToken = socket;
@@ -526,6 +532,8 @@ public class TcpSession
     {
         if (socket != null)
         {
+            // 先标记断开：关闭时结束的接收回调不能把非释放关闭再当成断线关闭（释放）
+            _isConnected = false;
             try
             {
                 if (socket.Connected)
@@ -540,7 +548,6 @@ public class TcpSession
                 socket.Close();
             }
 
-            _isConnected = false;
             socket = null;
 
             if (_sendBuffs != null) _sendBuffs.Clear();

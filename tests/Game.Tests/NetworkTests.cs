@@ -171,6 +171,53 @@ public class NetworkTests
     }
 
     [Fact]
+    public void Tcp_session_reconnects_after_a_non_disposing_close_and_sends_only_the_new_data()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var got = new List<string>();
+        bool ended = false;
+        var tcp = new TcpSession().Init("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, TcpType.Client, 1024);
+        tcp.Event_Recv += (o, b) => { lock (got) { if (o.Equals(false)) ended = true; else got.Add(Encoding.UTF8.GetString(b)); } };
+        try
+        {
+            tcp.Client();
+            using (Socket peer = listener.AcceptSocket())
+            {
+                Assert.True(World.RunUntil(() => tcp.isConnected));
+                peer.Send(Encoding.UTF8.GetBytes("hello"));
+                Assert.True(World.RunUntil(() => { lock (got) return got.Count == 1; }));
+                // Closed without dispose, as on a receive timeout; the next receive, once it is
+                // pending, ends with the close.
+                World.RunUntil(() => false, 0.5);
+                tcp.Close(false, false);
+                World.RunUntil(() => { lock (got) return ended; }, 2);
+            }
+
+            // A send on the dropped link connects again and then sends it.
+            tcp.Send(Encoding.UTF8.GetBytes("again"));
+            Assert.True(World.RunUntil(() => listener.Pending(), 10));
+            using (Socket peer = listener.AcceptSocket())
+            {
+                peer.ReceiveTimeout = 10000;
+                var buf = new byte[4096];
+                int n = peer.Receive(buf);
+                Assert.Equal("again", Encoding.UTF8.GetString(buf, 0, n));
+                peer.Send(Encoding.UTF8.GetBytes("world"));
+                Assert.True(World.RunUntil(() => { lock (got) return got.Count >= 2; }));
+                World.RunUntil(() => false, 0.2);
+                lock (got) Assert.Equal(new[] { "hello", "world" }, got);
+                Assert.True(tcp.isConnected);
+            }
+        }
+        finally
+        {
+            tcp.Close();
+            listener.Stop();
+        }
+    }
+
+    [Fact]
     public void Split_refuses_a_frame_with_length_below_8()
     {
         IStreamConvert stream = null;
