@@ -456,11 +456,15 @@ public class TcpSession
     {
         if (enableSendThread)
         {
-            _sendBuffs.Enqueue(message);
-            if (!_startSendThread)
+            // 入队与线程标记的判断在发送线程退出判断的同一把锁内
+            lock (_sendBuffs)
             {
-                _startSendThread = true;
-                ThreadPool.QueueUserWorkItem(SendThread, 0);
+                _sendBuffs.Enqueue(message);
+                if (!_startSendThread)
+                {
+                    _startSendThread = true;
+                    ThreadPool.QueueUserWorkItem(SendThread, 0);
+                }
             }
         }
         else
@@ -474,18 +478,19 @@ public class TcpSession
     /// </summary>
     private void SendThread(object o)
     {
-        while (_startSendThread && _sendBuffs.Count > 0 && isConnected)
+        // 持锁判断与退出，等待时（Monitor.Wait）放开锁让 Send 入队
+        lock (_sendBuffs)
         {
-            if (_isSendComplete)
+            while (_startSendThread && _sendBuffs.Count > 0 && isConnected)
             {
-                lock (_sendBuffs)
+                if (_isSendComplete)
                 {
                     _Send(_sendBuffs.Dequeue());
                 }
+                Monitor.Wait(_sendBuffs, 1);
             }
-            System.Threading.Thread.Sleep(1);
+            _startSendThread = false;
         }
-        _startSendThread = false;
     }
 
     /// <summary>
@@ -497,8 +502,11 @@ public class TcpSession
         {
             if (isConnected && socket.Connected)
             {
+                // 上一次发送未完成时先入队，由 SendHandler 完成后接着发
+                lock (_sendBuffs)
                 if (_isSendComplete)
                 {
+                    _isSendComplete = false;
                     if (_sendArgs != null) _sendArgs.Dispose();
                     _sendArgs = new SocketAsyncEventArgs();
                     _sendArgs.UserToken = socket;
@@ -511,6 +519,10 @@ public class TcpSession
                             SendHandler(_sendArgs);
                         }
                     }
+                }
+                else
+                {
+                    _sendBuffs.Enqueue(message);
                 }
             }
             else
@@ -716,17 +728,22 @@ public class TcpSession
 
     private void SendHandler(SocketAsyncEventArgs args)
     {
-        _isSendComplete = true;
         Log.logger.Debug("send over");
         if (args != null && args.SocketError != SocketError.Success)
         {
+            _isSendComplete = true;
             Close();
             return;
         }
 
-        if (!enableSendThread && _sendBuffs.Count > 0)
+        // 置完成与取下一条在同一把锁内，其间新的发送不会插到队列中的数据前面
+        lock (_sendBuffs)
         {
-            _Send(_sendBuffs.Dequeue());
+            _isSendComplete = true;
+            if (!enableSendThread && _sendBuffs.Count > 0)
+            {
+                _Send(_sendBuffs.Dequeue());
+            }
         }
         lastActiveTime = DateTime.Now;
     }
