@@ -270,10 +270,13 @@ public class TcpSession
 
             if (this.isConnected && server != null)
             {
-                server.Event_Close += (s, b) =>
+                Action<TcpSession, bool> onServerClose = (s, b) =>
                 {
                     Close();
                 };
+                server.Event_Close += onServerClose;
+                // 本连接关闭时从服务端的关闭事件上摘掉
+                Event_Close += (s, b) => server.Event_Close -= onServerClose;
             }
 
             Init();
@@ -661,6 +664,8 @@ public class TcpSession
                 if (Event_Accept != null)
                     Event_Accept(this, new TcpSession().IniClient(client, buffSize, this));
                 Log.logger.Info("---------------Client:{0} Linked-------------------", client.RemoteEndPoint.ToString());
+                // 没有接收者时不保留这个连接
+                if (Event_Accept == null) client.Close();
             }
             Accept(args);
         }
