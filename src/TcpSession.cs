@@ -270,10 +270,13 @@ public class TcpSession
 
             if (this.isConnected && server != null)
             {
-                server.Event_Close += (s, b) =>
+                Action<TcpSession, bool> onServerClose = (s, b) =>
                 {
                     Close();
                 };
+                server.Event_Close += onServerClose;
+                // 本连接关闭时从服务端的关闭事件上摘掉
+                Event_Close += (s, b) => server.Event_Close -= onServerClose;
             }
 
             Init();
@@ -376,7 +379,13 @@ public class TcpSession
                 }
             }
 
-            if (_recvArgs == null) _recvArgs = new SocketAsyncEventArgs();
+            // 非释放关闭后留下的接收参数仍挂着接收回调和旧缓冲，连接时换新的
+            if (_recvArgs != null)
+            {
+                _recvArgs.Completed -= receive_Completed;
+                _recvArgs.Dispose();
+            }
+            _recvArgs = new SocketAsyncEventArgs();
             _recvArgs.Completed -= connect_Completed;
             _recvArgs.Completed += connect_Completed;
             _recvArgs.UserToken = socket;
@@ -450,11 +459,15 @@ public class TcpSession
     {
         if (enableSendThread)
         {
-            _sendBuffs.Enqueue(message);
-            if (!_startSendThread)
+            // 入队与线程标记的判断在发送线程退出判断的同一把锁内
+            lock (_sendBuffs)
             {
-                _startSendThread = true;
-                ThreadPool.QueueUserWorkItem(SendThread, 0);
+                _sendBuffs.Enqueue(message);
+                if (!_startSendThread)
+                {
+                    _startSendThread = true;
+                    ThreadPool.QueueUserWorkItem(SendThread, 0);
+                }
             }
         }
         else
@@ -468,18 +481,19 @@ public class TcpSession
     /// </summary>
     private void SendThread(object o)
     {
-        while (_startSendThread && _sendBuffs.Count > 0 && isConnected)
+        // 持锁判断与退出，等待时（Monitor.Wait）放开锁让 Send 入队
+        lock (_sendBuffs)
         {
-            if (_isSendComplete)
+            while (_startSendThread && _sendBuffs.Count > 0 && isConnected)
             {
-                lock (_sendBuffs)
+                if (_isSendComplete)
                 {
                     _Send(_sendBuffs.Dequeue());
                 }
+                Monitor.Wait(_sendBuffs, 1);
             }
-            System.Threading.Thread.Sleep(1);
+            _startSendThread = false;
         }
-        _startSendThread = false;
     }
 
     /// <summary>
@@ -491,8 +505,11 @@ public class TcpSession
         {
             if (isConnected && socket.Connected)
             {
+                // 上一次发送未完成时先入队，由 SendHandler 完成后接着发
+                lock (_sendBuffs)
                 if (_isSendComplete)
                 {
+                    _isSendComplete = false;
                     if (_sendArgs != null) _sendArgs.Dispose();
                     _sendArgs = new SocketAsyncEventArgs();
                     _sendArgs.UserToken = socket;
@@ -505,6 +522,10 @@ public class TcpSession
                             SendHandler(_sendArgs);
                         }
                     }
+                }
+                else
+                {
+                    _sendBuffs.Enqueue(message);
                 }
             }
             else
@@ -526,6 +547,8 @@ public class TcpSession
     {
         if (socket != null)
         {
+            // 先标记断开：关闭时结束的接收回调不能把非释放关闭再当成断线关闭（释放）
+            _isConnected = false;
             try
             {
                 if (socket.Connected)
@@ -540,7 +563,6 @@ public class TcpSession
                 socket.Close();
             }
 
-            _isConnected = false;
             socket = null;
 
             if (_sendBuffs != null) _sendBuffs.Clear();
@@ -642,6 +664,8 @@ public class TcpSession
                 if (Event_Accept != null)
                     Event_Accept(this, new TcpSession().IniClient(client, buffSize, this));
                 Log.logger.Info("---------------Client:{0} Linked-------------------", client.RemoteEndPoint.ToString());
+                // 没有接收者时不保留这个连接
+                if (Event_Accept == null) client.Close();
             }
             Accept(args);
         }
@@ -709,17 +733,22 @@ public class TcpSession
 
     private void SendHandler(SocketAsyncEventArgs args)
     {
-        _isSendComplete = true;
         Log.logger.Debug("send over");
         if (args != null && args.SocketError != SocketError.Success)
         {
+            _isSendComplete = true;
             Close();
             return;
         }
 
-        if (!enableSendThread && _sendBuffs.Count > 0)
+        // 置完成与取下一条在同一把锁内，其间新的发送不会插到队列中的数据前面
+        lock (_sendBuffs)
         {
-            _Send(_sendBuffs.Dequeue());
+            _isSendComplete = true;
+            if (!enableSendThread && _sendBuffs.Count > 0)
+            {
+                _Send(_sendBuffs.Dequeue());
+            }
         }
         lastActiveTime = DateTime.Now;
     }
