@@ -209,6 +209,8 @@ public class TcpSession
         _point = null;
         tcpType = TcpType.None;
         _isConnected = false;
+        // 释放时未完成的发送不会再回调，下次使用从可发送开始
+        _isSendComplete = true;
         _key = null;
         isInit = false;
         Event_Connect = null;
