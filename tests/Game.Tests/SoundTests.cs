@@ -7,6 +7,27 @@ public class SoundTests
 {
     static SoundTests() { var _ = World.Root; }
 
+    static readonly string Dir = Path.Combine(World.StreamingAssets, "AssetBundles", "Android");
+    static readonly string[] Files = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "../../../Data/Sound"));
+
+    /// <summary>The test clips' bundles in the packaged folder, and the sound system as FS_GameInit.Step2 points it.</summary>
+    static SoundSys Start()
+    {
+        Directory.CreateDirectory(Dir);
+        foreach (var f in Files) File.Copy(f, Path.Combine(Dir, Path.GetFileName(f)), true);
+        ResourceMgr.Instance.UpdateLoadResDataTable();
+        var sound = MonoInstance<SoundSys>.Inst;
+        sound.Init();
+        SoundSys.C_LoadAudioClip = ResourceMgr.Instance.LoadAudioSync;
+        SoundSys.C_ReleseAudioClip = ResourceMgr.Instance.ReleaseAudio;
+        return sound;
+    }
+
+    static void Stop()
+    {
+        foreach (var f in Files) File.Delete(Path.Combine(Dir, Path.GetFileName(f)));
+    }
+
     static AudioSource Playing(SoundSys sound, string clip)
     {
         return Array.Find(sound.GetComponents<AudioSource>(), s => s.enabled && s.clip && s.clip.name == clip);
@@ -15,18 +36,9 @@ public class SoundTests
     [Fact]
     public void Bundled_clips_play_once_on_the_pool_or_loop_on_channel_1_and_obey_stop_pause_mute()
     {
-        var dir = Path.Combine(World.StreamingAssets, "AssetBundles", "Android");
-        Directory.CreateDirectory(dir);
-        var files = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "../../../Data/Sound"));
-        foreach (var f in files) File.Copy(f, Path.Combine(dir, Path.GetFileName(f)), true);
         try
         {
-            ResourceMgr.Instance.UpdateLoadResDataTable();
-            var sound = MonoInstance<SoundSys>.Inst;
-            sound.Init();
-            // As FS_GameInit.Step2 points them.
-            SoundSys.C_LoadAudioClip = ResourceMgr.Instance.LoadAudioSync;
-            SoundSys.C_ReleseAudioClip = ResourceMgr.Instance.ReleaseAudio;
+            var sound = Start();
 
             Assert.Equal(0, sound.Play(-1, "sound/none", true));
             Assert.True(sound.GetComponents<AudioSource>().Length >= 4);
@@ -80,10 +92,7 @@ public class SoundTests
             sound.SetVolume(2, 100);
             World.RunUntil(() => Playing(sound, "click") == null && Playing(sound, "bgm") == null);
         }
-        finally
-        {
-            foreach (var f in files) File.Delete(Path.Combine(dir, Path.GetFileName(f)));
-        }
+        finally { Stop(); }
     }
 
     // How many plays hold the clip now (SoundSys unloads a clip only once this is 0).
@@ -97,17 +106,9 @@ public class SoundTests
     [Fact]
     public void Stopped_loops_and_replaced_plays_give_back_their_source_and_clip()
     {
-        var dir = Path.Combine(World.StreamingAssets, "AssetBundles", "Android");
-        Directory.CreateDirectory(dir);
-        var files = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "../../../Data/Sound"));
-        foreach (var f in files) File.Copy(f, Path.Combine(dir, Path.GetFileName(f)), true);
         try
         {
-            ResourceMgr.Instance.UpdateLoadResDataTable();
-            var sound = MonoInstance<SoundSys>.Inst;
-            sound.Init();
-            SoundSys.C_LoadAudioClip = ResourceMgr.Instance.LoadAudioSync;
-            SoundSys.C_ReleseAudioClip = ResourceMgr.Instance.ReleaseAudio;
+            var sound = Start();
             int bgm = Uses("sound/bgm"), click = Uses("sound/click");
 
             // A loop on a pooled source, ended by Stop or StopByType, frees the source and its clip.
@@ -134,9 +135,6 @@ public class SoundTests
             Assert.True(World.RunUntil(() => Playing(sound, "click") == null));
             Assert.Equal(click, Uses("sound/click"));
         }
-        finally
-        {
-            foreach (var f in files) File.Delete(Path.Combine(dir, Path.GetFileName(f)));
-        }
+        finally { Stop(); }
     }
 }

@@ -177,7 +177,7 @@ public class UITests
     }
 
     [Fact]
-    public void CAutoFullScreen_sizes_to_the_root_and_follows_screen_resizes()
+    public void CAutoFullScreen_sizes_to_the_root_and_follows_screen_resizes_until_destroyed()
     {
         UIPanel panel;
         GameObject root = Root(out panel);
@@ -195,31 +195,13 @@ public class UITests
             World.Frame();
             Assert.Equal(1280, bg.height);
             Assert.Equal(2276, bg.width);
-        }
-        finally { Screen.SetResolution(1280, 720, true); }
-        Done(root);
-    }
-
-    [Fact]
-    public void CAutoFullScreen_stops_following_resizes_once_destroyed()
-    {
-        UIPanel panel;
-        GameObject root = Root(out panel);
-        UIRoot r = root.GetComponent<UIRoot>();
-        r.scalingStyle = UIRoot.Scaling.Constrained;
-        r.fitWidth = true;
-        UIWidget bg = NGUITools.AddWidget<UIWidget>(root);
-        CAutoFullScreen full = bg.gameObject.AddComponent<CAutoFullScreen>();
-        World.Frame();
-        Assert.Equal(1280, bg.width);
-        // The UI closes while its root stays.
-        Object.Destroy(bg.gameObject);
-        World.Frame();
-        try
-        {
-            Screen.SetResolution(1000, 1000, true);
+            // Once the UI closes while its root stays, a resize no longer reaches it.
+            CAutoFullScreen full = bg.GetComponent<CAutoFullScreen>();
+            Object.Destroy(bg.gameObject);
             World.Frame();
-            Assert.Equal(1280, bg.width);
+            Screen.SetResolution(1280, 720, true);
+            World.Frame();
+            Assert.Equal(2276, bg.width);
             System.Delegate[] handlers = UICamera.onScreenResize != null ? UICamera.onScreenResize.GetInvocationList() : new System.Delegate[0];
             Assert.DoesNotContain(handlers, d => d.Target == (object)full);
         }
