@@ -468,7 +468,7 @@ public class SoundSys : MonoInstance<SoundSys>
                     PlayData data = source.play ?? new PlayData();
                     // A record still playing gives back its clip before it takes the new one.
                     if (source.play != null)
-                    { GetClip(data.audio).UnUse(); }
+                        GetClip(data.audio).UnUse();
                     source.play = data;
                     data.source = source;
                     data.audio = audio;
