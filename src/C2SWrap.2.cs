@@ -17,7 +17,7 @@ using LDouble = System.Double;
 
 public partial class C2SWrap
 {
-	#region 调用导出、工厂函数 (2 funcs)
+	#region 调用导出、工厂函数
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int GetComponent(System.IntPtr L) {
 		try {
@@ -117,8 +117,8 @@ public partial class C2SWrap
 	}
 	#endregion
 
-	#region public 函数导出 (8 funcs)
-	#region Component 函数 (2 funcs)
+	#region public 函数导出
+	#region Component 函数
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int AddComponent(System.IntPtr L) {
 		try {
@@ -170,7 +170,7 @@ public partial class C2SWrap
 	}
 	#endregion
 
-	#region Transform 函数 (5 funcs)
+	#region Transform 函数
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int SetPos(System.IntPtr L) {
 		try {
@@ -468,7 +468,7 @@ public partial class C2SWrap
 	}
 	#endregion
 
-	#region 自定义函数 (1 funcs)
+	#region 自定义函数
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int SetPositionByNodeAndOffset(System.IntPtr L) {
 		try {
