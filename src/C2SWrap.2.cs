@@ -4,8 +4,6 @@ using DG.Tweening;
 using LuaInterface;
 #region 库
 using UnityEngine;
-using LookupCluster = LuaInterface.LuaTable;
-using SysObjet = System.Object;
 #if LUA5_1 || (UNITY_WEBPLAYER && !UNITY_EDITOR) || UNITY_ANDROID
 using LLong = System.Int32;
 using LDouble = System.Single;
