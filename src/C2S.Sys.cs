@@ -1,4 +1,4 @@
-// The project's own Lua bridge, part 2: the C2S functions that hand Lua onto the game's systems
+// The project's own Lua bridge: the C2S functions that hand Lua onto the game's systems
 // (session, http, events, scenes, timers, player prefs) and onto the LySDK sign-in/billing SDK.
 // Lua callbacks arrive as LuaFunction and are always called on the main thread (through
 // IActionSys), with the values unpacked as plain Lua arguments.

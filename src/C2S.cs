@@ -1,4 +1,4 @@
-// The project's own Lua bridge, part 1: the C2S functions that Lua calls (through C2SWrap) for the
+// The project's own Lua bridge: the C2S functions that Lua calls (through C2SWrap) for the
 // scene graph, components and NGUI widgets: components by type code, transforms, layers,
 // activation, lookup, UI creation through ResourceMgr, UI events with Lua callbacks, colours,
 // labels, pivots, scroll views and panels, UI tweens and DOTween helpers.

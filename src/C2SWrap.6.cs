@@ -1,5 +1,5 @@
-// Lua wrappers (generated style) for the part-1 C2S functions that C2SWrap.Register names and the
-// other C2SWrap parts do not hold: transform by node point, layers, destroy/activate, lookup,
+// Lua wrappers (generated style) for the C2S.cs functions that C2SWrap.Register names and the
+// other C2SWrap files do not hold: transform by node point, layers, destroy/activate, lookup,
 // raycast name, messages, material texture, quality, cameras, UI creation, UI events, panel
 // constraint and reposition. Overloads are chosen by argument count, then by the Lua types.
 using System;

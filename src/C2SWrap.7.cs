@@ -1,4 +1,4 @@
-// The project's own Lua wrappers, part 2: the C2SWrap functions for the C2S system bridges
+// The project's own Lua wrappers: the C2SWrap functions for the C2S system bridges in C2S.Sys.cs
 // (session, http, events, scenes, timers, time helpers) that C2SWrap.Register names.
 using System;
 using LuaInterface;
