@@ -1,6 +1,6 @@
-// The DelegateFactory members that DelegateFactory.2.cs registers and no other part defines: the
-// DelegateCreate type, the factory/Check_/Push_ members of the first 19 registered types, and the
-// script adapter (*_Event) classes the other parts use but do not declare.
+// The DelegateFactory members that DelegateFactory.Register.cs registers and no other file defines:
+// the DelegateCreate type, the factory/Check_/Push_ members of the first 19 registered types, and
+// the script adapter (*_Event) classes the other files use but do not declare.
 using System;
 using LuaInterface;
 
@@ -673,7 +673,8 @@ public partial class DelegateFactory
     }
 
     /// <summary>
-    /// The rest of the toggle adapter: the one-argument constructor is in DelegateFactory.6.cs.
+    /// The rest of the toggle adapter: the one-argument constructor is in
+    /// DelegateFactory.EngineUIAdapters.cs.
     /// </summary>
     partial class UIToggle_Validate_Event : LuaDelegate
     {
