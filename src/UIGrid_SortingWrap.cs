@@ -7,17 +7,17 @@ public class UIGrid_SortingWrap
 	{
 		L.BeginEnum(typeof(UIGrid.Sorting));
 		// Setter is null, so these names are read-only in Lua.
-		L.RegVar("None", (LuaInterface.LuaCSFunction)get_None, null);
-		L.RegVar("Alphabetic", (LuaInterface.LuaCSFunction)get_Alphabetic, null);
-		L.RegVar("Horizontal", (LuaInterface.LuaCSFunction)get_Horizontal, null);
-		L.RegVar("Vertical", (LuaInterface.LuaCSFunction)get_Vertical, null);
-		L.RegVar("Custom", (LuaInterface.LuaCSFunction)get_Custom, null);
-		L.RegFunction("IntToEnum", (LuaInterface.LuaCSFunction)IntToEnum);
+		L.RegVar("None", get_None, null);
+		L.RegVar("Alphabetic", get_Alphabetic, null);
+		L.RegVar("Horizontal", get_Horizontal, null);
+		L.RegVar("Vertical", get_Vertical, null);
+		L.RegVar("Custom", get_Custom, null);
+		L.RegFunction("IntToEnum", IntToEnum);
 		L.EndEnum();
 		// These hooks let generic marshalling check and push UIGrid.Sorting; they must be set for
 		// other wrappers to pass this enum.
-		LuaInterface.TypeTraits<UIGrid.Sorting>.Check = (System.Func<System.IntPtr, int, bool>)CheckType;
-		LuaInterface.StackTraits<UIGrid.Sorting>.Push = (System.Action<System.IntPtr, UIGrid.Sorting>)Push;
+		LuaInterface.TypeTraits<UIGrid.Sorting>.Check = CheckType;
+		LuaInterface.StackTraits<UIGrid.Sorting>.Push = Push;
 	}
 	static void Push(System.IntPtr L, UIGrid.Sorting arg)
 	{
