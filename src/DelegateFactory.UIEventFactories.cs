@@ -18,8 +18,7 @@ public partial class DelegateFactory
 			{
 				// Without a script function, no custom material is produced, so every caller
 				// receives null.
-				Material result = null;
-				return result;
+				return null;
 			};
 			return minstance;
 		}
@@ -234,8 +233,7 @@ public partial class DelegateFactory
 				// Returning 0 reports every pair of transforms as equal, so a sort using this stub
 				// has nothing to order by. List.Sort is not stable, so equal items are not
 				// guaranteed to keep their input order.
-				int result = 0;
-				return result;
+				return 0;
 			};
 			return minstance;
 		}
@@ -319,8 +317,7 @@ public partial class DelegateFactory
 				// With no script function, every validation returns false. Anything that consults
 				// this callback therefore sees a refusal for every requested state, rather than
 				// having the check skipped.
-				bool result = false;
-				return result;
+				return false;
 			};
 			return minstance;
 		}
@@ -591,8 +588,7 @@ public partial class DelegateFactory
 			{
 				// The stub ignores param1 and always returns false; it does not pass the incoming
 				// value through.
-				bool result = false;
-				return result;
+				return false;
 			};
 			return minstance;
 		}
@@ -636,8 +632,7 @@ public partial class DelegateFactory
 				// The zero character is NGUI's "reject" value for input validation. With no script
 				// function, this stub makes the field drop every typed character instead of
 				// passing it through unchanged.
-				char result = '\0';
-				return result;
+				return '\0';
 			};
 			return minstance;
 		}
@@ -837,8 +832,7 @@ public partial class DelegateFactory
 			{
 				// A null func gives a predicate that matches nothing. Find returns null and
 				// RemoveAll removes zero items.
-				bool result = false;
-				return result;
+				return false;
 			};
 			return minstance;
 		}
