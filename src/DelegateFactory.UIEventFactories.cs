@@ -26,21 +26,21 @@ public partial class DelegateFactory
 		// is bound.
 		if (!flag)
 		{
-			DelegateFactory.UIPanel_OnCreateMaterial_Event param0_UIPanel_OnCreateMaterial_Event = new DelegateFactory.UIPanel_OnCreateMaterial_Event(func);
-			UIPanel.OnCreateMaterial minstance = param0_UIPanel_OnCreateMaterial_Event.Call;
+			DelegateFactory.UIPanel_OnCreateMaterial_Event target = new DelegateFactory.UIPanel_OnCreateMaterial_Event(func);
+			UIPanel.OnCreateMaterial minstance = target.Call;
 			// Method is read from the delegate just created, so this assignment has to follow that
 			// creation. It stores on the event object the MethodInfo of the instance method the
 			// delegate targets.
-			param0_UIPanel_OnCreateMaterial_Event.method = minstance.Method;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIPanel_OnCreateMaterial_Event param0_UIPanel_OnCreateMaterial_Event1 = new DelegateFactory.UIPanel_OnCreateMaterial_Event(func, self);
+			DelegateFactory.UIPanel_OnCreateMaterial_Event target = new DelegateFactory.UIPanel_OnCreateMaterial_Event(func, self);
 			// The bound variant captures self at creation time, so later changes to which table
 			// the caller holds do not affect this delegate.
-			UIPanel.OnCreateMaterial minstance = param0_UIPanel_OnCreateMaterial_Event1.CallWithSelf;
-			param0_UIPanel_OnCreateMaterial_Event1.method = minstance.Method;
+			UIPanel.OnCreateMaterial minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -77,16 +77,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UIDrawCall_OnCreateDrawCall_Event param0_UIDrawCall_OnCreateDrawCall_Event = new DelegateFactory.UIDrawCall_OnCreateDrawCall_Event(func);
-			UIDrawCall.OnCreateDrawCall minstance = param0_UIDrawCall_OnCreateDrawCall_Event.Call;
-			param0_UIDrawCall_OnCreateDrawCall_Event.method = minstance.Method;
+			DelegateFactory.UIDrawCall_OnCreateDrawCall_Event target = new DelegateFactory.UIDrawCall_OnCreateDrawCall_Event(func);
+			UIDrawCall.OnCreateDrawCall minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIDrawCall_OnCreateDrawCall_Event param0_UIDrawCall_OnCreateDrawCall_Event1 = new DelegateFactory.UIDrawCall_OnCreateDrawCall_Event(func, self);
-			UIDrawCall.OnCreateDrawCall minstance = param0_UIDrawCall_OnCreateDrawCall_Event1.CallWithSelf;
-			param0_UIDrawCall_OnCreateDrawCall_Event1.method = minstance.Method;
+			DelegateFactory.UIDrawCall_OnCreateDrawCall_Event target = new DelegateFactory.UIDrawCall_OnCreateDrawCall_Event(func, self);
+			UIDrawCall.OnCreateDrawCall minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -116,16 +116,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UIScrollView_OnDragNotification_Event param0_UIScrollView_OnDragNotification_Event = new DelegateFactory.UIScrollView_OnDragNotification_Event(func);
-			UIScrollView.OnDragNotification minstance = param0_UIScrollView_OnDragNotification_Event.Call;
-			param0_UIScrollView_OnDragNotification_Event.method = minstance.Method;
+			DelegateFactory.UIScrollView_OnDragNotification_Event target = new DelegateFactory.UIScrollView_OnDragNotification_Event(func);
+			UIScrollView.OnDragNotification minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIScrollView_OnDragNotification_Event param0_UIScrollView_OnDragNotification_Event1 = new DelegateFactory.UIScrollView_OnDragNotification_Event(func, self);
-			UIScrollView.OnDragNotification minstance = param0_UIScrollView_OnDragNotification_Event1.CallWithSelf;
-			param0_UIScrollView_OnDragNotification_Event1.method = minstance.Method;
+			DelegateFactory.UIScrollView_OnDragNotification_Event target = new DelegateFactory.UIScrollView_OnDragNotification_Event(func, self);
+			UIScrollView.OnDragNotification minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -156,16 +156,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UIProgressBar_OnDragFinished_Event param0_UIProgressBar_OnDragFinished_Event = new DelegateFactory.UIProgressBar_OnDragFinished_Event(func);
-			UIProgressBar.OnDragFinished minstance = param0_UIProgressBar_OnDragFinished_Event.Call;
-			param0_UIProgressBar_OnDragFinished_Event.method = minstance.Method;
+			DelegateFactory.UIProgressBar_OnDragFinished_Event target = new DelegateFactory.UIProgressBar_OnDragFinished_Event(func);
+			UIProgressBar.OnDragFinished minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIProgressBar_OnDragFinished_Event param0_UIProgressBar_OnDragFinished_Event1 = new DelegateFactory.UIProgressBar_OnDragFinished_Event(func, self);
-			UIProgressBar.OnDragFinished minstance = param0_UIProgressBar_OnDragFinished_Event1.CallWithSelf;
-			param0_UIProgressBar_OnDragFinished_Event1.method = minstance.Method;
+			DelegateFactory.UIProgressBar_OnDragFinished_Event target = new DelegateFactory.UIProgressBar_OnDragFinished_Event(func, self);
+			UIProgressBar.OnDragFinished minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -196,16 +196,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UIGrid_OnReposition_Event param0_UIGrid_OnReposition_Event = new DelegateFactory.UIGrid_OnReposition_Event(func);
-			UIGrid.OnReposition minstance = param0_UIGrid_OnReposition_Event.Call;
-			param0_UIGrid_OnReposition_Event.method = minstance.Method;
+			DelegateFactory.UIGrid_OnReposition_Event target = new DelegateFactory.UIGrid_OnReposition_Event(func);
+			UIGrid.OnReposition minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIGrid_OnReposition_Event param0_UIGrid_OnReposition_Event1 = new DelegateFactory.UIGrid_OnReposition_Event(func, self);
-			UIGrid.OnReposition minstance = param0_UIGrid_OnReposition_Event1.CallWithSelf;
-			param0_UIGrid_OnReposition_Event1.method = minstance.Method;
+			DelegateFactory.UIGrid_OnReposition_Event target = new DelegateFactory.UIGrid_OnReposition_Event(func, self);
+			UIGrid.OnReposition minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -240,16 +240,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.System_Comparison_UnityEngine_Transform_Event param0_System_Comparison_UnityEngine_Transform_Event = new DelegateFactory.System_Comparison_UnityEngine_Transform_Event(func);
-			Comparison<Transform> minstance = param0_System_Comparison_UnityEngine_Transform_Event.Call;
-			param0_System_Comparison_UnityEngine_Transform_Event.method = minstance.Method;
+			DelegateFactory.System_Comparison_UnityEngine_Transform_Event target = new DelegateFactory.System_Comparison_UnityEngine_Transform_Event(func);
+			Comparison<Transform> minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.System_Comparison_UnityEngine_Transform_Event param0_System_Comparison_UnityEngine_Transform_Event1 = new DelegateFactory.System_Comparison_UnityEngine_Transform_Event(func, self);
-			Comparison<Transform> minstance = param0_System_Comparison_UnityEngine_Transform_Event1.CallWithSelf;
-			param0_System_Comparison_UnityEngine_Transform_Event1.method = minstance.Method;
+			DelegateFactory.System_Comparison_UnityEngine_Transform_Event target = new DelegateFactory.System_Comparison_UnityEngine_Transform_Event(func, self);
+			Comparison<Transform> minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -280,16 +280,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UITable_OnReposition_Event param0_UITable_OnReposition_Event = new DelegateFactory.UITable_OnReposition_Event(func);
-			UITable.OnReposition minstance = param0_UITable_OnReposition_Event.Call;
-			param0_UITable_OnReposition_Event.method = minstance.Method;
+			DelegateFactory.UITable_OnReposition_Event target = new DelegateFactory.UITable_OnReposition_Event(func);
+			UITable.OnReposition minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UITable_OnReposition_Event param0_UITable_OnReposition_Event1 = new DelegateFactory.UITable_OnReposition_Event(func, self);
-			UITable.OnReposition minstance = param0_UITable_OnReposition_Event1.CallWithSelf;
-			param0_UITable_OnReposition_Event1.method = minstance.Method;
+			DelegateFactory.UITable_OnReposition_Event target = new DelegateFactory.UITable_OnReposition_Event(func, self);
+			UITable.OnReposition minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -324,16 +324,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UIToggle_Validate_Event param0_UIToggle_Validate_Event = new DelegateFactory.UIToggle_Validate_Event(func);
-			UIToggle.Validate minstance = param0_UIToggle_Validate_Event.Call;
-			param0_UIToggle_Validate_Event.method = minstance.Method;
+			DelegateFactory.UIToggle_Validate_Event target = new DelegateFactory.UIToggle_Validate_Event(func);
+			UIToggle.Validate minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIToggle_Validate_Event param0_UIToggle_Validate_Event1 = new DelegateFactory.UIToggle_Validate_Event(func, self);
-			UIToggle.Validate minstance = param0_UIToggle_Validate_Event1.CallWithSelf;
-			param0_UIToggle_Validate_Event1.method = minstance.Method;
+			DelegateFactory.UIToggle_Validate_Event target = new DelegateFactory.UIToggle_Validate_Event(func, self);
+			UIToggle.Validate minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -364,16 +364,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UIEventListener_VoidDelegate_Event param0_UIEventListener_VoidDelegate_Event = new DelegateFactory.UIEventListener_VoidDelegate_Event(func);
-			UIEventListener.VoidDelegate minstance = param0_UIEventListener_VoidDelegate_Event.Call;
-			param0_UIEventListener_VoidDelegate_Event.method = minstance.Method;
+			DelegateFactory.UIEventListener_VoidDelegate_Event target = new DelegateFactory.UIEventListener_VoidDelegate_Event(func);
+			UIEventListener.VoidDelegate minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIEventListener_VoidDelegate_Event param0_UIEventListener_VoidDelegate_Event1 = new DelegateFactory.UIEventListener_VoidDelegate_Event(func, self);
-			UIEventListener.VoidDelegate minstance = param0_UIEventListener_VoidDelegate_Event1.CallWithSelf;
-			param0_UIEventListener_VoidDelegate_Event1.method = minstance.Method;
+			DelegateFactory.UIEventListener_VoidDelegate_Event target = new DelegateFactory.UIEventListener_VoidDelegate_Event(func, self);
+			UIEventListener.VoidDelegate minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -402,16 +402,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UIEventListener_BoolDelegate_Event param0_UIEventListener_BoolDelegate_Event = new DelegateFactory.UIEventListener_BoolDelegate_Event(func);
-			UIEventListener.BoolDelegate minstance = param0_UIEventListener_BoolDelegate_Event.Call;
-			param0_UIEventListener_BoolDelegate_Event.method = minstance.Method;
+			DelegateFactory.UIEventListener_BoolDelegate_Event target = new DelegateFactory.UIEventListener_BoolDelegate_Event(func);
+			UIEventListener.BoolDelegate minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIEventListener_BoolDelegate_Event param0_UIEventListener_BoolDelegate_Event1 = new DelegateFactory.UIEventListener_BoolDelegate_Event(func, self);
-			UIEventListener.BoolDelegate minstance = param0_UIEventListener_BoolDelegate_Event1.CallWithSelf;
-			param0_UIEventListener_BoolDelegate_Event1.method = minstance.Method;
+			DelegateFactory.UIEventListener_BoolDelegate_Event target = new DelegateFactory.UIEventListener_BoolDelegate_Event(func, self);
+			UIEventListener.BoolDelegate minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -438,16 +438,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UIEventListener_FloatDelegate_Event param0_UIEventListener_FloatDelegate_Event = new DelegateFactory.UIEventListener_FloatDelegate_Event(func);
-			UIEventListener.FloatDelegate minstance = param0_UIEventListener_FloatDelegate_Event.Call;
-			param0_UIEventListener_FloatDelegate_Event.method = minstance.Method;
+			DelegateFactory.UIEventListener_FloatDelegate_Event target = new DelegateFactory.UIEventListener_FloatDelegate_Event(func);
+			UIEventListener.FloatDelegate minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIEventListener_FloatDelegate_Event param0_UIEventListener_FloatDelegate_Event1 = new DelegateFactory.UIEventListener_FloatDelegate_Event(func, self);
-			UIEventListener.FloatDelegate minstance = param0_UIEventListener_FloatDelegate_Event1.CallWithSelf;
-			param0_UIEventListener_FloatDelegate_Event1.method = minstance.Method;
+			DelegateFactory.UIEventListener_FloatDelegate_Event target = new DelegateFactory.UIEventListener_FloatDelegate_Event(func, self);
+			UIEventListener.FloatDelegate minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -476,16 +476,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UIEventListener_VectorDelegate_Event param0_UIEventListener_VectorDelegate_Event = new DelegateFactory.UIEventListener_VectorDelegate_Event(func);
-			UIEventListener.VectorDelegate minstance = param0_UIEventListener_VectorDelegate_Event.Call;
-			param0_UIEventListener_VectorDelegate_Event.method = minstance.Method;
+			DelegateFactory.UIEventListener_VectorDelegate_Event target = new DelegateFactory.UIEventListener_VectorDelegate_Event(func);
+			UIEventListener.VectorDelegate minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIEventListener_VectorDelegate_Event param0_UIEventListener_VectorDelegate_Event1 = new DelegateFactory.UIEventListener_VectorDelegate_Event(func, self);
-			UIEventListener.VectorDelegate minstance = param0_UIEventListener_VectorDelegate_Event1.CallWithSelf;
-			param0_UIEventListener_VectorDelegate_Event1.method = minstance.Method;
+			DelegateFactory.UIEventListener_VectorDelegate_Event target = new DelegateFactory.UIEventListener_VectorDelegate_Event(func, self);
+			UIEventListener.VectorDelegate minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -514,16 +514,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UIEventListener_ObjectDelegate_Event param0_UIEventListener_ObjectDelegate_Event = new DelegateFactory.UIEventListener_ObjectDelegate_Event(func);
-			UIEventListener.ObjectDelegate minstance = param0_UIEventListener_ObjectDelegate_Event.Call;
-			param0_UIEventListener_ObjectDelegate_Event.method = minstance.Method;
+			DelegateFactory.UIEventListener_ObjectDelegate_Event target = new DelegateFactory.UIEventListener_ObjectDelegate_Event(func);
+			UIEventListener.ObjectDelegate minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIEventListener_ObjectDelegate_Event param0_UIEventListener_ObjectDelegate_Event1 = new DelegateFactory.UIEventListener_ObjectDelegate_Event(func, self);
-			UIEventListener.ObjectDelegate minstance = param0_UIEventListener_ObjectDelegate_Event1.CallWithSelf;
-			param0_UIEventListener_ObjectDelegate_Event1.method = minstance.Method;
+			DelegateFactory.UIEventListener_ObjectDelegate_Event target = new DelegateFactory.UIEventListener_ObjectDelegate_Event(func, self);
+			UIEventListener.ObjectDelegate minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -552,16 +552,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UIEventListener_KeyCodeDelegate_Event param0_UIEventListener_KeyCodeDelegate_Event = new DelegateFactory.UIEventListener_KeyCodeDelegate_Event(func);
-			UIEventListener.KeyCodeDelegate minstance = param0_UIEventListener_KeyCodeDelegate_Event.Call;
-			param0_UIEventListener_KeyCodeDelegate_Event.method = minstance.Method;
+			DelegateFactory.UIEventListener_KeyCodeDelegate_Event target = new DelegateFactory.UIEventListener_KeyCodeDelegate_Event(func);
+			UIEventListener.KeyCodeDelegate minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIEventListener_KeyCodeDelegate_Event param0_UIEventListener_KeyCodeDelegate_Event1 = new DelegateFactory.UIEventListener_KeyCodeDelegate_Event(func, self);
-			UIEventListener.KeyCodeDelegate minstance = param0_UIEventListener_KeyCodeDelegate_Event1.CallWithSelf;
-			param0_UIEventListener_KeyCodeDelegate_Event1.method = minstance.Method;
+			DelegateFactory.UIEventListener_KeyCodeDelegate_Event target = new DelegateFactory.UIEventListener_KeyCodeDelegate_Event(func, self);
+			UIEventListener.KeyCodeDelegate minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -595,16 +595,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UIEventListener_RBoolDelegate_Event param0_UIEventListener_RBoolDelegate_Event = new DelegateFactory.UIEventListener_RBoolDelegate_Event(func);
-			UIEventListener.RBoolDelegate minstance = param0_UIEventListener_RBoolDelegate_Event.Call;
-			param0_UIEventListener_RBoolDelegate_Event.method = minstance.Method;
+			DelegateFactory.UIEventListener_RBoolDelegate_Event target = new DelegateFactory.UIEventListener_RBoolDelegate_Event(func);
+			UIEventListener.RBoolDelegate minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIEventListener_RBoolDelegate_Event param0_UIEventListener_RBoolDelegate_Event1 = new DelegateFactory.UIEventListener_RBoolDelegate_Event(func, self);
-			UIEventListener.RBoolDelegate minstance = param0_UIEventListener_RBoolDelegate_Event1.CallWithSelf;
-			param0_UIEventListener_RBoolDelegate_Event1.method = minstance.Method;
+			DelegateFactory.UIEventListener_RBoolDelegate_Event target = new DelegateFactory.UIEventListener_RBoolDelegate_Event(func, self);
+			UIEventListener.RBoolDelegate minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -639,16 +639,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UIInput_OnValidate_Event param0_UIInput_OnValidate_Event = new DelegateFactory.UIInput_OnValidate_Event(func);
-			UIInput.OnValidate minstance = param0_UIInput_OnValidate_Event.Call;
-			param0_UIInput_OnValidate_Event.method = minstance.Method;
+			DelegateFactory.UIInput_OnValidate_Event target = new DelegateFactory.UIInput_OnValidate_Event(func);
+			UIInput.OnValidate minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIInput_OnValidate_Event param0_UIInput_OnValidate_Event1 = new DelegateFactory.UIInput_OnValidate_Event(func, self);
-			UIInput.OnValidate minstance = param0_UIInput_OnValidate_Event1.CallWithSelf;
-			param0_UIInput_OnValidate_Event1.method = minstance.Method;
+			DelegateFactory.UIInput_OnValidate_Event target = new DelegateFactory.UIInput_OnValidate_Event(func, self);
+			UIInput.OnValidate minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -679,16 +679,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.EventDelegate_Callback_Event param0_EventDelegate_Callback_Event = new DelegateFactory.EventDelegate_Callback_Event(func);
-			EventDelegate.Callback minstance = param0_EventDelegate_Callback_Event.Call;
-			param0_EventDelegate_Callback_Event.method = minstance.Method;
+			DelegateFactory.EventDelegate_Callback_Event target = new DelegateFactory.EventDelegate_Callback_Event(func);
+			EventDelegate.Callback minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.EventDelegate_Callback_Event param0_EventDelegate_Callback_Event1 = new DelegateFactory.EventDelegate_Callback_Event(func, self);
-			EventDelegate.Callback minstance = param0_EventDelegate_Callback_Event1.CallWithSelf;
-			param0_EventDelegate_Callback_Event1.method = minstance.Method;
+			DelegateFactory.EventDelegate_Callback_Event target = new DelegateFactory.EventDelegate_Callback_Event(func, self);
+			EventDelegate.Callback minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -717,16 +717,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.UIWrapContent_OnInitializeItem_Event param0_UIWrapContent_OnInitializeItem_Event = new DelegateFactory.UIWrapContent_OnInitializeItem_Event(func);
-			UIWrapContent.OnInitializeItem minstance = param0_UIWrapContent_OnInitializeItem_Event.Call;
-			param0_UIWrapContent_OnInitializeItem_Event.method = minstance.Method;
+			DelegateFactory.UIWrapContent_OnInitializeItem_Event target = new DelegateFactory.UIWrapContent_OnInitializeItem_Event(func);
+			UIWrapContent.OnInitializeItem minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.UIWrapContent_OnInitializeItem_Event param0_UIWrapContent_OnInitializeItem_Event1 = new DelegateFactory.UIWrapContent_OnInitializeItem_Event(func, self);
-			UIWrapContent.OnInitializeItem minstance = param0_UIWrapContent_OnInitializeItem_Event1.CallWithSelf;
-			param0_UIWrapContent_OnInitializeItem_Event1.method = minstance.Method;
+			DelegateFactory.UIWrapContent_OnInitializeItem_Event target = new DelegateFactory.UIWrapContent_OnInitializeItem_Event(func, self);
+			UIWrapContent.OnInitializeItem minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -757,16 +757,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.SpringPosition_OnFinished_Event param0_SpringPosition_OnFinished_Event = new DelegateFactory.SpringPosition_OnFinished_Event(func);
-			SpringPosition.OnFinished minstance = param0_SpringPosition_OnFinished_Event.Call;
-			param0_SpringPosition_OnFinished_Event.method = minstance.Method;
+			DelegateFactory.SpringPosition_OnFinished_Event target = new DelegateFactory.SpringPosition_OnFinished_Event(func);
+			SpringPosition.OnFinished minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.SpringPosition_OnFinished_Event param0_SpringPosition_OnFinished_Event1 = new DelegateFactory.SpringPosition_OnFinished_Event(func, self);
-			SpringPosition.OnFinished minstance = param0_SpringPosition_OnFinished_Event1.CallWithSelf;
-			param0_SpringPosition_OnFinished_Event1.method = minstance.Method;
+			DelegateFactory.SpringPosition_OnFinished_Event target = new DelegateFactory.SpringPosition_OnFinished_Event(func, self);
+			SpringPosition.OnFinished minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -796,16 +796,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.SpringPanel_OnFinished_Event param0_SpringPanel_OnFinished_Event = new DelegateFactory.SpringPanel_OnFinished_Event(func);
-			SpringPanel.OnFinished minstance = param0_SpringPanel_OnFinished_Event.Call;
-			param0_SpringPanel_OnFinished_Event.method = minstance.Method;
+			DelegateFactory.SpringPanel_OnFinished_Event target = new DelegateFactory.SpringPanel_OnFinished_Event(func);
+			SpringPanel.OnFinished minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.SpringPanel_OnFinished_Event param0_SpringPanel_OnFinished_Event1 = new DelegateFactory.SpringPanel_OnFinished_Event(func, self);
-			SpringPanel.OnFinished minstance = param0_SpringPanel_OnFinished_Event1.CallWithSelf;
-			param0_SpringPanel_OnFinished_Event1.method = minstance.Method;
+			DelegateFactory.SpringPanel_OnFinished_Event target = new DelegateFactory.SpringPanel_OnFinished_Event(func, self);
+			SpringPanel.OnFinished minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -839,16 +839,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.System_Predicate_EventDelegate_Event param0_System_Predicate_EventDelegate_Event = new DelegateFactory.System_Predicate_EventDelegate_Event(func);
-			Predicate<EventDelegate> minstance = param0_System_Predicate_EventDelegate_Event.Call;
-			param0_System_Predicate_EventDelegate_Event.method = minstance.Method;
+			DelegateFactory.System_Predicate_EventDelegate_Event target = new DelegateFactory.System_Predicate_EventDelegate_Event(func);
+			Predicate<EventDelegate> minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.System_Predicate_EventDelegate_Event param0_System_Predicate_EventDelegate_Event1 = new DelegateFactory.System_Predicate_EventDelegate_Event(func, self);
-			Predicate<EventDelegate> minstance = param0_System_Predicate_EventDelegate_Event1.CallWithSelf;
-			param0_System_Predicate_EventDelegate_Event1.method = minstance.Method;
+			DelegateFactory.System_Predicate_EventDelegate_Event target = new DelegateFactory.System_Predicate_EventDelegate_Event(func, self);
+			Predicate<EventDelegate> minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
@@ -878,16 +878,16 @@ public partial class DelegateFactory
 
 		if (!flag)
 		{
-			DelegateFactory.System_Action_EventDelegate_Event param0_System_Action_EventDelegate_Event = new DelegateFactory.System_Action_EventDelegate_Event(func);
-			Action<EventDelegate> minstance = param0_System_Action_EventDelegate_Event.Call;
-			param0_System_Action_EventDelegate_Event.method = minstance.Method;
+			DelegateFactory.System_Action_EventDelegate_Event target = new DelegateFactory.System_Action_EventDelegate_Event(func);
+			Action<EventDelegate> minstance = target.Call;
+			target.method = minstance.Method;
 			return minstance;
 		}
 		else
 		{
-			DelegateFactory.System_Action_EventDelegate_Event param0_System_Action_EventDelegate_Event1 = new DelegateFactory.System_Action_EventDelegate_Event(func, self);
-			Action<EventDelegate> minstance = param0_System_Action_EventDelegate_Event1.CallWithSelf;
-			param0_System_Action_EventDelegate_Event1.method = minstance.Method;
+			DelegateFactory.System_Action_EventDelegate_Event target = new DelegateFactory.System_Action_EventDelegate_Event(func, self);
+			Action<EventDelegate> minstance = target.CallWithSelf;
+			target.method = minstance.Method;
 			return minstance;
 		}
 	}
