@@ -42,8 +42,7 @@ public partial class DelegateFactory
 
     private bool Check_System_Action(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(System.Action),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(System.Action),L,pos);
     }
 
     private void Push_System_Action(IntPtr L,System.Action o)
@@ -76,8 +75,7 @@ public partial class DelegateFactory
 
     private bool Check_UnityEngine_Events_UnityAction(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(UnityEngine.Events.UnityAction),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(UnityEngine.Events.UnityAction),L,pos);
     }
 
     private void Push_UnityEngine_Events_UnityAction(IntPtr L,UnityEngine.Events.UnityAction o)
@@ -113,8 +111,7 @@ public partial class DelegateFactory
 
     private bool Check_System_Predicate_int(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(System.Predicate<System.Int32>),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(System.Predicate<System.Int32>),L,pos);
     }
 
     private void Push_System_Predicate_int(IntPtr L,System.Predicate<System.Int32> o)
@@ -147,8 +144,7 @@ public partial class DelegateFactory
 
     private bool Check_System_Action_int(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(System.Action<System.Int32>),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(System.Action<System.Int32>),L,pos);
     }
 
     private void Push_System_Action_int(IntPtr L,System.Action<System.Int32> o)
@@ -184,8 +180,7 @@ public partial class DelegateFactory
 
     private bool Check_System_Comparison_int(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(System.Comparison<System.Int32>),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(System.Comparison<System.Int32>),L,pos);
     }
 
     private void Push_System_Comparison_int(IntPtr L,System.Comparison<System.Int32> o)
@@ -218,8 +213,7 @@ public partial class DelegateFactory
 
     private bool Check_System_Func_int_int(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(System.Func<System.Int32,System.Int32>),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(System.Func<System.Int32,System.Int32>),L,pos);
     }
 
     private void Push_System_Func_int_int(IntPtr L,System.Func<System.Int32,System.Int32> o)
@@ -252,8 +246,7 @@ public partial class DelegateFactory
 
     private bool Check_UICenterOnChild_OnCenterCallback(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(UICenterOnChild.OnCenterCallback),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(UICenterOnChild.OnCenterCallback),L,pos);
     }
 
     private void Push_UICenterOnChild_OnCenterCallback(IntPtr L,UICenterOnChild.OnCenterCallback o)
@@ -286,8 +279,7 @@ public partial class DelegateFactory
 
     private bool Check_UnityEngine_Camera_CameraCallback(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(UnityEngine.Camera.CameraCallback),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(UnityEngine.Camera.CameraCallback),L,pos);
     }
 
     private void Push_UnityEngine_Camera_CameraCallback(IntPtr L,UnityEngine.Camera.CameraCallback o)
@@ -320,8 +312,7 @@ public partial class DelegateFactory
 
     private bool Check_UnityEngine_Application_LowMemoryCallback(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(UnityEngine.Application.LowMemoryCallback),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(UnityEngine.Application.LowMemoryCallback),L,pos);
     }
 
     private void Push_UnityEngine_Application_LowMemoryCallback(IntPtr L,UnityEngine.Application.LowMemoryCallback o)
@@ -354,8 +345,7 @@ public partial class DelegateFactory
 
     private bool Check_UnityEngine_Application_AdvertisingIdentifierCallback(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(UnityEngine.Application.AdvertisingIdentifierCallback),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(UnityEngine.Application.AdvertisingIdentifierCallback),L,pos);
     }
 
     private void Push_UnityEngine_Application_AdvertisingIdentifierCallback(IntPtr L,UnityEngine.Application.AdvertisingIdentifierCallback o)
@@ -388,8 +378,7 @@ public partial class DelegateFactory
 
     private bool Check_UnityEngine_Application_LogCallback(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(UnityEngine.Application.LogCallback),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(UnityEngine.Application.LogCallback),L,pos);
     }
 
     private void Push_UnityEngine_Application_LogCallback(IntPtr L,UnityEngine.Application.LogCallback o)
@@ -422,8 +411,7 @@ public partial class DelegateFactory
 
     private bool Check_UnityEngine_AudioClip_PCMReaderCallback(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(UnityEngine.AudioClip.PCMReaderCallback),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(UnityEngine.AudioClip.PCMReaderCallback),L,pos);
     }
 
     private void Push_UnityEngine_AudioClip_PCMReaderCallback(IntPtr L,UnityEngine.AudioClip.PCMReaderCallback o)
@@ -456,8 +444,7 @@ public partial class DelegateFactory
 
     private bool Check_UnityEngine_AudioClip_PCMSetPositionCallback(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(UnityEngine.AudioClip.PCMSetPositionCallback),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(UnityEngine.AudioClip.PCMSetPositionCallback),L,pos);
     }
 
     private void Push_UnityEngine_AudioClip_PCMSetPositionCallback(IntPtr L,UnityEngine.AudioClip.PCMSetPositionCallback o)
@@ -490,8 +477,7 @@ public partial class DelegateFactory
 
     private bool Check_UICamera_GetKeyStateFunc(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.GetKeyStateFunc),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(UICamera.GetKeyStateFunc),L,pos);
     }
 
     private void Push_UICamera_GetKeyStateFunc(IntPtr L,UICamera.GetKeyStateFunc o)
@@ -524,8 +510,7 @@ public partial class DelegateFactory
 
     private bool Check_UICamera_GetAxisFunc(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.GetAxisFunc),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(UICamera.GetAxisFunc),L,pos);
     }
 
     private void Push_UICamera_GetAxisFunc(IntPtr L,UICamera.GetAxisFunc o)
@@ -558,8 +543,7 @@ public partial class DelegateFactory
 
     private bool Check_UICamera_GetAnyKeyFunc(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.GetAnyKeyFunc),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(UICamera.GetAnyKeyFunc),L,pos);
     }
 
     private void Push_UICamera_GetAnyKeyFunc(IntPtr L,UICamera.GetAnyKeyFunc o)
@@ -595,8 +579,7 @@ public partial class DelegateFactory
 
     private bool Check_UICamera_GetMouseDelegate(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.GetMouseDelegate),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(UICamera.GetMouseDelegate),L,pos);
     }
 
     private void Push_UICamera_GetMouseDelegate(IntPtr L,UICamera.GetMouseDelegate o)
@@ -629,8 +612,7 @@ public partial class DelegateFactory
 
     private bool Check_UICamera_GetTouchDelegate(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.GetTouchDelegate),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(UICamera.GetTouchDelegate),L,pos);
     }
 
     private void Push_UICamera_GetTouchDelegate(IntPtr L,UICamera.GetTouchDelegate o)
@@ -663,8 +645,7 @@ public partial class DelegateFactory
 
     private bool Check_UICamera_RemoveTouchDelegate(IntPtr L,int pos)
     {
-        bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.RemoveTouchDelegate),L,pos);
-        return ret;
+        return TypeChecker.CheckDelegateType(typeof(UICamera.RemoveTouchDelegate),L,pos);
     }
 
     private void Push_UICamera_RemoveTouchDelegate(IntPtr L,UICamera.RemoveTouchDelegate o)

@@ -52,8 +52,7 @@ public partial class DelegateFactory
 	/// </summary>
 	private bool Check_UICamera_OnScreenResize(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.OnScreenResize),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UICamera.OnScreenResize),L,pos);
 	}
 	
 	/// <summary>
@@ -90,8 +89,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UICamera_OnCustomInput(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.OnCustomInput),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UICamera.OnCustomInput),L,pos);
 	}
 	
 	private void Push_UICamera_OnCustomInput(IntPtr L,UICamera.OnCustomInput o)
@@ -125,8 +123,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UICamera_OnSchemeChange(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.OnSchemeChange),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UICamera.OnSchemeChange),L,pos);
 	}
 	
 	private void Push_UICamera_OnSchemeChange(IntPtr L,UICamera.OnSchemeChange o)
@@ -164,8 +161,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UICamera_VoidDelegate(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.VoidDelegate),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UICamera.VoidDelegate),L,pos);
 	}
 	
 	private void Push_UICamera_VoidDelegate(IntPtr L,UICamera.VoidDelegate o)
@@ -202,8 +198,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UICamera_BoolDelegate(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.BoolDelegate),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UICamera.BoolDelegate),L,pos);
 	}
 	
 	private void Push_UICamera_BoolDelegate(IntPtr L,UICamera.BoolDelegate o)
@@ -237,8 +232,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UICamera_FloatDelegate(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.FloatDelegate),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UICamera.FloatDelegate),L,pos);
 	}
 	
 	private void Push_UICamera_FloatDelegate(IntPtr L,UICamera.FloatDelegate o)
@@ -275,8 +269,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UICamera_VectorDelegate(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.VectorDelegate),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UICamera.VectorDelegate),L,pos);
 	}
 	
 	private void Push_UICamera_VectorDelegate(IntPtr L,UICamera.VectorDelegate o)
@@ -310,8 +303,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UICamera_ObjectDelegate(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.ObjectDelegate),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UICamera.ObjectDelegate),L,pos);
 	}
 	
 	private void Push_UICamera_ObjectDelegate(IntPtr L,UICamera.ObjectDelegate o)
@@ -345,8 +337,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UICamera_KeyCodeDelegate(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.KeyCodeDelegate),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UICamera.KeyCodeDelegate),L,pos);
 	}
 	
 	private void Push_UICamera_KeyCodeDelegate(IntPtr L,UICamera.KeyCodeDelegate o)
@@ -384,8 +375,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UICamera_MoveDelegate(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.MoveDelegate),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UICamera.MoveDelegate),L,pos);
 	}
 	
 	private void Push_UICamera_MoveDelegate(IntPtr L,UICamera.MoveDelegate o)
@@ -423,8 +413,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UICamera_GetTouchCountCallback(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.GetTouchCountCallback),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UICamera.GetTouchCountCallback),L,pos);
 	}
 	
 	private void Push_UICamera_GetTouchCountCallback(IntPtr L,UICamera.GetTouchCountCallback o)
@@ -464,8 +453,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UICamera_GetTouchCallback(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UICamera.GetTouchCallback),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UICamera.GetTouchCallback),L,pos);
 	}
 	
 	private void Push_UICamera_GetTouchCallback(IntPtr L,UICamera.GetTouchCallback o)
@@ -503,8 +491,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UILabel_ModifierFunc(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UILabel.ModifierFunc),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UILabel.ModifierFunc),L,pos);
 	}
 	
 	private void Push_UILabel_ModifierFunc(IntPtr L,UILabel.ModifierFunc o)
@@ -541,8 +528,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UIWidget_OnDimensionsChanged(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UIWidget.OnDimensionsChanged),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UIWidget.OnDimensionsChanged),L,pos);
 	}
 	
 	private void Push_UIWidget_OnDimensionsChanged(IntPtr L,UIWidget.OnDimensionsChanged o)
@@ -581,8 +567,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UIWidget_OnPostFillCallback(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UIWidget.OnPostFillCallback),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UIWidget.OnPostFillCallback),L,pos);
 	}
 	
 	private void Push_UIWidget_OnPostFillCallback(IntPtr L,UIWidget.OnPostFillCallback o)
@@ -620,8 +605,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UIDrawCall_OnRenderCallback(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UIDrawCall.OnRenderCallback),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UIDrawCall.OnRenderCallback),L,pos);
 	}
 	
 	private void Push_UIDrawCall_OnRenderCallback(IntPtr L,UIDrawCall.OnRenderCallback o)
@@ -659,8 +643,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UIWidget_HitCheck(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UIWidget.HitCheck),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UIWidget.HitCheck),L,pos);
 	}
 	
 	private void Push_UIWidget_HitCheck(IntPtr L,UIWidget.HitCheck o)
@@ -698,8 +681,7 @@ public partial class DelegateFactory
 	
 	private bool Check_NGUIText_OnGetBMSymbolCallBack(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(NGUIText.OnGetBMSymbolCallBack),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(NGUIText.OnGetBMSymbolCallBack),L,pos);
 	}
 	
 	private void Push_NGUIText_OnGetBMSymbolCallBack(IntPtr L,NGUIText.OnGetBMSymbolCallBack o)
@@ -738,8 +720,7 @@ public partial class DelegateFactory
 	
 	private bool Check_NGUIText_OnExcuteBMSymbolCallBack(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(NGUIText.OnExcuteBMSymbolCallBack),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(NGUIText.OnExcuteBMSymbolCallBack),L,pos);
 	}
 	
 	private void Push_NGUIText_OnExcuteBMSymbolCallBack(IntPtr L,NGUIText.OnExcuteBMSymbolCallBack o)
@@ -776,8 +757,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UIPanel_OnGeometryUpdated(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UIPanel.OnGeometryUpdated),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UIPanel.OnGeometryUpdated),L,pos);
 	}
 	
 	private void Push_UIPanel_OnGeometryUpdated(IntPtr L,UIPanel.OnGeometryUpdated o)
@@ -816,8 +796,7 @@ public partial class DelegateFactory
 	
 	private bool Check_UIPanel_OnClippingMoved(IntPtr L,int pos)
 	{
-	    bool ret = TypeChecker.CheckDelegateType(typeof(UIPanel.OnClippingMoved),L,pos);
-		return ret;
+		return TypeChecker.CheckDelegateType(typeof(UIPanel.OnClippingMoved),L,pos);
 	}
 	
 	private void Push_UIPanel_OnClippingMoved(IntPtr L,UIPanel.OnClippingMoved o)
