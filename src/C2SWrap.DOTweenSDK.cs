@@ -52,8 +52,8 @@ public partial class C2SWrap
 			ToLua.CheckArgsCount(L, 1);
 			// CheckObject raises a Lua error when argument 1 is not a UIPanel, so C2S only ever
 			// receives that type here.
-			UIPanel uIPanel = (UIPanel)ToLua.CheckObject(L, 1, typeof(UIPanel));
-			C2S.ResetPanel(uIPanel);
+			UIPanel panel = (UIPanel)ToLua.CheckObject(L, 1, typeof(UIPanel));
+			C2S.ResetPanel(panel);
 			return 0;
 		}
 		catch (Exception e)
