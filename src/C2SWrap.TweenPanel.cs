@@ -118,7 +118,7 @@ public partial class C2SWrap {
 				object arg2 = ToLua.ToVarObject(L, 3);
 				object arg3 = ToLua.ToVarObject(L, 4);
 				float arg4 = (float)LuaDLL.lua_tonumber(L, 5);
-				float arg5 = (float)LuaDLL.lua_tonumber(L,6 );
+				float arg5 = (float)LuaDLL.lua_tonumber(L, 6);
 				UITweener o = C2S.Tweener(arg0, arg1, arg2, arg3, arg4, arg5);
 				ToLua.Push(L, o);
 				return 1;
