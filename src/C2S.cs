@@ -620,7 +620,7 @@ public static partial class C2S
         return cam;
     }
 
-    private static Camera _zalleroCamera;
+    private static Camera _renderTexCamera;
 
     /// <summary>
     /// 选角用渲染贴图：宽、高、深度缓冲位数、要渲染的层；由一台专用相机(透明背景)渲染到新贴图上。
@@ -631,18 +631,18 @@ public static partial class C2S
         RenderTexture rt = new RenderTexture(Mathf.Max(width, 1), Mathf.Max(height, 1), depth);
         rt.name = "RenderTexZallero";
         rt.Create();
-        if (!_zalleroCamera)
+        if (!_renderTexCamera)
         {
-            _zalleroCamera = CameraCreate("RenderTexZallero", -1f, 1 << layer, false);
+            _renderTexCamera = CameraCreate("RenderTexZallero", -1f, 1 << layer, false);
         }
-        else if (_zalleroCamera.targetTexture)
+        else if (_renderTexCamera.targetTexture)
         {
-            _zalleroCamera.targetTexture.Release();
+            _renderTexCamera.targetTexture.Release();
         }
-        _zalleroCamera.cullingMask = 1 << layer;
-        _zalleroCamera.clearFlags = CameraClearFlags.SolidColor;
-        _zalleroCamera.backgroundColor = new Color(0f, 0f, 0f, 0f);
-        _zalleroCamera.targetTexture = rt;
+        _renderTexCamera.cullingMask = 1 << layer;
+        _renderTexCamera.clearFlags = CameraClearFlags.SolidColor;
+        _renderTexCamera.backgroundColor = new Color(0f, 0f, 0f, 0f);
+        _renderTexCamera.targetTexture = rt;
         return rt;
     }
 
