@@ -4,8 +4,6 @@ using DG.Tweening;
 using LuaInterface;
 #region 库
 using UnityEngine;
-using LookupCluster = LuaInterface.LuaTable;
-using SysObjet = System.Object;
 #if LUA5_1 || (UNITY_WEBPLAYER && !UNITY_EDITOR) || UNITY_ANDROID
 using LLong = System.Int32;
 using LDouble = System.Single;
@@ -17,7 +15,7 @@ using LDouble = System.Double;
 
 public partial class C2SWrap
 {
-	#region 调用导出、工厂函数 (2 funcs)
+	#region 调用导出、工厂函数
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int GetComponent(System.IntPtr L) {
 		try {
@@ -117,8 +115,8 @@ public partial class C2SWrap
 	}
 	#endregion
 
-	#region public 函数导出 (8 funcs)
-	#region Component 函数 (2 funcs)
+	#region public 函数导出
+	#region Component 函数
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int AddComponent(System.IntPtr L) {
 		try {
@@ -170,7 +168,7 @@ public partial class C2SWrap
 	}
 	#endregion
 
-	#region Transform 函数 (5 funcs)
+	#region Transform 函数
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int SetPos(System.IntPtr L) {
 		try {
@@ -468,7 +466,7 @@ public partial class C2SWrap
 	}
 	#endregion
 
-	#region 自定义函数 (1 funcs)
+	#region 自定义函数
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int SetPositionByNodeAndOffset(System.IntPtr L) {
 		try {
