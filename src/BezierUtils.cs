@@ -22,16 +22,16 @@ public class BezierUtils
         {
             xp1 = new Vector3(xp0.x + xp2.x, 0, x);
         }
-        Vector3 xbeizer = CalculateCubicBezierPoint(xvalue, xp0, xp1, xp2);
+        Vector3 xbeizer = CalculateQuadraticBezierPoint(xvalue, xp0, xp1, xp2);
         
         Vector3 yp1 = new Vector3(xp0.x + xp2.x, 0, x);
-        Vector3 ybeizer = CalculateCubicBezierPoint(yvalue, yp0, yp1, yp2);
+        Vector3 ybeizer = CalculateQuadraticBezierPoint(yvalue, yp0, yp1, yp2);
         // Takes x and z from the first curve and y from the second.
         return new Vector3(xbeizer.x, ybeizer.y, xbeizer.z);
     }
     // P(t) = (1-t)²P1+2(1-t)tP2+t²P3， t∈[0,1]，P1为起始点, P2为控制点, P3为终止点.
     // 二次贝塞尔点的计算
-    public static Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+    public static Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
     {
         //计算多项式系数
         float u = 1 - t;

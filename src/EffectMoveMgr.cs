@@ -54,7 +54,7 @@ public class EffectMoveMgr : MonoBehaviour
             // Samples t = 0.1 to 1.0. t = 0 is left out because DOPath starts from the current
             // position, and the last sample is exactly pB.
             float pointT = (i + 1) * sumPoint;
-            path[i] = BezierUtils.CalculateCubicBezierPoint(pointT, effect.position, pControl, pB);
+            path[i] = BezierUtils.CalculateQuadraticBezierPoint(pointT, effect.position, pControl, pB);
         }
         Tween t1 = effect.DOPath(path, duration, PathType.Linear, PathMode.Full3D, CURVE_MOVE_POINT_COUNT).SetEase(Ease.Linear).SetLookAt(-1);
     }
