@@ -190,7 +190,7 @@ public class SoundSys : MonoInstance<SoundSys>
     /// <summary>
     /// 声音是否关闭
     /// </summary>
-    static bool G_ENABLE_SOUND = false;
+    static bool G_MUTE_SOUND = false;
 
     /// <summary>
     /// 删除声源缓存时间60秒
@@ -368,8 +368,8 @@ public class SoundSys : MonoInstance<SoundSys>
                     if (data.source.source.volume != G_NORMAL_VOLUME)
                     { data.source.source.volume = G_NORMAL_VOLUME; }
 
-                    if (data.source.source.mute != G_ENABLE_SOUND)
-                    { data.source.source.mute = G_ENABLE_SOUND; }
+                    if (data.source.source.mute != G_MUTE_SOUND)
+                    { data.source.source.mute = G_MUTE_SOUND; }
                 }
             }
         }
@@ -597,7 +597,7 @@ public class SoundSys : MonoInstance<SoundSys>
 
         // For keys above 1 the mute state becomes global and is applied every frame.
         if (key > 1)
-        { G_ENABLE_SOUND = state; }
+        { G_MUTE_SOUND = state; }
 
         AudioSource s = source != null ? source.source : null;
         if (s)
