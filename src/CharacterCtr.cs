@@ -412,7 +412,7 @@ public class CharacterCtr : MonoBehaviour
     /// <summary>
     /// 清除状态
     /// </summary>
-    public void ClearUtate()
+    public void ClearState()
     {
         // Passes false so clearing the state does not start "casual".
         Freeze(false,false);
