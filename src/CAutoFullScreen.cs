@@ -41,11 +41,11 @@ public class CAutoFullScreen : MonoBehaviour
         if (root && root.constraint == UIRoot.Constraint.Fit)
         {
             Vector2 vector2 = NGUITools.screenSize;
-            float vialgeScreen = vector2.x / vector2.y;
-            float valDiv = (float)root.manualWidth / (float)root.manualHeight;
+            float screenAspect = vector2.x / vector2.y;
+            float designAspect = (float)root.manualWidth / (float)root.manualHeight;
             if (keepAspect)
             {
-                if (valDiv > vialgeScreen)
+                if (designAspect > screenAspect)
                 {
                     widget.keepAspectRatio = UIWidget.AspectRatioSource.BasedOnHeight;
                 }
