@@ -27,13 +27,13 @@ public class CAutoFullScreen : MonoBehaviour
             widget.SetDimensions(root.manualWidth, root.manualHeight);
         }
         // The handler is added to the static resize event and removed in OnDestroy.
-        UICamera.onScreenResize = ((UICamera.OnScreenResize)System.Delegate.Combine(UICamera.onScreenResize, new UICamera.OnScreenResize(this.ScreenSizeChanged)));
+        UICamera.onScreenResize += ScreenSizeChanged;
         ScreenSizeChanged();
     }
 
     void OnDestroy()
     {
-        UICamera.onScreenResize = ((UICamera.OnScreenResize)System.Delegate.Remove(UICamera.onScreenResize, new UICamera.OnScreenResize(this.ScreenSizeChanged)));
+        UICamera.onScreenResize -= ScreenSizeChanged;
     }
 
     void ScreenSizeChanged()
@@ -60,7 +60,7 @@ public class CAutoFullScreen : MonoBehaviour
             }
             // Converts camera pixels to UI units, e.g. activeHeight 720 over a 1440 px camera
             // gives 0.5, so a 2560 px width becomes 1280.
-            float ratio = (float)root.activeHeight / (float)uiCamera.pixelRect.height;
+            float ratio = (float)root.activeHeight / uiCamera.pixelRect.height;
             widget.SetDimensions((int)(uiCamera.pixelRect.width * ratio), root.activeHeight);
         }
     }
