@@ -400,7 +400,7 @@ public class CParticles : MonoBehaviour
     void SetClipping(int index, Vector4 cr, Vector2 soft, float angle)
     {
         // Degrees to radians, negated.
-        angle *= -0.017453292f;
+        angle *= -Mathf.Deg2Rad;
         if (index < ClipRange.Length)
         {
             for (int i = 0; i < pMats.Count; i++)
