@@ -34,7 +34,7 @@ public class EffectMoveMgr : MonoBehaviour
     {
         // The end point is the target plus the offset.
         Vector3 pointB = tragetPos + endPosition;
-        Tween t1 = effect.DOMove(pointB, duration);
+        effect.DOMove(pointB, duration);
     }
     /**曲线移动
      * tragetPos 位置（绝对）
@@ -56,7 +56,7 @@ public class EffectMoveMgr : MonoBehaviour
             float pointT = (i + 1) * sumPoint;
             path[i] = BezierUtils.CalculateQuadraticBezierPoint(pointT, effect.position, pControl, pB);
         }
-        Tween t1 = effect.DOPath(path, duration, PathType.Linear, PathMode.Full3D, CURVE_MOVE_POINT_COUNT).SetEase(Ease.Linear).SetLookAt(-1);
+        effect.DOPath(path, duration, PathType.Linear, PathMode.Full3D, CURVE_MOVE_POINT_COUNT).SetEase(Ease.Linear).SetLookAt(-1);
     }
     /**移动
      * effect 特效
