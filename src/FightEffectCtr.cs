@@ -70,11 +70,10 @@ public class FightEffectCtr : MonoBehaviour
             }
         }
 
-        var  delay = delayPlayer;
-        if(delay != null)
+        if(delayPlayer != null)
         {
             // Stops the delay timer so delayed objects do not switch on during the pause.
-            delay.isRuning = false;
+            delayPlayer.isRuning = false;
         }
     }
     /// <summary>
@@ -103,10 +102,9 @@ public class FightEffectCtr : MonoBehaviour
             }
         }
 
-        var delay = delayPlayer;
-        if (delay != null)
+        if (delayPlayer != null)
         {
-            delay.isRuning = true;
+            delayPlayer.isRuning = true;
         }
     }
 
