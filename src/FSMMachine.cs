@@ -108,13 +108,13 @@ public class FSMMachine : FSMState
             if (curState == null || !state.Equals(curState.stateName))
             {
 
-                var state2 = GetState(state);
+                var nextState = GetState(state);
 
-                if (state2 != null)
+                if (nextState != null)
                 {
                     _cacheNextState = state;
 
-                    state2.PreEnter();
+                    nextState.PreEnter();
 
                     if (curState != null && 
                         !curState.Exit(_Switch))
