@@ -245,7 +245,7 @@ public class CircleList : MonoBehaviour
             // The data index at the clip offset, signed by direction as the views are named. E.g.
             // offset 250 with spacing 100 gives 2, since Mathf.RoundToInt rounds halves to even.
             // Next and Previous step from it.
-            return direction * Mathf.RoundToInt(GetClipOffset() / (float)spacing);
+            return direction * Mathf.RoundToInt(GetClipOffset() / spacing);
         }
         return -1;
     }
@@ -827,7 +827,7 @@ public class CircleList : MonoBehaviour
                 {
                     localPos.x -= ext2;
                     distance = localPos.x - center.x;
-                    int index = direction * Mathf.RoundToInt(localPos.x / (float)spacing);
+                    int index = direction * Mathf.RoundToInt(localPos.x / spacing);
                     // Outside loop mode a view only jumps if its new index stays within [min,
                     // max]. Otherwise it stays put and the list is marked as not fully wrapped.
                     if (isLoop || (min <= index && index <= max))
@@ -844,7 +844,7 @@ public class CircleList : MonoBehaviour
                 {
                     localPos.x += ext2;
                     distance = localPos.x - center.x;
-                    int index = direction * Mathf.RoundToInt(localPos.x / (float)spacing);
+                    int index = direction * Mathf.RoundToInt(localPos.x / spacing);
                     if (isLoop || (min <= index && index <= max))
                     {
                         t.localPosition = localPos;
@@ -860,7 +860,7 @@ public class CircleList : MonoBehaviour
                 } else {
                     // After the first pass, a view left with an index beyond max or below min is
                     // shifted one full span back into range.
-                    int index = direction * Mathf.RoundToInt(localPos.x / (float)spacing);
+                    int index = direction * Mathf.RoundToInt(localPos.x / spacing);
                     if (!isLoop)
                     {
                         if (index > max) {
@@ -896,7 +896,7 @@ public class CircleList : MonoBehaviour
                 {
                     localPos.y -= ext2;
                     distance = localPos.y - center.y;
-                    int index = direction * Mathf.RoundToInt(localPos.y / (float)spacing);
+                    int index = direction * Mathf.RoundToInt(localPos.y / spacing);
                     if (isLoop || (min <= index && index <= max))
                     {
                         t.localPosition = localPos;
@@ -911,7 +911,7 @@ public class CircleList : MonoBehaviour
                 {
                     localPos.y += ext2;
                     distance = localPos.y - center.y;
-                    int index = direction * Mathf.RoundToInt(localPos.y / (float)spacing);
+                    int index = direction * Mathf.RoundToInt(localPos.y / spacing);
                     if (isLoop || (min <= index && index <= max))
                     {
                         t.localPosition = localPos;
@@ -925,7 +925,7 @@ public class CircleList : MonoBehaviour
                 else if (isFrist) {
                     UpdateItem(t, i);
                 } else {
-                    int index = direction * Mathf.RoundToInt(localPos.y / (float)spacing);
+                    int index = direction * Mathf.RoundToInt(localPos.y / spacing);
                     if (!isLoop)
                     {
   
@@ -959,7 +959,7 @@ public class CircleList : MonoBehaviour
         // The view's name is its data index, derived from position. CenterOrConstrain and Reduce
         // find views by this name, and GetMaxAndMinIndex parses it. The callback gets the slot in
         // m_childs and this data index.
-        int childIndex = direction * ((m_scroller.movement == UIScrollView.Movement.Vertical) ? Mathf.RoundToInt(item.localPosition.y / (float)spacing) : Mathf.RoundToInt(item.localPosition.x / (float)spacing));
+        int childIndex = direction * ((m_scroller.movement == UIScrollView.Movement.Vertical) ? Mathf.RoundToInt(item.localPosition.y / spacing) : Mathf.RoundToInt(item.localPosition.x / spacing));
         item.gameObject.name = childIndex.ToString();
         if (onInitializeItem != null)
         {
