@@ -42,8 +42,7 @@ public class UIDelayPlayer : MonoBehaviour
 
             for (var i = 0; i < delayData.Length; i++)
             {
-                var dd = delayData[i];
-                dd.targetObject.SetActive(false);
+                delayData[i].targetObject.SetActive(false);
             }
         }
     }
