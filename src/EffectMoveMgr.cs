@@ -34,7 +34,7 @@ public class EffectMoveMgr : MonoBehaviour
     {
         // The end point is the target plus the offset.
         Vector3 pointB = tragetPos + endPosition;
-        Tween t1 = effect.DOMove(pointB, duration);
+        effect.DOMove(pointB, duration);
     }
     /**曲线移动
      * tragetPos 位置（绝对）
@@ -54,9 +54,9 @@ public class EffectMoveMgr : MonoBehaviour
             // Samples t = 0.1 to 1.0. t = 0 is left out because DOPath starts from the current
             // position, and the last sample is exactly pB.
             float pointT = (i + 1) * sumPoint;
-            path[i] = BezierUtils.CalculateCubicBezierPoint(pointT, effect.position, pControl, pB);
+            path[i] = BezierUtils.CalculateQuadraticBezierPoint(pointT, effect.position, pControl, pB);
         }
-        Tween t1 = effect.DOPath(path, duration, PathType.Linear, PathMode.Full3D, CURVE_MOVE_POINT_COUNT).SetEase(Ease.Linear).SetLookAt(-1);
+        effect.DOPath(path, duration, PathType.Linear, PathMode.Full3D, CURVE_MOVE_POINT_COUNT).SetEase(Ease.Linear).SetLookAt(-1);
     }
     /**移动
      * effect 特效
