@@ -129,8 +129,7 @@ public class ResourceMgr : MonoBehaviour
 
     public UnityEngine.Texture LoadTextureSync(string path, UITexture uiTexture = null)
     {
-        Texture texture = null;
-        texture = texture ?? (LoadRootObject(path) as Texture);
+        Texture texture = LoadRootObject(path) as Texture;
 
         if (uiTexture)
         {
@@ -141,9 +140,7 @@ public class ResourceMgr : MonoBehaviour
 
     public UnityEngine.AudioClip LoadAudioSync(string path)
     {
-        AudioClip audio = null;
-        audio = audio ?? (LoadRootObject(path) as AudioClip);
-        return audio;
+        return LoadRootObject(path) as AudioClip;
     }
 
     /// <summary>
@@ -154,8 +151,7 @@ public class ResourceMgr : MonoBehaviour
     void LoadAtlasGoSync(UISprite uiSprite, string path, string spriteName)
     {
 
-        GameObject go = null;
-        go = go ?? LoadResourceSync<GameObject>(path, false);
+        GameObject go = LoadResourceSync<GameObject>(path, false);
         uiSprite.atlas = go.GetComponent<UIAtlas>();
         uiSprite.spriteName = spriteName;
     }
@@ -164,8 +160,7 @@ public class ResourceMgr : MonoBehaviour
     public T LoadResourceSync<T>(string path, bool isInstantiate, bool isActive = true) where T : UnityEngine.Object
     {
 
-        UnityEngine.Object root = null;
-        root = LoadRootObject(path);
+        UnityEngine.Object root = LoadRootObject(path);
 
         if (root != null)
         {
@@ -234,10 +229,7 @@ public class ResourceMgr : MonoBehaviour
             }
 
             // InstantiateObjectByRoot tags the root for the new instance.
-            UnityEngine.Object _go = InstantiateObjectByRoot(root, rootFilePath, true);
-
-
-            callBack(_go);
+            callBack(InstantiateObjectByRoot(root, rootFilePath, true));
 
 
             return;
@@ -868,8 +860,7 @@ public class ResourceMgr : MonoBehaviour
 
     public static Shader FindShader(string name)
     {
-        Shader shader = null;
-        shader = ShaderCacherMgr.Instance.FindShader(name);
+        Shader shader = ShaderCacherMgr.Instance.FindShader(name);
 
 
         if (shader == null)
