@@ -30,7 +30,7 @@ public class ResourceMgr : MonoBehaviour
         }
     }
 
-    #region    Lcoal Resource 本地资源
+    #region    Local Resource 本地资源
 
     const int resourceUnloadMaxCount = 30; //最大释放阈值
 
@@ -185,10 +185,10 @@ public class ResourceMgr : MonoBehaviour
 
     UnityEngine.Object LoadObjectSync(string rootFilePath)
     {
-        string rootObejectName = null;
+        string rootObjectName = null;
         string[] dependencyPaths = null;
         string _rootAssetName = null;
-        AssetBundle assetBundle = LoadAssetBundleAndTable(rootFilePath, out rootObejectName, out dependencyPaths, out _rootAssetName);
+        AssetBundle assetBundle = LoadAssetBundleAndTable(rootFilePath, out rootObjectName, out dependencyPaths, out _rootAssetName);
 
         if (assetBundle == null)
         {
@@ -201,7 +201,7 @@ public class ResourceMgr : MonoBehaviour
         //add root
         cacheMgr.AddRootObject(rootFilePath, root, dependencyPaths);
 
-        root.name = rootObejectName;
+        root.name = rootObjectName;
 
         return root;
     }
@@ -304,12 +304,12 @@ public class ResourceMgr : MonoBehaviour
         AddLoadingAsync(rootFilePath);
 
 
-        string _rootObejectName = null;
+        string _rootObjectName = null;
         string[] _dependencyPaths = null;
         string _rootAssetName = null;
         // Returns null when the path has no table entry or a dependency path is empty. The
         // coroutine then ends without caching a root, and the caller's callback receives null.
-        AssetBundle _assetBundle = LoadAssetBundleAndTable(rootFilePath, out _rootObejectName, out _dependencyPaths, out _rootAssetName);
+        AssetBundle _assetBundle = LoadAssetBundleAndTable(rootFilePath, out _rootObjectName, out _dependencyPaths, out _rootAssetName);
 
         if (_assetBundle == null)
         {
@@ -467,10 +467,10 @@ public class ResourceMgr : MonoBehaviour
     /// dependency that fails to load is not cached, so a later call tries it again. The root bundle
     /// itself comes only from the cache.
     /// </summary>
-    AssetBundle LoadAssetBundleAndTable(string rootFilePath, out string rootObejectName, out string[] dependencyPaths, out string _rootAssetName)
+    AssetBundle LoadAssetBundleAndTable(string rootFilePath, out string rootObjectName, out string[] dependencyPaths, out string _rootAssetName)
     {
         AssetBundleTableItem item = null;
-        rootObejectName = null;
+        rootObjectName = null;
         dependencyPaths = null;
         _rootAssetName = null;
 
@@ -480,7 +480,7 @@ public class ResourceMgr : MonoBehaviour
             return null;
         }
 
-        rootObejectName = item.objectName;
+        rootObjectName = item.objectName;
         _rootAssetName = item.assetName;
 
 
@@ -495,7 +495,7 @@ public class ResourceMgr : MonoBehaviour
             // loaded so far in the cache.
             if (string.IsNullOrEmpty(dependencyPaths[i]))
             {
-                log.Error(string.Format("依赖的ab资源路径为null  依赖的ab资源名 = {0} 资源名 = {1}", item.dependenciesAssetBundleNames[i], rootObejectName));
+                log.Error(string.Format("依赖的ab资源路径为null  依赖的ab资源名 = {0} 资源名 = {1}", item.dependenciesAssetBundleNames[i], rootObjectName));
                 return null;
             }
 
@@ -508,7 +508,7 @@ public class ResourceMgr : MonoBehaviour
 
             if (assetBundle == null)
             {
-                log.Error(string.Format("依赖的ab资源 为null  依赖的ab资源名 = {0} 资源名 = {1}", item.dependenciesAssetBundleNames[i], rootObejectName));
+                log.Error(string.Format("依赖的ab资源 为null  依赖的ab资源名 = {0} 资源名 = {1}", item.dependenciesAssetBundleNames[i], rootObjectName));
             }
             else
             {
@@ -742,20 +742,20 @@ public class ResourceMgr : MonoBehaviour
     bool LoadResDataTable(string depDataName)
     {
         bool b = false;
-        AssetBundle resDataBu = LoadAssetBundle(depDataName);
-        if (null == resDataBu)
+        AssetBundle resDataBundle = LoadAssetBundle(depDataName);
+        if (null == resDataBundle)
         {
             return b;
         }
         resDependenciesDic.Clear();
-        AssetBundleTable[] list = resDataBu.LoadAllAssets<AssetBundleTable>();
+        AssetBundleTable[] list = resDataBundle.LoadAllAssets<AssetBundleTable>();
         UpdateDependencies(list[0]);
 
         GameObject.DestroyImmediate(list[0], true);
 
         list = null;
 
-        resDataBu.Unload(true);
+        resDataBundle.Unload(true);
 
         b = true;
         return b;
