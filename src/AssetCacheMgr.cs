@@ -9,9 +9,9 @@ public class AssetCacheMgr {
     //缓存资源的字典
     private Dictionary<string, UnityEngine.Object> rootObjectsCacheDic = new Dictionary<string, UnityEngine.Object>();
     //缓存资源依赖ab包名字的字典
-    private Dictionary<UnityEngine.Object, ObjectData> rooObjectDataCacheDic = new Dictionary<UnityEngine.Object, ObjectData>();
+    private Dictionary<UnityEngine.Object, ObjectData> rootObjectDataCacheDic = new Dictionary<UnityEngine.Object, ObjectData>();
     //缓存ab包的字典
-    private Dictionary<string, AssetBundleData> assetBundleCancheDic = new Dictionary<string, AssetBundleData>();
+    private Dictionary<string, AssetBundleData> assetBundleCacheDic = new Dictionary<string, AssetBundleData>();
 
 
     //缓存资源依赖的ab包信息
@@ -39,7 +39,7 @@ public class AssetCacheMgr {
         /// <summary>
         /// Number of cached root objects that list this bundle as a dependency.
         /// </summary>
-        internal int uesCount;
+        internal int useCount;
 
         internal readonly string assetBundleFilePath;
 
@@ -48,7 +48,7 @@ public class AssetCacheMgr {
         public AssetBundleData(string path,AssetBundle ab) {
             assetBundleFilePath = path;
             this.ab = ab;
-            uesCount = 0;
+            useCount = 0;
         }
     }
 
@@ -61,15 +61,15 @@ public class AssetCacheMgr {
         // Dictionary.Add throw.
         if (!rootObjectsCacheDic.ContainsKey(filePath)) {
             rootObjectsCacheDic.Add(filePath, root);
-            rooObjectDataCacheDic.Add(root, new ObjectData(filePath,dependencyPath));
+            rootObjectDataCacheDic.Add(root, new ObjectData(filePath,dependencyPath));
             string s;
             AssetBundleData abData = null;
             for (int i = 0; i < dependencyPath.Length; i++) {
                 s = dependencyPath[i];
                 // Bundles must be added with AddAssetBundle first; a missing one is only logged
                 // and not counted.
-                if (assetBundleCancheDic.TryGetValue(s, out abData)) {
-                    abData.uesCount++;
+                if (assetBundleCacheDic.TryGetValue(s, out abData)) {
+                    abData.useCount++;
                 }
                 else {
                     CLR.__Log__.Error(string.Format("资源{0} 的依赖ab资源 {1} 不存在 ", filePath, s));
@@ -93,7 +93,7 @@ public class AssetCacheMgr {
         if(root!=null)
         {
             ObjectData objData = null;
-            rooObjectDataCacheDic.TryGetValue(root, out objData);
+            rootObjectDataCacheDic.TryGetValue(root, out objData);
             if(objData==null)
             {
                 CLR.__Log__.Error(string.Format("有缓存资源，没信息..这是bug "));
@@ -121,7 +121,7 @@ public class AssetCacheMgr {
         if (obj == null) {
             return isReleasely;
         }
-        if (rooObjectDataCacheDic.TryGetValue(obj,out tempData)){
+        if (rootObjectDataCacheDic.TryGetValue(obj,out tempData)){
             int i;
             if((i=--tempData.tagCount)<=0){
                 RemoveRootObject(obj,tempData);
@@ -137,13 +137,13 @@ public class AssetCacheMgr {
         // Drops the object from both maps and lowers its bundles' counts. The bundles themselves
         // stay cached here even at count zero.
         rootObjectsCacheDic.Remove(objData.filePath);
-        rooObjectDataCacheDic.Remove(obj);
+        rootObjectDataCacheDic.Remove(obj);
         ResourceMgr.Instance.RemoveRootObjectCache(obj);
         AssetBundleData tempData=null;
         for (int i = 0; i < objData.dependencyPaths.Length; i++) {
-            if (assetBundleCancheDic.TryGetValue(objData.dependencyPaths[i], out tempData))
+            if (assetBundleCacheDic.TryGetValue(objData.dependencyPaths[i], out tempData))
             {
-                tempData.uesCount--;
+                tempData.useCount--;
             }
         }
     }
@@ -151,19 +151,19 @@ public class AssetCacheMgr {
 
     //缓存ab包信息
     public bool HasAssetBundle(string filePath) {
-        return assetBundleCancheDic.ContainsKey(filePath);
+        return assetBundleCacheDic.ContainsKey(filePath);
     }
 
     public void AddAssetBundle(string filePath, AssetBundle assetbundle) {
         // A second bundle for a cached path is ignored and the first one stays.
         if(!HasAssetBundle(filePath)) {
-            assetBundleCancheDic.Add(filePath, new AssetBundleData(filePath,assetbundle));
+            assetBundleCacheDic.Add(filePath, new AssetBundleData(filePath,assetbundle));
         }
     }
 
     public AssetBundle GetAssetBundle(string path) {
         AssetBundleData data=null;
-        assetBundleCancheDic.TryGetValue(path, out data);
+        assetBundleCacheDic.TryGetValue(path, out data);
         // Returns null for a path that is not cached.
         return data != null ? data.ab : null;
     }

@@ -39,8 +39,8 @@ public class ResourceTests
     // How many cached roots use the bundle (AssetCacheMgr's count).
     static int Uses(string bundle)
     {
-        var dic = (IDictionary)F(F(ResourceMgr.Instance, "cacheMgr"), "assetBundleCancheDic");
-        return (int)F(dic[ResourceMgr.Instance.GetAssetBundlePath(bundle)], "uesCount");
+        var dic = (IDictionary)F(F(ResourceMgr.Instance, "cacheMgr"), "assetBundleCacheDic");
+        return (int)F(dic[ResourceMgr.Instance.GetAssetBundlePath(bundle)], "useCount");
     }
 
     [Fact]
@@ -143,7 +143,7 @@ public class ResourceTests
         rm.ReleaseObject();
         Assert.False(((IDictionary)F(rm, "rootTagDic")).Contains(root));
         // The root itself leaves the cache with its last instance.
-        Assert.False(((IDictionary)F(F(rm, "cacheMgr"), "rooObjectDataCacheDic")).Contains(root));
+        Assert.False(((IDictionary)F(F(rm, "cacheMgr"), "rootObjectDataCacheDic")).Contains(root));
     }
 
     [Fact]
