@@ -96,7 +96,7 @@ public class AssetCacheMgr {
             rootObjectDataCacheDic.TryGetValue(root, out objData);
             if(objData==null)
             {
-                CLR.__Log__.Error(string.Format("有缓存资源，没信息..这是bug "));
+                CLR.__Log__.Error("有缓存资源，没信息..这是bug ");
             }
             else
             {
@@ -115,20 +115,19 @@ public class AssetCacheMgr {
     }
     //资源销毁的时候，对象的引用减少1
     public bool RemoveRootObjectByTagCount(UnityEngine.Object obj) {
-        bool isReleasely = false;
+        bool isReleased = false;
         ObjectData tempData=null;
         // Null or unknown objects are ignored.
         if (obj == null) {
-            return isReleasely;
+            return isReleased;
         }
         if (rootObjectDataCacheDic.TryGetValue(obj,out tempData)){
-            int i;
-            if((i=--tempData.tagCount)<=0){
+            if(--tempData.tagCount<=0){
                 RemoveRootObject(obj,tempData);
-                isReleasely = true;
+                isReleased = true;
             }
         }
-        return isReleasely;
+        return isReleased;
     }
 
 
