@@ -55,7 +55,7 @@ public static class Global
 
     public const string VERSION_DATA_TABLE          = "HotUpdateAbFileContent"; // 版本数据表格
 
-    #region C# Rsources
+    #region C# Resources
 
     public static       bool   IsLocalRes           = false;
 
@@ -74,7 +74,7 @@ public static class Global
 
     #endregion
 
-    #region Lua Rsources
+    #region Lua Resources
 
     public const        string LUA_DATA_TABLE       = "luadatatable.lykd"; // 资源数据表格
 
@@ -85,7 +85,7 @@ public static class Global
     /// <summary>
     /// Built the same way as AssetBundlePath, with "Lua/Android" in place of the bundle folder.
     /// </summary>
-    public static       string AssetBundLuaPath     = Application.dataPath + "!assets/" + AssetBundleLuaFolderName; // LUA
+    public static       string AssetBundleLuaPath   = Application.dataPath + "!assets/" + AssetBundleLuaFolderName; // LUA
 
     #endregion
 

@@ -830,7 +830,7 @@ public class ResourceMgr : MonoBehaviour
         string path = null;
         if (!assetBundleLuaPathDic.TryGetValue(assetBundleName, out path))
         {
-            path = string.Format("{0}/{1}", Global.AssetBundLuaPath, assetBundleName);
+            path = string.Format("{0}/{1}", Global.AssetBundleLuaPath, assetBundleName);
             assetBundleLuaPathDic.Add(assetBundleName, path);
         }
 

@@ -16,7 +16,7 @@ public class LuaTests
         var _ = World.Root;
         root = AppContext.BaseDirectory;
         while (!Directory.Exists(Path.Combine(root, "StreamingAssets"))) root = Path.GetDirectoryName(root);
-        Global.AssetBundLuaPath = Path.Combine(root, "StreamingAssets/Lua/Android");
+        Global.AssetBundleLuaPath = Path.Combine(root, "StreamingAssets/Lua/Android");
         Application.logMessageReceived += (m, s, t) => { lock (logs) logs.Add(m); };
     }
 
