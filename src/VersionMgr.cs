@@ -127,10 +127,10 @@ public class VersionMgr {
 		string url = Config.GetStr("resUrl",string.Empty);
 		serverUrl = (string.IsNullOrEmpty(url) || url.Length == 0)?serverUrl:url;
 		serverUrl += (Global.ResUpdateFile + "/");
-		CheckVerionType(VersionType.Download);
+		CheckVersionType(VersionType.Download);
 	}
 	
-	void CheckVerionType(VersionType type,string url = "")
+	void CheckVersionType(VersionType type,string url = "")
 	{
 		switch(type)
 		{
@@ -156,7 +156,7 @@ public class VersionMgr {
 	void DownloadVersionTable()
 	{
 		versionState = VersionState.DownConfig;
-		string newestVersionUrl = Path.Combine(serverUrl, "HotUpdateAbFileContent");
+		string newestVersionUrl = Path.Combine(serverUrl, Global.VERSION_DATA_TABLE);
 		downloadMgr.Download( newestVersionUrl,new CAction<WWW>( DownloadVersionTableBack),1f);
 	}
 
@@ -187,7 +187,7 @@ public class VersionMgr {
 
 		if(serverVersionDataTable["version"] == "0")
 		{
-            CheckVerionType(VersionType.App, serverVersionDataTable["openUrl"]);
+            CheckVersionType(VersionType.App, serverVersionDataTable["openUrl"]);
             versionState = VersionState.App;
 			return;
 		}
@@ -244,11 +244,11 @@ public class VersionMgr {
 		return false;
 	}
 	
-	void GetUpdateFileList(Dictionary<string,string> versionFileDic,out List<string>updateDic,out string resVersion,out string resSize)
+	void GetUpdateFileList(Dictionary<string,string> versionFileDic,out List<string>fileList,out string resVersion,out string resSize)
 	{
 		versionState = VersionState.CheckDiff;
 		
-		updateDic = new List<string>();
+		fileList = new List<string>();
 			
 		resVersion = versionFileDic["version"];
 
@@ -276,7 +276,7 @@ public class VersionMgr {
 				if(pair.Key.Equals("version")) continue;
 				if(pair.Key.Equals("resSize")) continue;
 				if(!IsUnderPersistentPath(resPath)) continue;
-				updateDic.Add(pair.Value);
+				fileList.Add(pair.Value);
 			}
 		}
 
@@ -302,7 +302,7 @@ public class VersionMgr {
 
 	Dictionary<string,string> GetVersionFileDataTable()
 	{
-		string dataTableFilePath = Path.Combine(Global.AssetBundlePersistentPath,"HotUpdateAbFileContent");
+		string dataTableFilePath = Path.Combine(Global.AssetBundlePersistentPath,Global.VERSION_DATA_TABLE);
 		
 		var versionFileTableDic = Util.IniParser(dataTableFilePath);
 		if(versionFileTableDic == null || versionFileTableDic.Count == 0) return null;
@@ -339,7 +339,7 @@ public class VersionMgr {
 	{
 		if(updateListIndex >= updateList.Count)
 		{
-			string versionFilePath = Path.Combine( Global.AssetBundlePersistentPath,"HotUpdateAbFileContent");
+			string versionFilePath = Path.Combine( Global.AssetBundlePersistentPath,Global.VERSION_DATA_TABLE);
 			
 			WriteUpdateFile(versionFilePath,versionDataTableByte);
 
