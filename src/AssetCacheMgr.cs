@@ -84,7 +84,7 @@ public class AssetCacheMgr {
     public bool GetRootObject(string path, out UnityEngine.Object root) {
         root = null;
         // A null or empty path returns false.
-        if (path.IsNllOrEmpty())
+        if (path.IsNullOrEmpty())
         {
             return false;
         }
@@ -110,7 +110,7 @@ public class AssetCacheMgr {
     public bool RemoveRootObjectByTagCount(string rootName){
         UnityEngine.Object root=null;
         // A plain lookup: GetRootObject would raise the count this call is meant to lower.
-        if (!rootName.IsNllOrEmpty()) rootObjectsCacheDic.TryGetValue(rootName, out root);
+        if (!rootName.IsNullOrEmpty()) rootObjectsCacheDic.TryGetValue(rootName, out root);
         return RemoveRootObjectByTagCount(root);
     }
     //资源销毁的时候，对象的引用减少1

@@ -73,12 +73,12 @@ public static class Extends
         }
     }
 
-    public static bool IsNllOrEmpty(this string str)
+    public static bool IsNullOrEmpty(this string str)
     {
         return string.IsNullOrEmpty(str);
     }
 
-    public static bool IsNllOrEmpty<T>(this T[] array)
+    public static bool IsNullOrEmpty<T>(this T[] array)
     {
         return array == null || array.Length == 0;
     }

@@ -29,7 +29,7 @@ namespace PrineTia
         [NoToLua]
         public static byte[] Encoder(byte[] bs)
         {
-            if (!_encoderBytes.IsNllOrEmpty() && !bs.IsNllOrEmpty())
+            if (!_encoderBytes.IsNullOrEmpty() && !bs.IsNullOrEmpty())
             {
                 int index = 0;
                 for (int i = 0; i < bs.Length; i++)
