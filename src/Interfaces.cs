@@ -311,9 +311,9 @@ public interface ILoadSys
 
     void LoadAsync(string path, CAction<ILoadData> call);
 
-    void RegisterLoadAsyncHander(CAction<string, CAction<ILoadData>> method);
+    void RegisterLoadAsyncHandler(CAction<string, CAction<ILoadData>> method);
 
-    void RegisterLoadHander(RAction<string, ILoadData> method);
+    void RegisterLoadHandler(RAction<string, ILoadData> method);
 }
 
 #endregion 系统

@@ -75,8 +75,8 @@ public class LoadSys : Instance<LoadSys>, ILoadSys, IRelease, IDisposable
     protected override void OnInit()
     {
         base.OnInit();
-        RegisterLoadHander(LoadFile);
-        RegisterLoadAsyncHander((path, call) => { var data = LoadFile(path); if (null != call) call(data); });
+        RegisterLoadHandler(LoadFile);
+        RegisterLoadAsyncHandler((path, call) => { var data = LoadFile(path); if (null != call) call(data); });
     }
 
     /// <summary>
@@ -100,7 +100,7 @@ public class LoadSys : Instance<LoadSys>, ILoadSys, IRelease, IDisposable
     /// 注册异步加载程序句柄
     /// </summary>
     /// <param name="method">异步加载程序</param>
-    public void RegisterLoadAsyncHander(CAction<string, CAction<ILoadData>> method)
+    public void RegisterLoadAsyncHandler(CAction<string, CAction<ILoadData>> method)
     {
         // Registering replaces the previous handler. Null is ignored, so only Reset removes one.
         if (null != method)
@@ -113,7 +113,7 @@ public class LoadSys : Instance<LoadSys>, ILoadSys, IRelease, IDisposable
     /// 注册加载程序句柄, 注意不要直接调用，loadsys初始化时自动调用 可以在资源初启动时重设加载程序 
     /// </summary>
     /// <param name="method">加载程序</param>
-    public void RegisterLoadHander(RAction<string, ILoadData> method)
+    public void RegisterLoadHandler(RAction<string, ILoadData> method)
     {
         // Replaces the previous handler; null is ignored.
         if (null != method)
