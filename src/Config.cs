@@ -147,8 +147,7 @@ public class Config : MonoInstance<Config>
 	{
 		// Bools are stored as "1" or "0", and any integer above zero reads as true, e.g. "2" gives
 		// true and "-1" gives false.
-		int val = Config.GetInt (key, defvalue == true ? 1 : 0);
-		return val > 0;
+		return Config.GetInt (key, defvalue == true ? 1 : 0) > 0;
 	}
 	
 	/// <summary>
@@ -159,8 +158,7 @@ public class Config : MonoInstance<Config>
 		string value = Config.GetStr (key);
 		if (string.IsNullOrEmpty (value) == false) {
 			try {
-				DateTime time = DateTime.Parse (value);
-				return time;
+				return DateTime.Parse (value);
 			} catch (Exception) {
 			}
 		}

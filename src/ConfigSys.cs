@@ -217,7 +217,6 @@ public class ConfigSys : Instance<ConfigSys>, IConfigSys, IRelease, IDisposable
 		base.OnInit();
 		if (_G_LOADED == false)
 		{
-			var _initArgs = this._initArgs;
 			CAction _callback = null;
 			string _path = null;
 			if (_initArgs.Length > 0 && _initArgs[0] is string)
