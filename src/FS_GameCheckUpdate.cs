@@ -19,13 +19,13 @@ class FS_GameCheckUpdate : FSMState
 
         GameObject prefab = Resources.Load("ExcludeResouces/Prefabs/panel_ui_versionLoading") as GameObject;
 
-        var gameObject = GameObject.Find("UI Root");
+        var uiRoot = GameObject.Find("UI Root");
 
         versionUpdateView = UnityEngine.Object.Instantiate<GameObject>(prefab).GetComponent<VersionUpdateView>();
 
-        C2S.SetParent(versionUpdateView.transform, gameObject.transform, true, false);
+        C2S.SetParent(versionUpdateView.transform, uiRoot.transform, true, false);
 
-        versionUpdateView.transform.parent = gameObject.transform;
+        versionUpdateView.transform.parent = uiRoot.transform;
 
         VersionMgr.Instance.UpdateDownFileBack              += new CAction<int, int>(UpdateDownFileBack);
         VersionMgr.Instance.UpdateVersionFinishBack         += new CAction(UpdateVersionFinishBack);
