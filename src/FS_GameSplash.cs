@@ -19,7 +19,7 @@ class FS_GameSplash : FSMState
     /// Seconds per image, counted from the start of its 1 s fade-in. The image stays fully visible
     /// for about 1 s before fading out.
     /// </summary>
-    const int C_DelayCloseSpash = 2;
+    const int C_DelayCloseSplash = 2;
 
     public override Enum stateName
     {
@@ -36,7 +36,7 @@ class FS_GameSplash : FSMState
     /// Below zero means no countdown is running. OnUpdate only counts down while this is zero or
     /// more.
     /// </summary>
-    float _delayCloseSpash = -1;
+    float _delayCloseSplash = -1;
 
     string[] splashs;
 
@@ -140,7 +140,7 @@ class FS_GameSplash : FSMState
         if(index < length)
         {
             // The countdown runs alongside the fade-in.
-            _delayCloseSpash = C_DelayCloseSpash;
+            _delayCloseSplash = C_DelayCloseSplash;
             _spTex.mainTexture = textures[index];
             // index now points past the image on screen.
             ++index;
@@ -190,11 +190,11 @@ class FS_GameSplash : FSMState
 
     protected override Enum OnUpdate()
     {
-        if(_delayCloseSpash >= 0)
+        if(_delayCloseSplash >= 0)
         {
-            _delayCloseSpash -= Time.deltaTime;
+            _delayCloseSplash -= Time.deltaTime;
             // Once it drops below zero, the countdown stops until PlayNextSplash restarts it.
-            if (_delayCloseSpash <= 0)
+            if (_delayCloseSplash <= 0)
             {
                 // The last image has been shown. The movie starts without fading that image out.
                 if (index >= length)
