@@ -268,12 +268,12 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
     private const int C_TIME_OUT = 5;
 
     /// <summary>
-    /// Requests added since the last update. New requests go here so that a callback run from
-    /// Finish can start another request without changing _hMaps while it is walked.
+    /// Requests being polled.
     /// </summary>
     private static readonly List<Http> _hMaps = new List<Http>();
     /// <summary>
-    /// Requests being polled.
+    /// Requests added since the last update. New requests go here so that a callback run from
+    /// Finish can start another request without changing _hMaps while it is walked.
     /// </summary>
     private static readonly List<Http> _ahMaps = new List<Http>();
     /// <summary>
