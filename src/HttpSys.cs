@@ -84,7 +84,7 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
                 {
                     _client.UploadStringCompleted -= UploadStringCompletedEventHandler;
                     _client.DownloadStringCompleted -= DownloadStringCompletedEventHandler;
-                    _client.UploadValuesCompleted -= UploadDataCompleted;
+                    _client.UploadValuesCompleted -= UploadValuesCompletedEventHandler;
                     _client.CancelAsync();
                     _client = null;
                 }
@@ -117,7 +117,7 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
             {
                 _client.UploadStringCompleted -= UploadStringCompletedEventHandler;
                 _client.DownloadStringCompleted -= DownloadStringCompletedEventHandler;
-                _client.UploadValuesCompleted -= UploadDataCompleted;
+                _client.UploadValuesCompleted -= UploadValuesCompletedEventHandler;
                 _client.CancelAsync();
                 _client = null;
             }
@@ -144,7 +144,7 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
                 _client.Encoding = Encoding.UTF8;
                 _client.UploadStringCompleted += UploadStringCompletedEventHandler;
                 _client.DownloadStringCompleted += DownloadStringCompletedEventHandler;
-                _client.UploadValuesCompleted += UploadDataCompleted;
+                _client.UploadValuesCompleted += UploadValuesCompletedEventHandler;
             }
 
             state = HttpState.DOWNLOADING;
@@ -199,7 +199,7 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
             }
         }
 
-        private void UploadDataCompleted(object sender, UploadValuesCompletedEventArgs e)
+        private void UploadValuesCompletedEventHandler(object sender, UploadValuesCompletedEventArgs e)
         {
             // Results arriving after a timeout are ignored so they cannot turn the request back to
             // FINISHED. Once Delete has cleared the callback, results are ignored too.
