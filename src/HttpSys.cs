@@ -172,9 +172,9 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
                     {
                         // Form mode: data must decode to a JSON object, and each value is sent via
                         // ToString.
-                        var date = MiniJSON.jsonDecode(data) as Hashtable;
+                        var fields = MiniJSON.jsonDecode(data) as Hashtable;
                         NameValueCollection collection = new NameValueCollection();
-                        foreach (DictionaryEntry one in date)
+                        foreach (DictionaryEntry one in fields)
                         {
                             collection.Add(one.Key.ToString(),one.Value.ToString());
                         }
