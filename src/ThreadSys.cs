@@ -132,24 +132,24 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
             }
 
             System.Diagnostics.Stopwatch sWatch = new Stopwatch();
-            float time1 = 0f;
-            float time2 = 0f;
-            float time3 = 0f;
+            float allTime = 0f;
+            float passStart = 0f;
+            float passEnd = 0f;
 
             sWatch.Start();
             while (!isClose)
             {
-                time2 = sWatch.ElapsedMilliseconds;
-                if(time2 <= 0)
+                passStart = sWatch.ElapsedMilliseconds;
+                if(passStart <= 0)
                 {
-                    time2 = 1;
+                    passStart = 1;
                 }
                 signal.WaitOne();
 
-                time1 += fpsTime;
+                allTime += fpsTime;
                 // true keeps the signal set so the next pass runs at once. false leaves it unset,
                 // so the worker waits for Start.
-                if (Call(true, fpsTime, time1))
+                if (Call(true, fpsTime, allTime))
                 {
                     isPause = false;
                     if (isRun)
@@ -162,9 +162,9 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
                     isPause = true;
                 }
 
-                time3 = sWatch.ElapsedMilliseconds;
+                passEnd = sWatch.ElapsedMilliseconds;
                 // Milliseconds here, used for the sleep.
-                fpsTime = (time3 - time2);
+                fpsTime = (passEnd - passStart);
 
                 //sleep处理后台线程运行
                 float interval_time = interval - fpsTime;
@@ -176,7 +176,7 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
                     if (runTime > 0)
                     {
                         // The whole pass counts, the sleep included.
-                        runTime -= (sWatch.ElapsedMilliseconds - time2) * 0.001f;
+                        runTime -= (sWatch.ElapsedMilliseconds - passStart) * 0.001f;
                         if (runTime <= 0)
                         {
                             Close();
@@ -192,13 +192,13 @@ public class ThreadSys : Instance<ThreadSys>, IThreadSys
                     }
                 }
 
-                time3 = sWatch.ElapsedMilliseconds;
+                passEnd = sWatch.ElapsedMilliseconds;
                 // Converted to seconds for the callback. This figure includes the sleep.
-                fpsTime = (time3 - time2) * 0.001f;
+                fpsTime = (passEnd - passStart) * 0.001f;
             }
 
             // Final call with state false, then the thread deletes itself.
-            Call(false, fpsTime, time1);
+            Call(false, fpsTime, allTime);
             Delete();
         }
 
