@@ -125,8 +125,7 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
         }
         else
         {
-            lock (_timers)
-        if (_timers.ContainsKey(index))
+            if (_timers.ContainsKey(index))
                 _timers[index].call = null;
         }
     }
