@@ -206,7 +206,7 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
 
             _runByTimes = continues > 0;
 
-            this.length = _length = continues == 0 ? -2f : (float) Math.Abs(continues);
+            this.length = _length = continues == 0 ? -2f : Math.Abs(continues);
 
             this.endremove = remove;
         }
