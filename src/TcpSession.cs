@@ -230,7 +230,6 @@ public class TcpSession
         this.tcpType = tcpType;
         this.ip = ip;
         this.port = port;
-        this.tcpType = tcpType;
         this.buffSize = buffSize;
         _timeOut = timeOut;
         if (!string.IsNullOrEmpty(ip) && port > 0)
