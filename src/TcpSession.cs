@@ -427,13 +427,10 @@ public class TcpSession
             {
                 if (e == null)
                 {
-                    if (e == null)
-                    {
-                        e = new SocketAsyncEventArgs();
-                        e.Completed += receive_Completed;
-                        e.UserToken = socket;
-                        e.SetBuffer(new byte[buffSize], 0, buffSize);
-                    }
+                    e = new SocketAsyncEventArgs();
+                    e.Completed += receive_Completed;
+                    e.UserToken = socket;
+                    e.SetBuffer(new byte[buffSize], 0, buffSize);
                     _recvArgs = e;
                 }
 
