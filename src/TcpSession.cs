@@ -443,10 +443,10 @@ public class TcpSession
                 }
             }
         }
-        catch (Exception i)
+        catch (Exception ex)
         {
-            Log.logger.Exception(i);
-            Error(i.Message);
+            Log.logger.Exception(ex);
+            Error(ex.Message);
         }
     }
 
