@@ -120,13 +120,10 @@ namespace PrineTia
         {
             buffer = buffer == null ? new byte[0] : buffer;
 
-            int _mid = 0;
-            _mid = _MID++;
-
             Message msg = new Message()
             {
                 code = code,
-                msgID = _mid,
+                msgID = _MID++,
                 body = buffer
             };
             return msg;
