@@ -81,7 +81,7 @@ namespace PrineTia
                             if (data != null)
                             {
                                 data.length = IPAddress.NetworkToHostOrder(stream.ReadInt());
-                                if (data.length < 8)
+                                if (data.length < Message.C_HEAD_SIZE)
                                 {
                                     Log.logger.Error("Invalid message length: " + data.length);
                                     stream.Clear();
