@@ -297,13 +297,13 @@ namespace PrineTia
 						// Ascending weight, so the overload with the most object parameters or the
 						// fewest parameters is tried first.
 						list.Sort(Sort_Method);
-						var lastItem = list[0];
+						var bestItem = list[0];
 						bool res = false;
-						object[] cvtArgs = CheckParams(lastItem.parameterInfos, args, out res, false);
+						object[] cvtArgs = CheckParams(bestItem.parameterInfos, args, out res, false);
 						
 						isExcute = true;						
-						MethodInfo cldtemMethodInfo = lastItem.memberInfo as MethodInfo;
-						object retObj = cldtemMethodInfo.Invoke(cldtemMethodInfo.IsStatic ? null : inst, cvtArgs);
+						MethodInfo bestMethod = bestItem.memberInfo as MethodInfo;
+						object retObj = bestMethod.Invoke(bestMethod.IsStatic ? null : inst, cvtArgs);
 						
 						
 						// Copies converted values back so callers can see them; arguments beyond the
