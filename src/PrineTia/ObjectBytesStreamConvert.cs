@@ -320,17 +320,14 @@ namespace PrineTia
         {
             ushort len = ReadUShort();
             _temps = ReadBytes(len);
-            string result = Encoding.UTF8.GetString(_temps, 0, _temps.Length);
-
-            return result;
+            return Encoding.UTF8.GetString(_temps, 0, _temps.Length);
         }
 
         public string ReadASCIIString()
         {
             ushort len = ReadUShort();
             _temps = ReadBytes(len);
-            string result = Encoding.ASCII.GetString(_temps, 0, _temps.Length);
-            return result;
+            return Encoding.ASCII.GetString(_temps, 0, _temps.Length);
         }
 
         /// <summary>
