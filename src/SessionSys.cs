@@ -159,8 +159,7 @@ public class SessionSys : Instance<SessionSys>, ISessionSys
     {
         if (!string.IsNullOrEmpty(msg))
         {
-            byte[] bs = System.Text.Encoding.UTF8.GetBytes(msg);
-            Send(bs);
+            Send(System.Text.Encoding.UTF8.GetBytes(msg));
         }
     }
 
