@@ -84,7 +84,7 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
                 {
                     _client.UploadStringCompleted -= UploadStringCompletedEventHandler;
                     _client.DownloadStringCompleted -= DownloadStringCompletedEventHandler;
-                    _client.UploadValuesCompleted -= UploadDataCompleted;
+                    _client.UploadValuesCompleted -= UploadValuesCompletedEventHandler;
                     _client.CancelAsync();
                     _client = null;
                 }
@@ -117,7 +117,7 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
             {
                 _client.UploadStringCompleted -= UploadStringCompletedEventHandler;
                 _client.DownloadStringCompleted -= DownloadStringCompletedEventHandler;
-                _client.UploadValuesCompleted -= UploadDataCompleted;
+                _client.UploadValuesCompleted -= UploadValuesCompletedEventHandler;
                 _client.CancelAsync();
                 _client = null;
             }
@@ -144,7 +144,7 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
                 _client.Encoding = Encoding.UTF8;
                 _client.UploadStringCompleted += UploadStringCompletedEventHandler;
                 _client.DownloadStringCompleted += DownloadStringCompletedEventHandler;
-                _client.UploadValuesCompleted += UploadDataCompleted;
+                _client.UploadValuesCompleted += UploadValuesCompletedEventHandler;
             }
 
             state = HttpState.DOWNLOADING;
@@ -172,9 +172,9 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
                     {
                         // Form mode: data must decode to a JSON object, and each value is sent via
                         // ToString.
-                        var date = MiniJSON.jsonDecode(data) as Hashtable;
+                        var fields = MiniJSON.jsonDecode(data) as Hashtable;
                         NameValueCollection collection = new NameValueCollection();
-                        foreach (DictionaryEntry one in date)
+                        foreach (DictionaryEntry one in fields)
                         {
                             collection.Add(one.Key.ToString(),one.Value.ToString());
                         }
@@ -199,7 +199,7 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
             }
         }
 
-        private void UploadDataCompleted(object sender, UploadValuesCompletedEventArgs e)
+        private void UploadValuesCompletedEventHandler(object sender, UploadValuesCompletedEventArgs e)
         {
             // Results arriving after a timeout are ignored so they cannot turn the request back to
             // FINISHED. Once Delete has cleared the callback, results are ignored too.
@@ -268,12 +268,12 @@ public class HttpSys : Instance<HttpSys>, IHttpSys
     private const int C_TIME_OUT = 5;
 
     /// <summary>
-    /// Requests added since the last update. New requests go here so that a callback run from
-    /// Finish can start another request without changing _hMaps while it is walked.
+    /// Requests being polled.
     /// </summary>
     private static readonly List<Http> _hMaps = new List<Http>();
     /// <summary>
-    /// Requests being polled.
+    /// Requests added since the last update. New requests go here so that a callback run from
+    /// Finish can start another request without changing _hMaps while it is walked.
     /// </summary>
     private static readonly List<Http> _ahMaps = new List<Http>();
     /// <summary>

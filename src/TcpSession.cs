@@ -230,7 +230,6 @@ public class TcpSession
         this.tcpType = tcpType;
         this.ip = ip;
         this.port = port;
-        this.tcpType = tcpType;
         this.buffSize = buffSize;
         _timeOut = timeOut;
         if (!string.IsNullOrEmpty(ip) && port > 0)
@@ -428,13 +427,10 @@ public class TcpSession
             {
                 if (e == null)
                 {
-                    if (e == null)
-                    {
-                        e = new SocketAsyncEventArgs();
-                        e.Completed += receive_Completed;
-                        e.UserToken = socket;
-                        e.SetBuffer(new byte[buffSize], 0, buffSize);
-                    }
+                    e = new SocketAsyncEventArgs();
+                    e.Completed += receive_Completed;
+                    e.UserToken = socket;
+                    e.SetBuffer(new byte[buffSize], 0, buffSize);
                     _recvArgs = e;
                 }
 
@@ -447,10 +443,10 @@ public class TcpSession
                 }
             }
         }
-        catch (Exception i)
+        catch (Exception ex)
         {
-            Log.logger.Exception(i);
-            Error(i.Message);
+            Log.logger.Exception(ex);
+            Error(ex.Message);
         }
     }
 

@@ -125,8 +125,7 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
         }
         else
         {
-            lock (_timers)
-        if (_timers.ContainsKey(index))
+            if (_timers.ContainsKey(index))
                 _timers[index].call = null;
         }
     }
@@ -207,7 +206,7 @@ public class TimerSys : Instance<TimerSys>, ITimerSys
 
             _runByTimes = continues > 0;
 
-            this.length = _length = continues == 0 ? -2f : (float) Math.Abs(continues);
+            this.length = _length = continues == 0 ? -2f : Math.Abs(continues);
 
             this.endremove = remove;
         }

@@ -81,7 +81,7 @@ namespace PrineTia
                             if (data != null)
                             {
                                 data.length = IPAddress.NetworkToHostOrder(stream.ReadInt());
-                                if (data.length < 8)
+                                if (data.length < Message.C_HEAD_SIZE)
                                 {
                                     Log.logger.Error("Invalid message length: " + data.length);
                                     stream.Clear();
@@ -120,13 +120,10 @@ namespace PrineTia
         {
             buffer = buffer == null ? new byte[0] : buffer;
 
-            int _mid = 0;
-            _mid = _MID++;
-
             Message msg = new Message()
             {
                 code = code,
-                msgID = _mid,
+                msgID = _MID++,
                 body = buffer
             };
             return msg;
